@@ -1,0 +1,10 @@
+using System.Collections.ObjectModel;
+
+namespace SpaceExperiment.Common
+{
+    class CommonDataValues : Collection<CommonDataValue>
+    {
+        public CommonDataValues()
+        {}
+    }
+}
