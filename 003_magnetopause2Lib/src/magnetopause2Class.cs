@@ -10,7 +10,7 @@ namespace magnetopause2Lib
     [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [System.Runtime.InteropServices.ComSourceInterfaces("magnetopause2Lib._DIDLWrapperEvents\0\0")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class magnetopause2Class : Imagnetopause2, magnetopause2, _DIDLWrapperEvents_Event
+    public partial class magnetopause2Class : Imagnetopause2, magnetopause2, _DIDLWrapperEvents_Event
     {
         /// <summary>
         /// InternalCall with extern means the runtime routes the call to the COM object; there is
