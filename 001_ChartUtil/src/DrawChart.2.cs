@@ -343,7 +343,7 @@ namespace ChartUtil
         {
             // Click handling runs only when a subscriber is attached. A click on a Y axis records
             // that area and axis as the selection, and any other click clears it.
-            if (o != null)
+            if (ChartMouseClick != null)
             {
                 HitTestResult ht = _Chart.HitTest(e.X, e.Y);
                 if (ht != null && ht.Axis != null)
@@ -367,15 +367,15 @@ namespace ChartUtil
                 // The subscriber is notified only when the click lands on a series.
                 if (ht.Series != null)
                 {
-                    o(sender, e);
+                    ChartMouseClick(sender, e);
                 }
             }
         }
         private void Chart_DoubleClick(object sender, EventArgs e)
         {
-            if (q != null)
+            if (ChartMouseDoubleClick != null)
             {
-                q(sender, e);
+                ChartMouseDoubleClick(sender, e);
             }
         }
         string _SelectAreaName = "";
@@ -756,7 +756,7 @@ namespace ChartUtil
 
 
 
-        public System.Xml.Linq.XElement ChartXML = null;
+        public System.Xml.Linq.XElement ChartXML { get { return _chartXML; } set { _chartXML = value; LoadChartXml(); } }
         #region 数据一定值鼠标移动弹出提示信息
         void myChart_MouseMove(object sender, MouseEventArgs e)
         {

@@ -108,7 +108,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        aaxis.LabelStyle.ForeColor = JalletoStringColor(value);
+                        aaxis.LabelStyle.ForeColor = FamtStringColor(value);
                         break;
                     case "bold":
                         try
@@ -558,7 +558,7 @@ namespace ChartUtil
                     if (aaxis == null) return;
                     aaxis.MajorTickMark.Enabled = true;
                     aaxis.MajorTickMark.Size= Math.Abs(length);
-                    aaxis.MajorTickMark.LineColor=JalletoStringColor(color);
+                    aaxis.MajorTickMark.LineColor=FamtStringColor(color);
                     if(length<0)
                     {
                         aaxis.MajorTickMark.TickMarkStyle = TickMarkStyle.InsideArea;
@@ -668,7 +668,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        CLabel.ForeColor = JalletoStringColor(value);
+                        CLabel.ForeColor = FamtStringColor(value);
                         break;
                     case "bold":
                         try
@@ -731,7 +731,7 @@ namespace ChartUtil
             aaxis.Enabled = AxisEnabled.True;
             try
             {
-                aaxis.LineColor = JalletoStringColor(color);
+                aaxis.LineColor = FamtStringColor(color);
             }
             catch
             {
@@ -860,7 +860,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        objInfo.color =JalletoStringColor(value);
+                        objInfo.color =FamtStringColor(value);
                         break;
                     case "bold":
                         // Only "true" in any case means bold, and only "v" means vertical text.
@@ -926,7 +926,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        objInfo.color =JalletoStringColor(value);
+                        objInfo.color =FamtStringColor(value);
                         break;
                     case "bold":
                         if (value.ToLower() == "true")
@@ -1047,7 +1047,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        objInfo.color =JalletoStringColor(value);
+                        objInfo.color =FamtStringColor(value);
                         break;
                     default:
                         break;
@@ -1089,7 +1089,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        objInfo.color =JalletoStringColor(value);
+                        objInfo.color =FamtStringColor(value);
                         break;
                     default:
                         break;
@@ -1129,7 +1129,7 @@ namespace ChartUtil
                         }
                         break;
                     case "color":
-                        objInfo.color =JalletoStringColor(value);
+                        objInfo.color =FamtStringColor(value);
                         break;
                     default:
                         break;

@@ -9,11 +9,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace ChartUtil
 {
-    [ProgId("ChartUtil.DrawChart")]
-    [GuidAttribute("58714E18-2C3A-4FE1-94B4-3C2A6FF2662E")]
-    [ClassInterface(ClassInterfaceType.None)]
-    [ComVisible(true)]
-    [ComDefaultInterface(typeof(Chart_Interface))]
     public partial class DrawChart : UserControl, Chart_Interface, IObjectSafety
     {
         #region 方法群
@@ -555,7 +550,8 @@ namespace ChartUtil
         #region 設定方法
 
         #region set_ToopTip
-        public void set_ToopTip(string para)
+        public string ToopTip { set { SetToopTip(value); } }
+        private void SetToopTip(string para)
         {
             var ss_para = para;
             var paraArray = ss_para.Split(';');

@@ -277,9 +277,8 @@ namespace ChartUtil
             int i = 0;
             while (i < _Chart.Controls.Count)
             {
-                // This is a direct cast, so every child control of the chart must implement
-                // IGetChartsInfo. The null check only covers null entries.
-                IGetChartsInfo controlStub = (IGetChartsInfo)_Chart.Controls[i];
+                // Children that are not IGetChartsInfo (the hover tip panel) are skipped.
+                IGetChartsInfo controlStub = _Chart.Controls[i] as IGetChartsInfo;
                 if (null != controlStub)
                 {
                     if (areaName.Equals(controlStub.GetAreaName()))

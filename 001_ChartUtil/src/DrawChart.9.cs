@@ -472,9 +472,9 @@ namespace ChartUtil
         private void RotateLabel_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             RotateLabel rl = (RotateLabel)sender;
-            if (null != rl && rl.TextRect.Contains(new Point(e.X, e.Y)) && null != r)
+            if (null != rl && rl.TextRect.Contains(new Point(e.X, e.Y)) && null != ChartElementDoubleClick)
             {
-                r(sender, e);
+                ChartElementDoubleClick(sender, e);
             }
         }
         private void RotateLabel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -127,7 +127,7 @@ namespace ChartUtil
         /// </summary>
         /// <param name="strColor"></param>
         /// <returns></returns>
-        private Color FamtStringColor(string strColor)
+        public static Color FamtStringColor(string strColor)
         { 
             // Splits on commas only, so "r,g,b" gives three parts and a name such as "Red" gives
             // one; surrounding spaces stay in each part and are accepted by Convert.ToInt32.
