@@ -35,14 +35,14 @@ namespace DbRealize
       /// </summary>
       /// <param name="sql">命令串</param>
       /// <returns></returns>
-      DataTable ExecuteDataTable(string sqlText, System.Data.IDataParameter[] paraList);
+      DataTable ExecuteDataTable(string sqlText, params System.Data.IDataParameter[] paraList);
       
       /// <summary>
       /// 执行sql字符串返回首行首列的值
       /// </summary>
       /// <param name="sql">命令串</param>
       /// <returns></returns>
-      string ExecuteString(string sqlText, System.Data.IDataParameter[] paraList);
+      string ExecuteString(string sqlText, params System.Data.IDataParameter[] paraList);
       
       
       /// <summary>
@@ -50,7 +50,7 @@ namespace DbRealize
       /// </summary>
       /// <param name="sql">命令串</param>
       /// <returns></returns>
-      int ExecuteNonQuery(string sqlText, System.Data.IDataParameter[] paraList);
+      int ExecuteNonQuery(string sqlText, params System.Data.IDataParameter[] paraList);
 
       /// <summary>
       /// 执行sql字符串返回哈西表

@@ -11,6 +11,8 @@ namespace PlotChart
         Sql,
         Odbc,
         OleDb,
-        Oracle
+        Oracle,
+        ORACLE = Oracle,
+        OraOdp = Oracle
     }
 }

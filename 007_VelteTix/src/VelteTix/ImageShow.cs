@@ -207,7 +207,7 @@ namespace VelteTix
                 string stimeRange = xl.Attribute("BeginTime").Value;
                 // Both ends go through the same start-of-range helper, so EndTime holds a range
                 // expression, not a literal date.
-                Nullable<DateTime> stime = PlotChart.VelteTix.GetStartByTimeRange(stimeRange);
+                Nullable<DateTime> stime = ChartUtil.DrawChart.GetStartByTimeRange(stimeRange);
                 if (null != stime)
                 {
                     startTime = (DateTime)stime;
@@ -218,7 +218,7 @@ namespace VelteTix
                 }
                 //结束时间
                 string etimeRange = xl.Attribute("EndTime").Value;
-                Nullable<DateTime> etime = PlotChart.VelteTix.GetStartByTimeRange(etimeRange);
+                Nullable<DateTime> etime = ChartUtil.DrawChart.GetStartByTimeRange(etimeRange);
                 if (null != etime)
                 {
                     endTime = (DateTime)etime;
@@ -289,14 +289,14 @@ namespace VelteTix
             if (dt != null && dt.Rows.Count > 0)
             {
                 // fileServer names an appSettings key, and its value is the path prefix. Stored
-                // paths have '/' changed to '\', e.g. prefix "\\srv\img" plus "/a/b.png" gives
-                // "\\srv\img\a\b.png".
+                // paths have '/' changed to the system's separator, e.g. on Windows prefix
+                // "\\srv\img" plus "/a/b.png" gives "\\srv\img\a\b.png".
                 string path_server = ConfigurationManager.AppSettings.Get(fileServer);
                 DateTime? time;
                 string fullpath = "";
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    fullpath = path_server + dt.Rows[i][1].ToString().Replace('/', '\\');
+                    fullpath = path_server + dt.Rows[i][1].ToString().Replace('/', Path.DirectorySeparatorChar);
                     if (File.Exists(fullpath))
                     {
                         time = str2DateTime(dt.Rows[i][0].ToString());

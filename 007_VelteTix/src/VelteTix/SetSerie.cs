@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using PlotChart;
-using PlotUtil;
 namespace VelteTix
 {
     /// <summary>
@@ -436,7 +435,7 @@ namespace VelteTix
             try
             {
                 // Red is the fallback start colour when the text cannot be parsed as a colour.
-                color = PlotUtil.PlotChart.FamtStringColor(tb.Text);
+                color = ChartUtil.DrawChart.FamtStringColor(tb.Text);
             }
             catch
             {

@@ -48,7 +48,7 @@ namespace VelteTix
             this.Pa_Menu = new System.Windows.Forms.Panel();
             this.Ftc_LayOut = new System.Windows.Forms.TabControl();
             this.Tp_Chart = new System.Windows.Forms.TabPage();
-            this.velteTix = new PlotChart.VelteTix();
+            this.velteTix = new ChartUtil.DrawChart();
             this.panel1 = new System.Windows.Forms.Panel();
             this.holeDayCB = new System.Windows.Forms.CheckBox();
             this.Tv_Tree = new System.Windows.Forms.TreeView();
@@ -522,7 +522,7 @@ namespace VelteTix
         private System.Windows.Forms.TabControl Ftc_LayOut;
         private ImgButton Query_Btn;
         private System.Windows.Forms.CheckBox holeDayCB;
-        private PlotChart.VelteTix velteTix;
+        private ChartUtil.DrawChart velteTix;
         
 
      }

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using System.Xml.Linq;
-using PlotUtil;
 using System.Drawing;
 using System.IO;
 using System.Collections;
@@ -113,6 +112,8 @@ namespace VelteTix
         public SpeedPlot()
         {
             InitializeComponent();
+            // The chart plots the DataConfig of each XML it is given from the database.
+            velteTix.DataLoader = PlotChart.ConfigData.Load;
             // The working chart configuration starts from the empty template in defaultXml. Every
             // add and remove below edits this tree in place, and InitChart pushes it to the chart.
             AppChartXml = XElement.Parse(defaultXml);
@@ -291,7 +292,7 @@ namespace VelteTix
                 // Note keys have the form "note_"/"unit_" + table + "__" + field. UnCheckedField
                 // and UnCheckedTable build the same keys to remove the notes, so all three must
                 // change together.
-                velteTix.AddAreaNote("note_" + TableName + "__" + FieldName, identification, "Arial Rounded MT Bold", 10, xeField.Attribute("Color") == null ? Color.Red : PlotUtil.PlotChart.FamtStringColor(xeField.Attribute("Color").Value), "Right", strAreaName);
+                velteTix.AddAreaNote("note_" + TableName + "__" + FieldName, identification, "Arial Rounded MT Bold", 10, xeField.Attribute("Color") == null ? Color.Red : ChartUtil.DrawChart.FamtStringColor(xeField.Attribute("Color").Value), "Right", strAreaName);
             }
             if (unit != "")
             {
@@ -1161,7 +1162,7 @@ namespace VelteTix
                 Color oldColor = Color.Red;
                 if (xeTemps2.Count() != 0)
                 {
-                    oldColor = PlotUtil.PlotChart.FamtStringColor(xeTemps2.First());
+                    oldColor = ChartUtil.DrawChart.FamtStringColor(xeTemps2.First());
                 }
                 ColorDialog fc = new ColorDialog();
                 fc.Color = oldColor;
