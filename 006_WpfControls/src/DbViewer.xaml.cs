@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System;
 using System.Data;
 using System.Configuration;
-using Util;
+using PlotChart;
 using System.Windows.Media.Animation;
 
 namespace WpfControls
@@ -56,7 +56,7 @@ namespace WpfControls
                 if (_isFistQ)
                 {
                     string countSql = "select Count(rownum) from " + tableName;
-                    string countData = DbFactory.GetOperator(Util.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteString(countSql, null);
+                    string countData = DbFactory.GetOperator(PlotChart.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteString(countSql, null);
                     if (int.Parse(countData) > 0)
                     {
                         _curNum = 1;
@@ -109,9 +109,9 @@ namespace WpfControls
             // the quoted literals, so the table_name and column_name filters match upper-case
             // names only.
             sql = sql.ToUpper();
-            DataTable dt = DbFactory.GetOperator(Util.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteDataTable(sql.ToUpper());
+            DataTable dt = DbFactory.GetOperator(PlotChart.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteDataTable(sql.ToUpper());
             sql2 = sql2.ToUpper();
-            DataTable dt1 = DbFactory.GetOperator(Util.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteDataTable(sql2.ToUpper());
+            DataTable dt1 = DbFactory.GetOperator(PlotChart.DbType.ORACLE, ConfigurationSettings.AppSettings[dbName]).ExecuteDataTable(sql2.ToUpper());
             if (null != dt)
             {
                 // The rn paging column is dropped, so the column count lines up one to one with

@@ -230,7 +230,7 @@ namespace WpfControls
         }
         public enum BindWHS
         {
-            None, OnWidth, OnHeight
+            None, OnWidth, OnHeight, Disable
         }
         public BindWHS bindWH
         {

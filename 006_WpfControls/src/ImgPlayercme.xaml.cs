@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
 using System.Collections.Generic;
+using Util;
 
 
 
