@@ -43,9 +43,9 @@ INSERT INTO zjy_chart (id, type, flag, name, content) VALUES (7002, '默认样�
     <Setter Property="BackColor" Value="255,255,255" Note="背景颜色"/>
   </CahwtArea.Attribute>
   <ChartArea.Position Note="位置">
-    <Setter Property="X" Value="1" Note="原点X(%)"/>
+    <Setter Property="X" Value="3" Note="原点X(%)"/>
     <Setter Property="Y" Value="0" Note="原点Y(%)"/>
-    <Setter Property="Width" Value="98" Note="宽度(%)"/>
+    <Setter Property="Width" Value="95" Note="宽度(%)"/>
     <Setter Property="Height" Value="98.5" Note="高度(%)"/>
   </ChartArea.Position>
   <ChartArea.Axis Note="坐标轴">
@@ -160,9 +160,9 @@ INSERT INTO zjy_chart (id, type, flag, name, content) VALUES (7003, '默认样�
     <Setter Property="BackColor" Value="255,255,255" Note="背景颜色"/>
   </CahwtArea.Attribute>
   <ChartArea.Position Note="位置">
-    <Setter Property="X" Value="1" Note="原点X(%)"/>
+    <Setter Property="X" Value="3" Note="原点X(%)"/>
     <Setter Property="Y" Value="0" Note="原点Y(%)"/>
-    <Setter Property="Width" Value="98" Note="宽度(%)"/>
+    <Setter Property="Width" Value="95" Note="宽度(%)"/>
     <Setter Property="Height" Value="98.5" Note="高度(%)"/>
   </ChartArea.Position>
   <ChartArea.Axis Note="坐标轴">

@@ -13,6 +13,7 @@ namespace FormsHost
     /// Shows the WinForms chart controls the way the WPF hosts do, so they can be run under Mono.
     ///   chart &lt;template.xml&gt; &lt;data.csv&gt;                 DrawChart as WpfControls.Chart hosts it
     ///   drag &lt;config.xml&gt; &lt;start&gt; &lt;end&gt; &lt;Day|Month|Year&gt;  DragChart as WpfControls.DragQueryChart hosts it
+    ///   speedplot                                  SpeedPlot as WpfControls.KyChart hosts it (SpeedPlotMode.cs)
     /// --png out.png saves what the window shows and closes it.
     /// </summary>
     static class Program
@@ -34,12 +35,17 @@ namespace FormsHost
                 case "chart":
                     form.Controls.Add(ChartMode(rest[1], rest[2]));
                     break;
+                case "speedplot":
+                    form.Size = new Size(1200, 820);
+                    form.Controls.Add(SpeedPlotMode.Create());
+                    break;
                 case "drag":
                     form.Controls.Add(DragMode(rest[1], DateTime.Parse(rest[2]), DateTime.Parse(rest[3]), rest[4], form.Width));
                     break;
                 default:
                     Console.Error.WriteLine("usage: FormsHost chart <template.xml> <data.csv> [--png out.png]\n" +
-                                            "       FormsHost drag <config.xml> <start> <end> <Day|Month|Year> [--png out.png]");
+                                            "       FormsHost drag <config.xml> <start> <end> <Day|Month|Year> [--png out.png]\n" +
+                                            "       FormsHost speedplot [--png out.png]");
                     return 1;
             }
             if (png != null) form.Shown += (s, e) => SaveWindow(form, png);

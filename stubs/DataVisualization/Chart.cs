@@ -25,7 +25,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public Chart()
         {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
             ChartAreas = new ChartAreaCollection(this);
             Series = new SeriesCollection(this);
             Titles = new TitleCollection(this);
@@ -87,7 +87,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             PaintChart(e.Graphics, ClientRectangle);
         }
 
-        protected override void OnPaintBackground(PaintEventArgs pevent) { }
+        /// <summary>Only a see-through back colour needs the parent's background behind it.</summary>
+        protected override void OnPaintBackground(PaintEventArgs pevent) { if (BackColor.A < 255) base.OnPaintBackground(pevent); }
 
         // ---- point tooltips ----
 
@@ -345,8 +346,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
             chart.PaintInto(graphics, r);
         }
 
+        /// <summary>Opens the print preview. Without an installed printer it throws
+        /// InvalidPrinterException, as printing does (Mono's preview dialog would hang there).</summary>
         public void PrintPreview()
         {
+            if (!PrintDocument.PrinterSettings.IsValid) throw new InvalidPrinterException(PrintDocument.PrinterSettings);
             using (PrintPreviewDialog dlg = new PrintPreviewDialog())
             {
                 dlg.Document = PrintDocument;

@@ -37,7 +37,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 DoLayout(g, bounds);
                 ChartGraphics cg = new ChartGraphics(this, g, bounds.Size);
-                using (Brush b = new SolidBrush(BackColor.A == 0 && Parent == null ? Color.White : BackColor))
+                using (Brush b = new SolidBrush(BackColor))
                     g.FillRectangle(b, bounds);
                 OnPrePaint(new ChartPaintEventArgs(this, this, cg, new ElementPosition(0, 0, 100, 100)));
                 foreach (Title t in Titles)

@@ -42,7 +42,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Label { get { return Get("Label", ""); } set { Set("Label", value ?? ""); } }
         public string LabelFormat { get { return Get("LabelFormat", ""); } set { Set("LabelFormat", value ?? ""); } }
         public Color LabelForeColor { get { return Get("LabelForeColor", Color.Black); } set { Set("LabelForeColor", value); } }
-        public Font Font { get { return Get<Font>("Font", null) ?? new Font("Microsoft Sans Serif", 8F); } set { Set("Font", value); } }
+        static readonly Font DefaultFont = new Font("Microsoft Sans Serif", 8F);
+        public Font Font { get { return Get("Font", DefaultFont); } set { Set("Font", value); } }
         public string ToolTip { get { return Get("ToolTip", ""); } set { Set("ToolTip", value ?? ""); } }
         public string AxisLabel { get { return Get("AxisLabel", ""); } set { Set("AxisLabel", value ?? ""); } }
         public string LegendText { get { return Get("LegendText", ""); } set { Set("LegendText", value ?? ""); } }

@@ -108,10 +108,9 @@ namespace DataViewClient
         /// <returns></returns>
         public static string GetProgramPath()
         {
-            // Keeps everything up to and including the last backslash. Callers append folder and
-            // file names directly.
-            string tmpProPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-            tmpProPath = tmpProPath.Substring(0, tmpProPath.LastIndexOf('\\') + 1);
+            // The started program's folder, ending in its separator (under Mono the process is
+            // mono itself). Callers append folder and file names directly.
+            string tmpProPath = AppDomain.CurrentDomain.BaseDirectory;
             return tmpProPath;
         }
 

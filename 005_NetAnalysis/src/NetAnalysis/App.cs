@@ -82,6 +82,21 @@ namespace NetAnalysis
 
         #region 读取table_index信息
         /// <summary>
+        /// Loads T_TABLE_INDEX into tableIndex from the database named by the usesmdb key, and into
+        /// tableIndex_YL from the one named by usesedb (the exercise tables GetTable reads with
+        /// b_yl), when that key is configured.
+        /// </summary>
+        public static void LoadTableIndex()
+        {
+            string sql = "SELECT * FROM T_TABLE_INDEX T";
+            tableIndex = PlotChart.DbFactory.GetOperator(PlotChart.DbType.Oracle, GetValueFromConfig(Key.usesmdb.ToString())).ExecuteDataTable(sql, null);
+            string ylConn = GetValueFromConfig(Key.usesedb.ToString());
+            if (!string.IsNullOrEmpty(ylConn))
+            {
+                tableIndex_YL = PlotChart.DbFactory.GetOperator(PlotChart.DbType.Oracle, ylConn).ExecuteDataTable(sql, null);
+            }
+        }
+        /// <summary>
         /// Looks up the table for an index name, with spaces removed and the name upper-cased. It
         /// also sets connKey, and sets _FileServer only when the row's value is non-blank.
         /// </summary>

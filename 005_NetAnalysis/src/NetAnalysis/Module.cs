@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Util;
+using DbFactory = PlotChart.DbFactory;
 
 namespace NetAnalysis
 {

@@ -24,11 +24,8 @@ namespace Remote
             string port = "";
             try
             {
-                string processPath = Process.GetCurrentProcess().MainModule.FileName;
-                // Only the exe file name is kept, so the .config file is looked up relative to the
-                // current working directory, not the exe folder.
-                processPath = processPath.Substring(processPath.LastIndexOf('\\') + 1);
-                XDocument doc = XDocument.Load(processPath + ".config");
+                // The started program's own "<exe>.config" (under Mono the process is mono itself).
+                XDocument doc = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
                 var rowList = from fileList in doc.Element("configuration").Element("appSettings").Elements("add")
                               select fileList;
                 foreach (var temp in rowList)

@@ -1132,7 +1132,7 @@ namespace VelteTix
             if (saveFileDialog.ShowDialog() != DialogResult.OK || saveFileDialog.SelectedPath == "")
                 return;
             // The file name is fixed, so saving twice into one folder overwrites the earlier file.
-            AppChartXml.Save(saveFileDialog.SelectedPath + "\\AppChartXml.xml");
+            AppChartXml.Save(Path.Combine(saveFileDialog.SelectedPath, "AppChartXml.xml"));
         }
 
 

@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using Util;
+using DbFactory = PlotChart.DbFactory;
+using DbType = PlotChart.DbType;
 using WpfControls;
 
 namespace NetAnalysis.Common
@@ -314,13 +316,13 @@ namespace NetAnalysis.Common
                 {
                     // Hours are truncated to the hour. The same sign rule as for days applies, so
                     // "hour-3" spans 4 hours.
-                    dts[0] = Convert.ToDateTime(dtNow.ToString("yyyyMM-dd HH:00:00"));
-                    dts[1] = Convert.ToDateTime(dtNow.AddHours(hourday + 1).ToString("yyyyMM-dd HH:00:00"));
+                    dts[0] = Convert.ToDateTime(dtNow.ToString("yyyy-MM-dd HH:00:00"));
+                    dts[1] = Convert.ToDateTime(dtNow.AddHours(hourday + 1).ToString("yyyy-MM-dd HH:00:00"));
                 }
                 else
                 {
-                    dts[0] = Convert.ToDateTime(dtNow.AddHours(hourday).ToString("yyyyMM-dd HH:00:00"));
-                    dts[1] = Convert.ToDateTime(dtNow.AddHours(1).ToString("yyyyMM-dd HH:00:00"));
+                    dts[0] = Convert.ToDateTime(dtNow.AddHours(hourday).ToString("yyyy-MM-dd HH:00:00"));
+                    dts[1] = Convert.ToDateTime(dtNow.AddHours(1).ToString("yyyy-MM-dd HH:00:00"));
                 }
             }
             return dts;

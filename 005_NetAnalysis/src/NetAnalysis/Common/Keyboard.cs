@@ -12,6 +12,8 @@ using System.Runtime.InteropServices;
 
 namespace NetAnalysis.Common
 {
+    using Key = System.Windows.Input.Key;
+
     /// <summary>
     /// Useful for automating tests but this is by no means complete.
     /// </summary>
@@ -109,7 +111,7 @@ namespace NetAnalysis.Common
             Type(key);
 
             // Modifier key up
-            foreach (Key modifierKey in modifierKeys.Reverse())
+            foreach (Key modifierKey in Enumerable.Reverse(modifierKeys))
             {
                 Release(modifierKey);
             }

@@ -43,7 +43,7 @@ namespace NetAnalysis.Common
             string sqlAdd = "SELECT * FROM NET_T_PAGE_XML T WHERE T.PAGENAME='" + (pageName ?? string.Empty).Replace("'", "''") + "'";
             try
             {
-                DataTable dt = Util.DbFactory.dbOperate.ExecuteDataTable(sqlAdd, null);
+                DataTable dt = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sqlAdd, null);
                 List<PageConfig> pc = new List<PageConfig>();
                 PageConfig page;
                 foreach (DataRow dr in dt.Rows)

@@ -1,6 +1,7 @@
 using NetAnalysis.Common;
 using System.Collections.Specialized;
 using Util;
+using DbFactory = PlotChart.DbFactory;
 
 namespace NetAnalysis.Common
 {

@@ -84,14 +84,14 @@ namespace NetAnalysis.Pages
         {
             chartId = id;
             string sql = "SELECT * FROM net_t_chart_style T WHERE T.CHARTID=:CHARTID";
-            chartDt = Util.DbFactory.dbOperate.ExecuteDataTable(sql, new IDataParameter[] { new OracleParameter("CHARTID", chartId) });
+            chartDt = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql, new IDataParameter[] { new OracleParameter("CHARTID", chartId) });
             if (chartDt.Rows.Count != 1)
             {
                 Util.Other.Msg("未找到应用信息，请关闭重试！", 30);
                 return false;
             }
             sql = "SELECT * FROM net_t_chart_data_config T WHERE T.CHARTID=:CHARTID";
-            DataTable Dt_Data = Util.DbFactory.dbOperate.ExecuteDataTable(sql, new IDataParameter[] { new OracleParameter("CHARTID", chartId) });
+            DataTable Dt_Data = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql, new IDataParameter[] { new OracleParameter("CHARTID", chartId) });
             NetAnalysis.Common.DataConfig dbDatas;
             foreach (DataRow dr in Dt_Data.Rows)
             {
@@ -133,7 +133,7 @@ namespace NetAnalysis.Pages
         private void GetDefaultStyle()
         {
             string sql = "SELECT * FROM NET_T_CHART_STYLE_DEFAULT T WHERE T.MEDIATYPE='chart'";
-            this.dtDefaultStyle = Util.DbFactory.dbOperate.ExecuteDataTable(sql);
+            this.dtDefaultStyle = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql);
         }
 
         private void CreateMenu()
@@ -407,7 +407,7 @@ namespace NetAnalysis.Pages
         private void InitControl()
         {
             string sql = "select t.fieldtype,t.group_index,max(t.inner_index) + 1 inner_index from net_t_chart_style t group by t.fieldtype,t.group_index order by t.group_index";
-            DataTable dt = Util.DbFactory.dbOperate.ExecuteDataTable(sql);
+            DataTable dt = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -534,7 +534,7 @@ namespace NetAnalysis.Pages
        {
            htTimeFormat = new Hashtable();
            string sql = "SELECT * FROM NET_T_TIMEFORMAT T ORDER BY T.ID";
-           DataTable dt = Util.DbFactory.dbOperate.ExecuteDataTable(sql);
+           DataTable dt = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql);
            foreach (DataRow dr in dt.Rows)
            {
                htTimeFormat.Add(dr["CONTENT"].ToString(), dr["CONTENT"].ToString());
@@ -1171,7 +1171,7 @@ namespace NetAnalysis.Pages
             // otherwise update the existing row by its id.
             if (this.chartId == "")
             {
-                id = Util.DbFactory.dbOperate.GetNextId("s_chart_style");
+                id = PlotChart.DbFactory.dbOperate.GetNextId("s_chart_style");
                 sb = new StringBuilder();
                 sb.Append(" INSERT INTO net_t_chart_style( ");
                 sb.Append(" CHARTID, ");
@@ -1322,7 +1322,7 @@ namespace NetAnalysis.Pages
             // All statements run as one transaction, so the style row and its series rows are
             // saved together or not at all; chartId is only updated on success, which turns the
             // next save into an UPDATE instead of a second INSERT.
-            if (Util.DbFactory.dbOperate.TranExecuteNonQuery(ltSql, ltPara))
+            if (PlotChart.DbFactory.dbOperate.TranExecuteNonQuery(ltSql, ltPara))
             {
                 this.chartId = id.ToString();
                 Util.Other.Msg("Saved successfully!", 30);
@@ -1362,7 +1362,7 @@ namespace NetAnalysis.Pages
         {
             if (Tb_Group_Index.Text.Trim() == "")
             {
-                Tb_Group_Index.Text = Util.DbFactory.dbOperate.ExecuteString("SELECT MAX(T.GROUP_INDEX) + 1 NEXTID FROM net_t_chart_style T");
+                Tb_Group_Index.Text = PlotChart.DbFactory.dbOperate.ExecuteString("SELECT MAX(T.GROUP_INDEX) + 1 NEXTID FROM net_t_chart_style T");
             }
             if (Tb_Inner_Index.Text.Trim() == "")
             {

@@ -1,4 +1,5 @@
 using System;
+using Member1 = SerialPortSet.Member1;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;

@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Util;
+using DbFactory = PlotChart.DbFactory;
+using DbType = PlotChart.DbType;
 using System.Text.RegularExpressions;
 namespace NetAnalysis.Pages
 {

@@ -116,7 +116,7 @@ namespace NetAnalysis.Pages
                 }
             }
             string pSql = "select distinct(name) from net_t_networkdrive_cofig";
-            DataTable dtPathForIdx = Util.DbFactory.dbOperate.ExecuteDataTable(pSql, null);
+            DataTable dtPathForIdx = PlotChart.DbFactory.dbOperate.ExecuteDataTable(pSql, null);
             if (dtPathForIdx != null && dtPathForIdx.Rows.Count > 0)
             {
                 for (int i = 0; i < dtPathForIdx.Rows.Count; i++)
@@ -152,7 +152,7 @@ namespace NetAnalysis.Pages
                 // in that group, e.g. a group whose largest inner_index is 4 offers 5. The order
                 // follows group_index.
                 string sql = "select t.fieldtype,t.group_index,max(t.inner_index) + 1 inner_index from net_t_chart_style t group by t.fieldtype,t.group_index order by t.group_index";
-                DataTable dt_fieldgroup = Util.DbFactory.dbOperate.ExecuteDataTable(sql, null);
+                DataTable dt_fieldgroup = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql, null);
                 if (dt_fieldgroup != null && dt_fieldgroup.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt_fieldgroup.Rows.Count;i++ )
@@ -180,7 +180,7 @@ namespace NetAnalysis.Pages
                         IDataParameter[] typeParameter = new IDataParameter[]{
                             new System.Data.OracleClient.OracleParameter("MEDIATYPEPARA",this._type)
                         };
-                        dtDefaultStyle = Util.DbFactory.dbOperate.ExecuteDataTable(sql_1, typeParameter);
+                        dtDefaultStyle = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql_1, typeParameter);
                         if (dtDefaultStyle != null && dtDefaultStyle.Rows.Count > 0)
                         {
                             string sXml = dtDefaultStyle.Rows[0]["DEFAULTXML"].ToString(); ;
@@ -205,9 +205,9 @@ namespace NetAnalysis.Pages
                     case 1:
                         string sql_2;
                         sql_2 = "select * from net_t_chart_style where chartid = " + this._id.ToString();
-                        DataTable dtStyle = Util.DbFactory.dbOperate.ExecuteDataTable(sql_2, null);
+                        DataTable dtStyle = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql_2, null);
                         string sql3 = "select * from net_t_chart_data_config where chartid = " + this._id.ToString();
-                        DataTable dtDataConfig = Util.DbFactory.dbOperate.ExecuteDataTable(sql3, null);
+                        DataTable dtDataConfig = PlotChart.DbFactory.dbOperate.ExecuteDataTable(sql3, null);
                         // Editing needs exactly one style row and one data-config row for this
                         // chart id. Zero or duplicate rows show an error and build neither preview
                         // nor fields.
@@ -773,7 +773,7 @@ namespace NetAnalysis.Pages
                     int id;
                     // Both new ids are taken before the insert. The data-config row links back
                     // through chartid = id.
-                    id = Util.DbFactory.dbOperate.GetNextId("s_chart_style");
+                    id = PlotChart.DbFactory.dbOperate.GetNextId("s_chart_style");
 
                     List<string> sqllst = new List<string>();
                     List<IDataParameter[]> parameterlst = new List<IDataParameter[]>();
@@ -815,7 +815,7 @@ namespace NetAnalysis.Pages
 
                     //插入绘制所需数据源内容
                     int dataId;
-                    dataId = Util.DbFactory.dbOperate.GetNextId("s_chart_data_config");
+                    dataId = PlotChart.DbFactory.dbOperate.GetNextId("s_chart_data_config");
 
                     string sqlDBFromDefault = "insert into net_t_chart_data_config (seriesid,chartid,seriesname,dbname,sqlcontent,badflag,termdesc,timename,timerange,timeformat,fileserver,timemode,haswhere) values ("
                         + dataId + "," + id + ",'',:DBNAMEPARA,:SQLCONTENTPARA,:BADFLAGPARA,:TERMDESCPARA,:TIMENAMEPARA,:TIMERANGEPARA,:TIMEFORMATPARA,:FILESERVERPARA,:TIMEMODEPARA,:HASWHEREPARA)";
@@ -838,7 +838,7 @@ namespace NetAnalysis.Pages
 
                     // Both inserts run as one transaction, so either both rows are written or
                     // neither is.
-                    if (Util.DbFactory.dbOperate.TranExecuteNonQuery(sqllst, parameterlst))
+                    if (PlotChart.DbFactory.dbOperate.TranExecuteNonQuery(sqllst, parameterlst))
                     {
                         // This switches the window to edit mode with the new id, so a repeat save
                         // would update rather than insert again.
@@ -922,7 +922,7 @@ namespace NetAnalysis.Pages
 
                     sqllst.Add(sqlForEditDataCongfig);
                     parameterlst.Add(pforEditDataConfig);
-                    if (Util.DbFactory.dbOperate.TranExecuteNonQuery(sqllst, parameterlst))
+                    if (PlotChart.DbFactory.dbOperate.TranExecuteNonQuery(sqllst, parameterlst))
                     {
                         Util.Other.Msg("Saved successfully!", 30);
                         this.Close();

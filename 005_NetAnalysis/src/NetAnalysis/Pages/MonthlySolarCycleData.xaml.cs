@@ -12,12 +12,6 @@ using System.Threading;
 
 namespace NetAnalysis.Pages
 {
-    internal class ComboBoxItemInfo
-    {
-        public string group_index { get; set; }
-        public string inner_index { get; set; }
-    }
-
     /// <summary>
     /// MonthlySolarCycleData.xaml 的交互逻辑
     /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using Member1 = SerialPortSet.Member1;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using WpfControls;
-using WpfControls.Editors;
 using System.Windows.Media.Animation;
 using Remote;
 using ChartUtil;

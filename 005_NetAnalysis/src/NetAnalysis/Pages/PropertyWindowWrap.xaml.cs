@@ -7,18 +7,13 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 
-using IrisSkin4;
 using Member1 = SerialPortSet.Member1;
 
-using NetAnalysis.Pages.Models;
 using System.Windows.Threading;
 using System.Drawing;
 using System.Management;
 using System.Windows.Forms.DataVisualization.Charting;
-using Operat;
 using ChartUtil;
-using NetAnalysis.Pages.Controls;
-using NetAnalysis.BLL;
 using System.Windows.Forms;
 using DataViewClient;
 using Remote;

@@ -1,6 +1,7 @@
 using NetAnalysis;
 using Microsoft.Win32;
 using System;
+using Member1 = SerialPortSet.Member1;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -13,6 +14,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Util;
+using DbFactory = PlotChart.DbFactory;
 
 namespace NetAnalysis.Pages
 {
@@ -103,7 +105,7 @@ namespace NetAnalysis.Pages
             DataTable dt = null;
             try
             {
-                dt = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
+                dt = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
             }
             catch (Exception)
             {
@@ -281,7 +283,7 @@ namespace NetAnalysis.Pages
                 DataTable dt = null;
                 try
                 {
-                    dt = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
+                    dt = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
                 }
                 catch (Exception)
                 {
@@ -427,7 +429,7 @@ namespace NetAnalysis.Pages
                 DataTable dt = null;
                 try
                 {
-                    dt = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
+                    dt = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
                 }
                 catch (Exception)
                 {
@@ -571,7 +573,7 @@ namespace NetAnalysis.Pages
                 DataTable dt = null;
                 try
                 {
-                    dt = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
+                    dt = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(sql);
                 }
                 catch (Exception)
                 {
@@ -841,7 +843,7 @@ namespace NetAnalysis.Pages
                 list_sqlText.Add(deleteSunMagText);
                 list_parms.Add(null);
 
-                if (DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).TranExecuteNonQuery(list_sqlText, list_parms))
+                if (DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).TranExecuteNonQuery(list_sqlText, list_parms))
                 {
                     MessageBox.Show("Cache cleared!");
                 }
@@ -884,7 +886,7 @@ namespace NetAnalysis.Pages
             if (list_sqlText.Count != 0)
             {
 
-                if (DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).TranExecuteNonQuery(list_sqlText, list_parms))
+                if (DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).TranExecuteNonQuery(list_sqlText, list_parms))
                 {
                     MessageBox.Show("Image saved!");
 
@@ -1046,7 +1048,7 @@ namespace NetAnalysis.Pages
             }
 
 
-            DataTable dTableSunSmo = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunSmoText);
+            DataTable dTableSunSmo = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunSmoText);
 
 
             // If the query returns null, the whole strip is skipped. Only the first query is
@@ -1060,7 +1062,7 @@ namespace NetAnalysis.Pages
                     if (dTableSunSmo.Rows.Count < 5)
                     {
                         selectSunSmoText = "select * from " + tablename_ESI304_Image + " where day_hhmm>='" + Start.AddHours(-24).ToString("yyyyMMddHHmm") + "' and day_hhmm<='" + Start.AddHours(24).ToString("yyyyMMddHHmm") + "' order by day_hhmm";
-                        dTableSunSmo = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunSmoText);
+                        dTableSunSmo = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunSmoText);
                     }
                 }
 
@@ -1132,7 +1134,7 @@ namespace NetAnalysis.Pages
             }
 
 
-            DataTable dTableSunPhoto = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunPhotoText);
+            DataTable dTableSunPhoto = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunPhotoText);
 
 
             if (dTableSunPhoto != null)
@@ -1145,7 +1147,7 @@ namespace NetAnalysis.Pages
                         // Only runs when the first query found fewer than five rows; the retry
                         // widens the window to 24 hours either side of the start time and replaces
                         // the earlier result entirely.
-                        dTableSunPhoto = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunPhotoText);
+                        dTableSunPhoto = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunPhotoText);
                     }
                 }
 
@@ -1199,7 +1201,7 @@ namespace NetAnalysis.Pages
             }
 
 
-            DataTable dTableSunMag = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunMagText);
+            DataTable dTableSunMag = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunMagText);
 
 
             if (dTableSunMag != null)
@@ -1209,7 +1211,7 @@ namespace NetAnalysis.Pages
                     if (dTableSunMag.Rows.Count < 5)
                     {
                         selectSunMagText = "select * from " + tablename_LASCO_C3_IMAGE + " where day_hhmm>='" + Start.AddHours(-24).ToString("yyyyMMddHHmm") + "' and day_hhmm<='" + Start.AddHours(24).ToString("yyyyMMddHHmm") + "' order by day_hhmm";
-                        dTableSunMag = DbFactory.GetOperator(Util.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunMagText);
+                        dTableSunMag = DbFactory.GetOperator(PlotChart.DbType.OraOdp, App.GetValueFromConfig(App.connKey)).ExecuteDataTable(selectSunMagText);
                     }
                 }
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using CookComputing.XmlRpc;
-using NetAnalysis.Classes;
 using System.Windows.Media.Effects;
 
 namespace NetAnalysis.Pages

@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using Remote;
+using Xunit;
+
+namespace NetAnalysis.Tests.Pages
+{
+    /// <summary>
+    /// Each page's data call through Remote.RemoteData, made with the arguments the page passes,
+    /// against the XML-RPC data server stand-in (stubs/XmlRpcServer) over the seeded database
+    /// (db/: March 2012). Checked: the records come back in the shape the page's parser reads.
+    /// </summary>
+    public class RemoteDataPagesTests
+    {
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "na-pages-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void ProtonEvents_OneRecordPerEventWithEightFields()
+        {
+            // SolarProtonEvents_Popup, DrawingSoftware_Popup, PropertyWindowWPF
+            string[] events = RemoteData.GetProton();
+            Assert.Equal(8, events.Length);
+            Assert.All(events, e => Assert.Equal(8, e.Split(',').Length));
+            string[] x54 = events.Single(e => e.StartsWith("201203070510")).Split(',');
+            Assert.Equal("X5.4", x54[3]);
+            Assert.Equal("6530", x54[4]);
+        }
+
+        [Fact]
+        public void KpStorms_OnlyStormDaysWithNineteenFields()
+        {
+            // GeomagneticStormEvent_Popup: yyyyMMdd bounds; date, 8 Kp, sum, 8 colour keys, Ap.
+            string[] days = RemoteData.GetKp("20120306", "20120311");
+            Assert.Equal(new[] { "2012-03-08", "2012-03-09" }, days.Select(d => d.Split(',')[0]).ToArray());
+            Assert.All(days, d => Assert.Equal(19, d.Split(',').Length));
+            Assert.Contains("r", days[1].Split(',').Skip(10).Take(8));
+        }
+
+        [Fact]
+        public void ElectronEvents_FluenceAtLeast1E8_SortedAsAsked()
+        {
+            // HighEnergyElectronEvent: "yyyyMMdd;fluence", by day or by fluence.
+            string[] byDay = RemoteData.GetHighElectronEvent("20120301", "20120320", "");
+            Assert.Equal(9, byDay.Length);
+            Assert.Equal("20120311", byDay[0].Split(';')[0]);
+            string[] desc = RemoteData.GetHighElectronEvent("20120301", "20120320", "desc");
+            Assert.Equal("20120314;2300036183", desc[0]);
+        }
+
+        [Fact]
+        public void MonthlySolarCycle_OneRecordPerMonth_SmoothedOnlyWithThirteenMonths()
+        {
+            // MonthlySolarCycleData: "yyyyMM;F10.7;smoothed;sunspots;smoothed".
+            string[] months = RemoteData.GetMonthlySolarCycleDataEvent("ri");
+            Assert.Equal(48, months.Length);
+            Assert.All(months, m => Assert.Equal(5, m.Split(';').Length));
+            Assert.Equal("None", months[0].Split(';')[2]);
+            Assert.NotEqual("None", months[6].Split(';')[2]);
+        }
+
+        [Fact]
+        public void SolarAndGeomagneticData_OneFortyThreeFieldRecordPerDay()
+        {
+            // SolarAndGeomagneticData: month start (yyyyMM) to a day (yyyyMMdd).
+            string[] days = RemoteData.GetSolarAndGeomagneticDataEvent("201203", "20120315", "f107");
+            Assert.Equal(15, days.Length);
+            Assert.All(days, d => Assert.Equal(43, d.Split(';').Length));
+            Assert.Equal("20120301", days[0].Split(';')[0]);
+        }
+
+        [Fact]
+        public void Klind_FiveConsecutiveRotations_AndTheirApAndKp()
+        {
+            // CoronalHoleAnalysis.getPeriodDate, then InitChartData per rotation.
+            string[] rotations = RemoteData.GetKlind("20120405", "5");
+            Assert.Equal(5, rotations.Length);
+            int[] numbers = rotations.Select(r => int.Parse(r.Split(';')[1])).ToArray();
+            Assert.Equal(Enumerable.Range(numbers[0], 5), numbers);
+            Assert.True(string.CompareOrdinal(rotations[4].Split(';')[0], "20120405") <= 0);
+
+            string[] ap = RemoteData.GetKlindDataAp("20120306", "20120311", "chart");
+            Assert.Equal(6, ap.Length);
+            string[] kp = RemoteData.GetKlindDataAp("20120306", "20120311", "Compare");
+            Assert.Equal(48, kp.Length);
+            Assert.Equal("2012030900;", kp[24].Substring(0, 11));
+        }
+
+        [Fact]
+        public void Pch_ChartSeriesAndImages()
+        {
+            // PchFactor.InitChartDate (pch index, ACE speed, Kp keyed one hour into its slot)
+            string[] pch = RemoteData.GetChartDataToPchPage("20120201", "20120315", "pch");
+            Assert.Equal(44, pch.Length);
+            string[] kp = RemoteData.GetChartDataToPchPage("20120308", "20120308", "kp");
+            Assert.Equal(new[] { "01", "04", "07", "10", "13", "16", "19", "22" }, kp.Select(k => k.Substring(8, 2)).ToArray());
+            string[] speed = RemoteData.GetChartDataToPchPage("20120308", "20120308", "bulkspeed");
+            Assert.NotEmpty(speed);
+            // PchFactor.InitImageDate: newest first, "URL;time"
+            string[] images = RemoteData.GetImageDataToPch("20120305", "20120312");
+            Assert.Equal(16, images.Length);
+            Assert.StartsWith("http", images[0]);
+            Assert.True(string.CompareOrdinal(images[0].Split(';')[1], images[15].Split(';')[1]) > 0);
+        }
+
+        [Fact]
+        public void AnalyseData_SeriesOfAProductWindow()
+        {
+            // ChildWndTemplate (chart product 202: P10 then P100), series picked by index.
+            string[] p10 = RemoteData.GetSeriesData("202", "201203080000", "201203082300", 0);
+            string[] p100 = RemoteData.GetSeriesData("202", "201203080000", "201203082300", 1);
+            Assert.Equal(24, p10.Length);
+            Assert.Equal(24, p100.Length);
+            Assert.All(p100, v => Assert.Equal(2, v.Split(',').Length));
+            Assert.Equal("201203080000", p10[0].Split(',')[0]);
+        }
+
+        [Fact]
+        public void AnalyseImages_MovieProductImagesAreDownloaded()
+        {
+            // ChildWndTemplate (movie product 204) through GetImages: local path and time per image.
+            string dir = TempDir();
+            string[,] paths = RemoteData.GetImages("204", "201203070000", "201203081800", dir, "1", true);
+            Assert.Equal(8, paths.GetLength(0));
+            for (int i = 0; i < paths.GetLength(0); i++)
+            {
+                Assert.True(File.Exists(paths[i, 0]), paths[i, 0]);
+                Assert.StartsWith("2012/03/0", paths[i, 1]);
+            }
+        }
+
+        [Fact]
+        public void SunConfigAndImages_TreeNodesAndANodesImages()
+        {
+            // ViewerForPage.CreatePicsTree: "id$pid$name$sql$fileserver$timefield$sql4096" per node.
+            string[] nodes = RemoteData.GetSunConfig();
+            Assert.Equal(11, nodes.Length);
+            Assert.All(nodes, n => Assert.Equal(7, n.Split('$').Length));
+            // ViewerForPage's image load for node 2 (EIT 304).
+            string[] images = RemoteData.GetSunImages("2", "201203070000", "201203081800", TempDir());
+            Assert.Equal(8, images.Length);
+            Assert.All(images, p => Assert.True(File.Exists(p), p));
+        }
+    }
+}
