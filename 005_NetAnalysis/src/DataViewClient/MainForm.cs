@@ -110,7 +110,7 @@ namespace DataViewClient
         {
             // The started program's folder, ending in its separator (under Mono the process is
             // mono itself). Callers append folder and file names directly.
-            string tmpProPath = AppDomain.CurrentDomain.BaseDirectory;
+            string tmpProPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
             return tmpProPath;
         }
 
