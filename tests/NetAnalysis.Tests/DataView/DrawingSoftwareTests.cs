@@ -1,0 +1,212 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DataViewClient;
+using Xunit;
+
+namespace NetAnalysis.Tests.DataView
+{
+    /// <summary>
+    /// The drawing software's jobs through MainForm as FormsHost's dataview mode joins it, on the
+    /// seeded March 2012 data (hourly ACE solar wind; -9999.9 marks a missing hour).
+    /// </summary>
+    [Collection("WinForms")]
+    public class DrawingSoftwareTests
+    {
+        [Fact]
+        public void CatalogueFillsTheDataTree()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                TreeNode speed = h.Node("Speed (km/s)");
+                Assert.Equal(2, speed.Level);
+                Assert.Equal("ACE SWEPAM", speed.Parent.Text.Trim());
+                Assert.Equal("Solar wind", speed.Parent.Parent.Text.Trim());
+                DataRow row = (DataRow)speed.Tag;
+                Assert.Equal("ACE.SWEPAM.SPEED.1H", row["DataCode"]);
+                // The catalogue's time code becomes a .NET pattern.
+                Assert.Equal("yyyy-MM-dd HH:mm", row["TimeFormat"]);
+                Assert.Equal(new[] { "mi_load_data", "mi_edit_data" }, speed.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Name));
+                // Groups arrive with "None" fields: stored as empty, and given no data menu.
+                TreeNode group = h.Node("ACE SWEPAM");
+                Assert.Equal("", ((DataRow)group.Tag)["DataCode"]);
+                Assert.Null(group.ContextMenu);
+                // Image tables ("path" rows) stay out of the data tree, and so does a group left empty.
+                Assert.DoesNotContain(DataViewHost.All(h.Tree.Nodes), n => n.Text.Trim() == "SOHO EIT 304" || n.Text.Trim() == "Solar images");
+            }
+        }
+
+        [Fact]
+        public void CheckedSeriesArePlottedForTheDateRange()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)", "Density (p/cc)");
+                DrawChartNames(h, out string[] series, out string[] areas);
+                // No style template for these: each gets XmlTempletes' series in an area of its own.
+                Assert.Equal(new[] { "Speed (km/s)", "Density (p/cc)" }, series);
+                Assert.Equal(new[] { "Speed (km/s)_A1", "Density (p/cc)_A1" }, areas);
+                Series speed = h.Main.fgchart.Series["Speed (km/s)"];
+                DateTime day = new DateTime(2012, 3, 7);
+                Assert.Equal(48, speed.Points.Count);
+                Assert.All(speed.Points, p => Assert.InRange(DateTime.FromOADate(p.XValue), day, day.AddDays(2)));
+                // 16:00 is the missing hour: a gap, not -9999.9.
+                DataPoint missing = speed.Points.Single(p => DateTime.FromOADate(p.XValue) == day.AddHours(16));
+                Assert.True(missing.IsEmpty || double.IsNaN(missing.YValues[0]));
+                Assert.DoesNotContain(speed.Points, p => p.YValues[0] == -9999.9);
+                Assert.Equal(367.2, speed.Points.Single(p => DateTime.FromOADate(p.XValue) == day).YValues[0], 3);
+            }
+        }
+
+        [Fact]
+        public void ASeriesWithAStyleTemplateTakesItsAreaAndSeriesFromIt()
+        {
+            // The template is chosen by the name of the series' level-2 node (here the series
+            // itself); ACE_SWEPAM_1H.xml holds an area and series for "Temperature (K)".
+            string dir = Path.Combine(MainForm.GetProgramPath(), "StyleTempletes");
+            string template = Path.Combine(dir, "Temperature (K).xml");
+            File.Copy(Path.Combine(dir, "ACE_SWEPAM_1H.xml"), template, true);
+            try
+            {
+                using (DataViewHost h = new DataViewHost())
+                {
+                    h.Plot("2012-03-07", "2012-03-07", "Temperature (K)", "Speed (km/s)");
+                    DrawChartNames(h, out string[] series, out string[] areas);
+                    Assert.Equal(new[] { "Speed (km/s)_A1", "ACE_SWEPAM_1H_A3" }, areas);
+                    Series temperature = h.Main.fgchart.Series["Temperature (K)"];
+                    Assert.Equal("ACE_SWEPAM_1H_A3", temperature.ChartArea);
+                    Assert.Equal(Color.FromArgb(150, 0, 150).ToArgb(), temperature.Color.ToArgb());
+                    ChartArea area = h.Main.fgchart.Areas["ACE_SWEPAM_1H_A3"];
+                    Assert.True(area.AxisY.IsLogarithmic);
+                    Assert.False(area.AxisX.ScaleView.Zoomable);
+                    // The row's code and bad value go into the template's series.
+                    Assert.Equal("ACE.SWEPAM.TEMPERATURE.1H", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("DataCode").Value);
+                    Assert.Equal("-99999", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("BadValue").Value);
+                    Assert.Equal(48, temperature.Points.Count);
+                }
+            }
+            finally
+            {
+                File.Delete(template);
+            }
+        }
+
+        [Fact]
+        public void CleanRemovesTheSeriesAndTheChecks()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)");
+                h.Main.cancelSelected_btn_Click(null, null);
+                Assert.Empty(h.Main.fgchart.Series);
+                Assert.Empty(h.Main.fgchart.Areas);
+                Assert.DoesNotContain(DataViewHost.All(h.Tree.Nodes), n => n.Checked);
+            }
+        }
+
+        [Fact]
+        public void ChangePixelSizesTheChart()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                Control chart = h.Main.fgchart;
+                h.Main.changePixel("400*300");
+                Assert.Equal(DockStyle.None, chart.Dock);
+                Assert.Equal(new Size(400, 300), chart.Size);
+                Assert.Equal((chart.Parent.Width - 400) / 2, chart.Left);
+                // Bad text changes nothing; "Auto" fills the panel again.
+                h.Main.changePixel("400x300");
+                Assert.Equal(new Size(400, 300), chart.Size);
+                h.Main.changePixel("Auto");
+                Application.DoEvents();
+                Assert.Equal(DockStyle.Fill, chart.Dock);
+                Assert.Equal(chart.Parent.ClientSize, chart.Size);
+            }
+        }
+
+        [Fact]
+        public void SaveImageWritesTheChartPicture()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)");
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+                DataViewHost.Answer<ImageSaveInfo>(() => h.Main.saveImage_Drawing(), f =>
+                {
+                    DataViewHost.Child(f, "path_tb").Text = file;
+                    ((Button)DataViewHost.Child(f, "save_btn")).PerformClick();
+                });
+                Assert.True(File.Exists(file));
+                using (Bitmap b = new Bitmap(file))
+                {
+                    Assert.Equal(h.Main.fgchart.Size, b.Size);
+                }
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SeriesDataLoadedFromATextFileAndEdited()
+        {
+            using (DataViewHost h = new DataViewHost())
+            {
+                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)");
+                TreeNode node = h.Node("Speed (km/s)");
+                Series speed = h.Main.fgchart.Series["Speed (km/s)"];
+                // A right-click on a plotted series enables its data menu.
+                h.Tree.SelectedNode = node;
+                Point at = new Point(node.Bounds.X + 5, node.Bounds.Y + 5);
+                DataViewHost.Raise(h.Tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+                Assert.True(node.ContextMenu.MenuItems["mi_load_data"].Enabled);
+                Assert.True(node.ContextMenu.MenuItems["mi_edit_data"].Enabled);
+
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+                File.WriteAllLines(file, new[] { "time,speed", "2012-03-07 00:00:00,400", "2012-03-07 01:00:00,450.5", "2012-03-07 02:00:00,x", "2012-03-07 03:00:00,500" });
+                DataViewHost.Answer<Form>(() => node.ContextMenu.MenuItems["mi_load_data"].PerformClick(), f => AnswerFileDialog(f, file), f => f.Text == "Choose the file");
+                File.Delete(file);
+                // The header and the line with no number are skipped.
+                Assert.Equal(new[] { 400, 450.5, 500 }, speed.Points.Select(p => p.YValues[0]));
+
+                DataViewHost.Answer<DataWindow>(() => node.ContextMenu.MenuItems["mi_edit_data"].PerformClick(), f =>
+                {
+                    DataGridView grid = (DataGridView)DataViewHost.Child(f, "data_dgv");
+                    Assert.Equal(3, grid.Rows.Count);
+                    grid.Rows[1].Cells[1].Value = "425";
+                    ((Button)DataViewHost.Child(f, "save_btn")).PerformClick();
+                });
+                Assert.Equal(new[] { 400, 425.0, 500 }, speed.Points.Select(p => p.YValues[0]));
+            }
+        }
+
+        /// <summary>
+        /// Answers the open-file dialog (under Mono a form of its own: the file-name box is its editable
+        /// combo box) with a file name.
+        /// </summary>
+        static void AnswerFileDialog(Form f, string file)
+        {
+            Control name = AllControls(f).First(c => c is ComboBox && c.Visible && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
+            name.Text = file;
+            Button open = AllControls(f).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("OK"));
+            open.PerformClick();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
+        }
+
+        static void DrawChartNames(DataViewHost h, out string[] series, out string[] areas)
+        {
+            series = h.Main.fgchart.Series.Cast<Series>().Select(s => s.Name).ToArray();
+            areas = h.Main.fgchart.Areas.Cast<ChartArea>().Select(a => a.Name).ToArray();
+        }
+    }
+}

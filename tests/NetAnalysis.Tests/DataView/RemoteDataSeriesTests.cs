@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using NetAnalysis.Common;
+using Remote;
+using Xunit;
+
+namespace NetAnalysis.Tests.DataView
+{
+    /// <summary>
+    /// The data calls of the drawing software (getIndexList, getData) through RemoteData against
+    /// the XML-RPC data server stand-in, and the reply parsing they rest on.
+    /// </summary>
+    public class RemoteDataSeriesTests
+    {
+        [Fact]
+        public void IndexListGivesOneTenFieldRowPerCatalogueEntry()
+        {
+            string[] rows = RemoteData.GetAllSeriesInfo();
+            Assert.NotNull(rows);
+            Assert.All(rows, r => Assert.True(r.Split(',').Length >= 10, r));
+            string[] speed = rows.Select(r => r.Split(',')).Single(f => f[3] == "ACE.SWEPAM.SPEED.1H");
+            Assert.Equal("Speed (km/s)", speed[2]);
+            Assert.Equal("value", speed[5]);
+            Assert.Equal("YYYYMMDDHHMM", speed[6]);
+            // Empty fields come as "None".
+            Assert.Equal("None", speed[7]);
+        }
+
+        [Fact]
+        public void GetDataSplitsTheReplyIntoOneSeriesPerCodeAtHashes()
+        {
+            var data = RemoteData.GetSeriesData("20120307", "20120308", "ACE.SWEPAM.SPEED.1H;ACE.SWEPAM.DENSITY.1H", "-9999.9;-9999.9");
+            Assert.Equal(new[] { "ACE.SWEPAM.SPEED.1H", "ACE.SWEPAM.DENSITY.1H" }, data.Select(d => d.code));
+            Assert.Equal(48, data[0].Count);
+            Assert.Equal(48, data[1].Count);
+            Assert.Equal("2012-03-07 00:00:00", data[0].DateTimes[0]);
+            Assert.Equal(367.2, data[0].Datas[0], 3);
+            Assert.Equal(5.65, data[1].Datas[0], 3);
+        }
+
+        [Fact]
+        public void BadValuesBecomeGapsOnlyWhereTheyAreListed()
+        {
+            var data = RemoteData.GetSeriesData("20120307", "20120308", "ACE.SWEPAM.SPEED.1H;ACE.SWEPAM.SPEED.1H;ACE.SWEPAM.TEMPERATURE.1H", "-9999.9;;-1#-99999");
+            int at16 = Array.IndexOf(data[0].DateTimes, "2012-03-07 16:00:00");
+            Assert.True(double.IsNaN(data[0].Datas[at16]));
+            // With no bad value listed the reading stays as sent.
+            Assert.Equal(-9999.9, data[1].Datas[at16], 3);
+            // '#' separates several bad values of one series.
+            Assert.True(double.IsNaN(data[2].Datas[at16]));
+            Assert.Equal(1, data[2].Datas.Count(double.IsNaN));
+        }
+
+        [Fact]
+        public void ACodeWithoutDataGivesAnEmptySeriesInItsPlace()
+        {
+            var data = RemoteData.GetSeriesData("20120307", "20120308", "NO.SUCH.CODE;ACE.SWEPAM.SPEED.1H", ";-9999.9");
+            Assert.Equal(2, data.Count);
+            Assert.Equal(0, data[0].Count);
+            Assert.Equal(48, data[1].Count);
+        }
+    }
+}
