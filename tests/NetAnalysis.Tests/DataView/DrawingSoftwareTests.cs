@@ -23,16 +23,17 @@ namespace NetAnalysis.Tests.DataView
             using (DataViewHost h = new DataViewHost())
             {
                 TreeNode speed = h.Node("Speed (km/s)");
-                Assert.Equal(2, speed.Level);
-                Assert.Equal("ACE SWEPAM", speed.Parent.Text.Trim());
-                Assert.Equal("Solar wind", speed.Parent.Parent.Text.Trim());
+                Assert.Equal(3, speed.Level);
+                Assert.Equal("ACE_SWEPAM_1H", speed.Parent.Text.Trim());
+                Assert.Equal("ACE", speed.Parent.Parent.Text.Trim());
+                Assert.Equal("Solar wind", speed.Parent.Parent.Parent.Text.Trim());
                 DataRow row = (DataRow)speed.Tag;
                 Assert.Equal("ACE.SWEPAM.SPEED.1H", row["DataCode"]);
                 // The catalogue's time code becomes a .NET pattern.
                 Assert.Equal("yyyy-MM-dd HH:mm", row["TimeFormat"]);
                 Assert.Equal(new[] { "mi_load_data", "mi_edit_data" }, speed.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Name));
                 // Groups arrive with "None" fields: stored as empty, and given no data menu.
-                TreeNode group = h.Node("ACE SWEPAM");
+                TreeNode group = h.Node("ACE_SWEPAM_1H");
                 Assert.Equal("", ((DataRow)group.Tag)["DataCode"]);
                 Assert.Null(group.ContextMenu);
                 // Image tables ("path" rows) stay out of the data tree, and so does a group left empty.
@@ -47,9 +48,9 @@ namespace NetAnalysis.Tests.DataView
             {
                 h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)", "Density (p/cc)");
                 DrawChartNames(h, out string[] series, out string[] areas);
-                // No style template for these: each gets XmlTempletes' series in an area of its own.
+                // Their product ACE_SWEPAM_1H has a style template with an area for each.
                 Assert.Equal(new[] { "Speed (km/s)", "Density (p/cc)" }, series);
-                Assert.Equal(new[] { "Speed (km/s)_A1", "Density (p/cc)_A1" }, areas);
+                Assert.Equal(new[] { "ACE_SWEPAM_1H_A1", "ACE_SWEPAM_1H_A2" }, areas);
                 Series speed = h.Main.fgchart.Series["Speed (km/s)"];
                 DateTime day = new DateTime(2012, 3, 7);
                 Assert.Equal(48, speed.Points.Count);
@@ -65,33 +66,25 @@ namespace NetAnalysis.Tests.DataView
         [Fact]
         public void ASeriesWithAStyleTemplateTakesItsAreaAndSeriesFromIt()
         {
-            // The template is chosen by the name of the series' level-2 node (here the series
-            // itself); ACE_SWEPAM_1H.xml holds an area and series for "Temperature (K)".
-            string dir = Path.Combine(MainForm.GetProgramPath(), "StyleTempletes");
-            string template = Path.Combine(dir, "Temperature (K).xml");
-            File.Copy(Path.Combine(dir, "ACE_SWEPAM_1H.xml"), template, true);
-            try
+            // The template is chosen by the name of the series' level-2 node, its product:
+            // ACE_SWEPAM_1H.xml holds an area and series for "Temperature (K)". GFZ_KP_3H has no
+            // template, so Kp gets XmlTempletes' series in an area named after the product.
+            using (DataViewHost h = new DataViewHost())
             {
-                using (DataViewHost h = new DataViewHost())
-                {
-                    h.Plot("2012-03-07", "2012-03-07", "Temperature (K)", "Speed (km/s)");
-                    DrawChartNames(h, out string[] series, out string[] areas);
-                    Assert.Equal(new[] { "Speed (km/s)_A1", "ACE_SWEPAM_1H_A3" }, areas);
-                    Series temperature = h.Main.fgchart.Series["Temperature (K)"];
-                    Assert.Equal("ACE_SWEPAM_1H_A3", temperature.ChartArea);
-                    Assert.Equal(Color.FromArgb(150, 0, 150).ToArgb(), temperature.Color.ToArgb());
-                    ChartArea area = h.Main.fgchart.Areas["ACE_SWEPAM_1H_A3"];
-                    Assert.True(area.AxisY.IsLogarithmic);
-                    Assert.False(area.AxisX.ScaleView.Zoomable);
-                    // The row's code and bad value go into the template's series.
-                    Assert.Equal("ACE.SWEPAM.TEMPERATURE.1H", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("DataCode").Value);
-                    Assert.Equal("-99999", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("BadValue").Value);
-                    Assert.Equal(48, temperature.Points.Count);
-                }
-            }
-            finally
-            {
-                File.Delete(template);
+                h.Plot("2012-03-07", "2012-03-07", "Temperature (K)", "Kp");
+                DrawChartNames(h, out string[] series, out string[] areas);
+                Assert.Equal(new[] { "ACE_SWEPAM_1H_A3", "GFZ_KP_3H_A1" }, areas);
+                Assert.Equal("GFZ_KP_3H_A1", h.Main.fgchart.Series["Kp"].ChartArea);
+                Series temperature = h.Main.fgchart.Series["Temperature (K)"];
+                Assert.Equal("ACE_SWEPAM_1H_A3", temperature.ChartArea);
+                Assert.Equal(Color.FromArgb(150, 0, 150).ToArgb(), temperature.Color.ToArgb());
+                ChartArea area = h.Main.fgchart.Areas["ACE_SWEPAM_1H_A3"];
+                Assert.True(area.AxisY.IsLogarithmic);
+                Assert.False(area.AxisX.ScaleView.Zoomable);
+                // The row's code and bad value go into the template's series.
+                Assert.Equal("ACE.SWEPAM.TEMPERATURE.1H", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("DataCode").Value);
+                Assert.Equal("-99999", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("BadValue").Value);
+                Assert.Equal(48, temperature.Points.Count);
             }
         }
 
