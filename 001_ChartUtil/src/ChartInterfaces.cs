@@ -67,7 +67,7 @@ namespace ChartUtil
         void insert_image_relative(string x, int y, string path, string areaName);
         void insert_vline_absolute(string x, string line, string areaName);
         void insert_vline_relative(string x, string line, string areaName);
-        string ToopTip { set; }
+        void set_ToopTip(string para);
         void CreateByXML();
         void clear();
         void clear(string areaName);

@@ -550,8 +550,7 @@ namespace ChartUtil
         #region 設定方法
 
         #region set_ToopTip
-        public string ToopTip { set { SetToopTip(value); } }
-        private void SetToopTip(string para)
+        public void set_ToopTip(string para)
         {
             var ss_para = para;
             var paraArray = ss_para.Split(';');

@@ -17,7 +17,7 @@ namespace WpfControls
         /// <summary>
         /// Returns null if the URI is not absolute or the image cannot be decoded.
         /// </summary>
-        protected BitmapImage LoadImages(string str,int dpWidth)
+        protected internal static BitmapImage LoadImages(string str,int dpWidth)
         {
             var image = new BitmapImage();
             try
@@ -47,7 +47,7 @@ namespace WpfControls
         protected static object m_Calculate = 1;
         protected static double m_preValue=0;
 
-        protected static void Do()
+        protected internal static void Do()
         {
             GC.Collect();
             GC.WaitForPendingFinalizers();
@@ -88,7 +88,7 @@ namespace WpfControls
         /// Failures are swallowed at every level, so the folder may still partly exist after the
         /// call returns.
         /// </summary>
-        protected void DeleteDirectory(string path)
+        protected internal static void DeleteDirectory(string path)
         {
             var result = false;
             if (Directory.Exists(path))

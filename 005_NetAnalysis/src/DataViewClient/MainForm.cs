@@ -12,6 +12,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DataViewClient.UtilControl;
 using NetAnalysis.Common;
 using NetAnalysis.Pages;
+using ImageSaveInfo = VelteTix.ImageInfo;
 
 namespace DataViewClient
 {
@@ -2474,7 +2475,7 @@ namespace DataViewClient
 
                 string tempString = "TipBackColor:150,42,100,165;TitleColor:255,42,100,165;xFontName:Arial;xFontSize:10;xFontColor:255,200,10;xFontBold:FALSE;xFontFormat:yyyy-MM-dd HH:mm;yFontName:Arial;yFontSize:10;yFontColor:255,255,255;yFontBold:FALSE;";
 
-                fgchart.ToopTip = tempString;
+                fgchart.set_ToopTip(tempString);
 
             }
             catch (Exception ex)

@@ -1,20 +1,11 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Windows.Media.Imaging;
 
 namespace Util
 {
     public static class FileOperate
     {
-        /// <summary>
-        /// Writes content to path as UTF-8, replacing any file already there.
-        /// </summary>
-        public static void WriteFile(string path, string content)
-        {
-            File.WriteAllText(path, content, Encoding.UTF8);
-        }
-
         /// <summary>
         /// Asks for a .jpg path and writes bs there; quality is the JPEG quality 1-100, or -1 for
         /// the encoder's default. False when there is no image or the dialog is cancelled.
@@ -46,61 +37,20 @@ namespace Util
         }
 
         /// <summary>
-        /// Decodes the image file at path to width pixels wide (height in proportion), read at
-        /// once and frozen, so the file is not held and other threads may use it. Null when it
-        /// cannot be read.
+        /// Decodes the image file at path to width pixels wide (WpfControls.BaseControl.LoadImages):
+        /// null when it cannot be read.
         /// </summary>
         public static BitmapImage LoadImages(string path, int width)
         {
-            try
-            {
-                BitmapImage image = new BitmapImage();
-                image.BeginInit();
-                image.CacheOption = BitmapCacheOption.OnLoad;
-                image.UriSource = new Uri(Path.GetFullPath(path), UriKind.Absolute);
-                image.DecodePixelWidth = width;
-                image.EndInit();
-                image.Freeze();
-                return image;
-            }
-            catch (Exception)
-            {
-                return null;
-            }
+            return WpfControls.BaseControl.LoadImages(Path.GetFullPath(path), width);
         }
 
         /// <summary>
-        /// Deletes the folder with everything in it. A file that cannot be deleted is skipped, so
-        /// the folder may partly remain.
+        /// Deletes the folder with everything in it (WpfControls.BaseControl.DeleteDirectory).
         /// </summary>
         public static void DeleteDirectory(string path)
         {
-            if (!Directory.Exists(path))
-            {
-                return;
-            }
-            DirectoryInfo dir = new DirectoryInfo(path);
-            foreach (FileInfo file in dir.GetFiles())
-            {
-                try
-                {
-                    file.Delete();
-                }
-                catch (Exception)
-                {
-                }
-            }
-            foreach (DirectoryInfo d in dir.GetDirectories())
-            {
-                DeleteDirectory(d.FullName);
-            }
-            try
-            {
-                Directory.Delete(path, true);
-            }
-            catch (Exception)
-            {
-            }
+            WpfControls.BaseControl.DeleteDirectory(path);
         }
     }
 }

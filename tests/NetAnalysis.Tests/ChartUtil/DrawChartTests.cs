@@ -30,7 +30,7 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 host.set_axis_labelRange("y_left", "0", "9", "KpArea");
                 host.insert_hline_relative("5", "style:line;width:3;color:0,0,255;", "KpArea");
                 host.add_MultiColorsBar("KpArea", "y_left", 10, new double[] { 0, 5 }, new double[] { 5, 9 }, new[] { "0,255,0", "255,255,0" });
-                host.ToopTip = "tipwidth:200;";
+                host.set_ToopTip("tipwidth:200;");
 
                 Bitmap b = SavePicture(chart);
                 Assert.True(Count(b, Color.Red) > 100);                   // the columns

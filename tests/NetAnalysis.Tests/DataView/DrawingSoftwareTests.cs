@@ -128,10 +128,10 @@ namespace NetAnalysis.Tests.DataView
             {
                 h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)");
                 string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
-                DataViewHost.Answer<ImageSaveInfo>(() => h.Main.saveImage_Drawing(), f =>
+                DataViewHost.Answer<VelteTix.ImageInfo>(() => h.Main.saveImage_Drawing(), f =>
                 {
-                    DataViewHost.Child(f, "path_tb").Text = file;
-                    ((Button)DataViewHost.Child(f, "save_btn")).PerformClick();
+                    DataViewHost.Child(f, "Tb_Path").Text = file;
+                    ((Button)DataViewHost.Child(f, "Bt_Save")).PerformClick();
                 });
                 Assert.True(File.Exists(file));
                 using (Bitmap b = new Bitmap(file))

@@ -977,12 +977,12 @@ namespace NetAnalysis.Pages
                 System.Windows.Forms.IWin32Window win32Window = new OldWindow(source.Handle);
                 if (filename.ShowDialog(win32Window) == System.Windows.Forms.DialogResult.OK)
                 {
-                    Util.FileOperate.WriteFile(filename.SelectedPath + "\\ChartXml", ChartXml.OuterXml);
+                    App.WriteFile(filename.SelectedPath + "\\ChartXml", ChartXml.OuterXml);
                 }
             }
             else
             {
-                Util.FileOperate.WriteFile(selectxmlpath, ChartXml.OuterXml);
+                App.WriteFile(selectxmlpath, ChartXml.OuterXml);
                 selectxmlpath = "";
             }
         }

@@ -128,7 +128,7 @@ namespace NetAnalysis.Pages
 
                         sb.Append("\r\n");
                     }
-                    Util.FileOperate.WriteFile(savepath, sb.ToString());
+                    App.WriteFile(savepath, sb.ToString());
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace NetAnalysis.Pages
                         strBuilder.Append(row["EFlux"].ToString());
                         strBuilder.Append("\r\n");
                     }
-                    FileOperate.WriteFile(fileUrl, strBuilder.ToString());
+                    App.WriteFile(fileUrl, strBuilder.ToString());
                 }
             }
         }

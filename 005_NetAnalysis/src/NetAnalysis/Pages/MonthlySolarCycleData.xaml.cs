@@ -103,7 +103,7 @@ namespace NetAnalysis.Pages
                         sb.Append(d["Sunspot2"].ToString().PadRight(23));
                         sb.Append("\r\n");
                     }
-                    Util.FileOperate.WriteFile(path, sb.ToString());
+                    App.WriteFile(path, sb.ToString());
                 }
             }
         }

@@ -170,7 +170,7 @@ namespace NetAnalysis.Pages
                         // Windows line endings, one line per grid row.
                         listStr.Append("\r\n");
                     }
-                    FileOperate.WriteFile(relPath, listStr.ToString());
+                    App.WriteFile(relPath, listStr.ToString());
 
                 }
             }

@@ -136,7 +136,7 @@ namespace NetAnalysis.Pages
                         line.Append(row["Region"].ToString()+"\t");
                         line.Append("\r\n");
                     }
-                    FileOperate.WriteFile(pathdir, line.ToString());
+                    App.WriteFile(pathdir, line.ToString());
 
 
                 }
