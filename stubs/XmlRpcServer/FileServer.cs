@@ -1,10 +1,6 @@
 // Part of the data/file server stand-in (stands in for the HTTP file server the image replies
-// point at): GET /files/<path> sends <filesroot>/<path>. When the file is missing but an image
-// table of the database (t_table_index rows with a fileserver) names "/<path>", a small picture
-// of it is drawn (a disc coloured by instrument, with the file name) and kept in the folder.
+// point at): GET /files/<path> sends <filesroot>/<path> when that file exists, 404 otherwise.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 
@@ -13,13 +9,10 @@ namespace XmlRpcServer
     internal class FileServer
     {
         private readonly string root;
-        private readonly Methods db;
-        private readonly object drawLock = new object();
 
-        public FileServer(string root, Methods db)
+        public FileServer(string root)
         {
             this.root = Path.GetFullPath(root);
-            this.db = db;
         }
 
         public void Serve(HttpListenerContext context)
@@ -36,10 +29,6 @@ namespace XmlRpcServer
             {
                 context.Response.StatusCode = 403;
                 return;
-            }
-            lock (drawLock)
-            {
-                if (!File.Exists(full) && db.ImageIsNamed(rel)) Draw(full, rel);
             }
             if (!File.Exists(full))
             {
@@ -61,39 +50,6 @@ namespace XmlRpcServer
                 case ".gif": return "image/gif";
                 default: return "application/octet-stream";
             }
-        }
-
-        private static void Draw(string full, string rel)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(full));
-            int hue = Math.Abs(Path.GetDirectoryName(rel).GetHashCode()) % 360;
-            using (var bmp = new Bitmap(256, 256))
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                g.Clear(Color.Black);
-                using (var brush = new SolidBrush(FromHue(hue)))
-                    g.FillEllipse(brush, 28, 20, 200, 200);
-                try
-                {
-                    using (var font = new Font(FontFamily.GenericSansSerif, 9f))
-                        g.DrawString(Path.GetFileNameWithoutExtension(rel), font, Brushes.White, 4, 236);
-                }
-                catch (Exception)
-                {
-                    // No font on this machine: the picture goes without its caption.
-                }
-                string ext = Path.GetExtension(full).ToLowerInvariant();
-                bmp.Save(full, ext == ".jpg" || ext == ".jpeg" ? ImageFormat.Jpeg : ext == ".gif" ? ImageFormat.Gif : ImageFormat.Png);
-            }
-        }
-
-        private static Color FromHue(int hue)
-        {
-            double h = hue / 60.0, x = 1 - Math.Abs(h % 2 - 1);
-            double[] rgb = h < 1 ? new[] { 1, x, 0 } : h < 2 ? new[] { x, 1, 0 } : h < 3 ? new[] { 0, 1, x }
-                : h < 4 ? new[] { 0, x, 1 } : h < 5 ? new[] { x, 0, 1 } : new[] { 1, 0, x };
-            return Color.FromArgb((int)(rgb[0] * 230) + 25, (int)(rgb[1] * 230) + 25, (int)(rgb[2] * 230) + 25);
         }
     }
 }

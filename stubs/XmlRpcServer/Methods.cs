@@ -105,22 +105,6 @@ namespace XmlRpcServer
         }
 
         private static bool HasWhere(string sql) => Regex.IsMatch(sql, @"\bwhere\b", RegexOptions.IgnoreCase);
-
-        public bool ImageIsNamed(string path)
-        {
-            foreach (DataRow r in Query("SELECT table_name FROM t_table_index WHERE fileserver IS NOT NULL").Rows)
-            {
-                try
-                {
-                    if (Convert.ToInt64(Query("SELECT COUNT(*) FROM " + r[0] + " WHERE path = @p", "@p", path).Rows[0][0]) > 0) return true;
-                }
-                catch (MySqlException)
-                {
-                    // An image table without a path column names no file.
-                }
-            }
-            return false;
-        }
         #endregion
 
         #region data tree

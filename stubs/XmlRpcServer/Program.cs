@@ -1,7 +1,7 @@
 // Stands in for the XML-RPC data server and the HTTP file server of 005's Remote.RemoteData
 // (serverip/serverport of the program's config): an HttpListener on serverip:serverport that
 // answers XML-RPC methodCalls POSTed to "/" (Methods.cs, from the project's database) and serves
-// GET /files/<path> from the files folder, drawing an image the database names and the folder lacks.
+// GET /files/<path> from the files folder (filesroot: the image files db/files holds).
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -23,7 +23,7 @@ namespace XmlRpcServer
             string port = ConfigurationManager.AppSettings["serverport"];
             string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["filesroot"]);
             var methods = new Methods(ConfigurationManager.AppSettings["dbConn"], "http://" + ip + ":" + port + "/files");
-            var files = new FileServer(root, methods);
+            var files = new FileServer(root);
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://" + ip + ":" + port + "/");
