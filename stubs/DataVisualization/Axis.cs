@@ -22,7 +22,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Enabled = AxisEnabled.Auto;
             LogarithmBase = 10;
             IsMarginVisible = true;
-            IsStartedFromZero = true;
             IsLabelAutoFit = true;
             InterlacedColor = Color.Empty;
             LineColor = Color.Black;
@@ -31,10 +30,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Title = "";
             TitleForeColor = Color.Black;
             TitleFont = new Font("Microsoft Sans Serif", 8F);
-            TitleAlignment = StringAlignment.Center;
             IntervalType = DateTimeIntervalType.Auto;
             IntervalOffsetType = DateTimeIntervalType.Auto;
-            Crossing = double.NaN;
             LabelStyle = new LabelStyle();
             MajorGrid = new Grid();
             MinorGrid = new Grid { Enabled = false };
@@ -47,8 +44,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal Axis(ChartArea area, AxisName name) : this() { this.area = area; axisName = name; }
 
-        AxisScaleView scaleView;
-        public AxisScaleView ScaleView { get { return scaleView; } set { scaleView = value; if (value != null) value.axis = this; } }
+        public AxisScaleView ScaleView { get; set; }
 
         public AxisName AxisName { get { return axisName; } }
         public override string Name { get { return axisName + " axis"; } set { } }
@@ -76,12 +72,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public bool IsLogarithmic { get; set; }
         public double LogarithmBase { get; set; }
         public bool IsMarginVisible { get; set; }
-        public bool IsStartedFromZero { get; set; }
-        public bool IsReversed { get; set; }
         public bool IsInterlaced { get; set; }
         public Color InterlacedColor { get; set; }
         public bool IsLabelAutoFit { get; set; }
-        public double Crossing { get; set; }
         public Color LineColor { get; set; }
         public int LineWidth { get; set; }
         public ChartDashStyle LineDashStyle { get; set; }
@@ -89,7 +82,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Title { get; set; }
         public Color TitleForeColor { get; set; }
         public Font TitleFont { get; set; }
-        public StringAlignment TitleAlignment { get; set; }
         public TextOrientation TextOrientation { get; set; }
         public LabelStyle LabelStyle { get; set; }
         public Grid MajorGrid { get; set; }
@@ -115,8 +107,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return Math.Pow(LogarithmBase, s);
         }
 
-        internal double ViewMin { get { return ScaleView.IsZoomed ? ToScale(ScaleView.Position) : ScaleMinimum; } }
-        internal double ViewMax { get { return ScaleView.IsZoomed ? ToScale(ScaleView.Position + ScaleView.Size) : ScaleMaximum; } }
+        internal double ViewMin { get { return ScaleMinimum; } }
+        internal double ViewMax { get { return ScaleMaximum; } }
 
         /// <summary>The pixel along this axis for a position in axis units.</summary>
         internal double ScaleToPixel(double s)
@@ -124,7 +116,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             RectangleF r = area.PlotRectangle;
             double min = ViewMin, max = ViewMax;
             double f = max == min ? 0 : (s - min) / (max - min);
-            if (IsReversed) f = 1 - f;
             return IsVertical ? r.Bottom - f * r.Height : r.Left + f * r.Width;
         }
 
@@ -132,7 +123,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             RectangleF r = area.PlotRectangle;
             double f = IsVertical ? (r.Bottom - p) / r.Height : (p - r.Left) / r.Width;
-            if (IsReversed) f = 1 - f;
             return ViewMin + f * (ViewMax - ViewMin);
         }
 
@@ -147,22 +137,5 @@ namespace System.Windows.Forms.DataVisualization.Charting
             area.EnsureLayout();
             return FromScale(PixelToScale(position));
         }
-
-        /// <summary>The relative position (percent of the chart) of an axis value.</summary>
-        public double ValueToPosition(double axisValue)
-        {
-            double px = ValueToPixelPosition(axisValue);
-            Size s = area.chart.ClientSize;
-            return px * 100.0 / Math.Max(1, IsVertical ? s.Height : s.Width);
-        }
-
-        public double PositionToValue(double position)
-        {
-            area.EnsureLayout();
-            Size s = area.chart.ClientSize;
-            return PixelPositionToValue(position * Math.Max(1, IsVertical ? s.Height : s.Width) / 100.0);
-        }
-
-        public double GetPosition(double axisValue) { return ValueToPosition(axisValue); }
     }
 }

@@ -1,6 +1,6 @@
 // Plain stand-in for MS Chart (System.Windows.Forms.DataVisualization.Charting): the Chart
 // control. It holds its areas, series, titles and legends, paints them (ChartPaint.cs), raises
-// PrePaint/PostPaint, saves the same painting with SaveImage, prints it, and answers HitTest
+// PostPaint, saves the same painting with SaveImage, prints it, and answers HitTest
 // from the scaling it paints with. Mouse events are the Control's own.
 using System.Collections.Generic;
 using System.Drawing;
@@ -56,10 +56,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int BorderWidth { get { return BorderlineWidth; } set { BorderlineWidth = value; } }
         public ChartDashStyle BorderDashStyle { get { return BorderlineDashStyle; } set { BorderlineDashStyle = value; } }
 
-        public event EventHandler<ChartPaintEventArgs> PrePaint;
         public event EventHandler<ChartPaintEventArgs> PostPaint;
 
-        protected virtual void OnPrePaint(ChartPaintEventArgs e) { EventHandler<ChartPaintEventArgs> h = PrePaint; if (h != null) h(this, e); }
         protected virtual void OnPostPaint(ChartPaintEventArgs e) { EventHandler<ChartPaintEventArgs> h = PostPaint; if (h != null) h(this, e); }
 
         /// <summary>Repaints after a change to the chart's contents.</summary>
@@ -141,32 +139,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         // ---- HitTest ----
 
-        public HitTestResult HitTest(int x, int y) { return HitTest(x, y, false); }
-
-        public HitTestResult HitTest(int x, int y, bool ignoreTransparent) { return HitAt(x, y, null); }
-
-        public HitTestResult HitTest(int x, int y, ChartElementType requestedElement) { return HitAt(x, y, requestedElement); }
-
-        public HitTestResult[] HitTest(int x, int y, bool ignoreTransparent, params ChartElementType[] requestedElements)
-        {
-            List<HitTestResult> list = new List<HitTestResult>();
-            foreach (ChartElementType t in requestedElements)
-            {
-                HitTestResult r = HitAt(x, y, t);
-                if (r.ChartElementType != ChartElementType.Nothing) list.Add(r);
-            }
-            return list.ToArray();
-        }
+        public HitTestResult HitTest(int x, int y) { return HitAt(x, y, null); }
 
         // ---- SaveImage ----
 
         public void SaveImage(string imageFileName, ChartImageFormat format)
-        {
-            using (FileStream fs = new FileStream(imageFileName, FileMode.Create, FileAccess.Write))
-                SaveImage(fs, format);
-        }
-
-        public void SaveImage(string imageFileName, ImageFormat format)
         {
             using (FileStream fs = new FileStream(imageFileName, FileMode.Create, FileAccess.Write))
                 SaveImage(fs, format);
@@ -268,40 +245,23 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class ChartPaintEventArgs : EventArgs
     {
-        internal ChartPaintEventArgs(Chart chart, object element, ChartGraphics graphics, ElementPosition position)
+        internal ChartPaintEventArgs(object element, ChartGraphics graphics)
         {
-            Chart = chart; ChartElement = element; ChartGraphics = graphics; Position = position;
+            ChartElement = element; ChartGraphics = graphics;
         }
-        public Chart Chart { get; private set; }
         public object ChartElement { get; private set; }
         public ChartGraphics ChartGraphics { get; private set; }
-        public ElementPosition Position { get; private set; }
     }
 
     /// <summary>The surface the chart paints on, with MS Chart's conversions between relative
     /// (percent of the chart) and absolute (pixel) coordinates.</summary>
     public class ChartGraphics
     {
-        readonly Chart chart;
         readonly SizeF size;
-        internal ChartGraphics(Chart chart, Graphics g, SizeF size) { this.chart = chart; Graphics = g; this.size = size; }
+        internal ChartGraphics(Graphics g, SizeF size) { Graphics = g; this.size = size; }
         public Graphics Graphics { get; set; }
 
-        public PointF GetAbsolutePoint(PointF point) { return new PointF(point.X * size.Width / 100f, point.Y * size.Height / 100f); }
-        public PointF GetRelativePoint(PointF point) { return new PointF(point.X * 100f / size.Width, point.Y * 100f / size.Height); }
-        public SizeF GetAbsoluteSize(SizeF s) { return new SizeF(s.Width * size.Width / 100f, s.Height * size.Height / 100f); }
-        public SizeF GetRelativeSize(SizeF s) { return new SizeF(s.Width * 100f / size.Width, s.Height * 100f / size.Height); }
-        public RectangleF GetAbsoluteRectangle(RectangleF r) { return new RectangleF(GetAbsolutePoint(r.Location), GetAbsoluteSize(r.Size)); }
-        public RectangleF GetRelativeRectangle(RectangleF r) { return new RectangleF(GetRelativePoint(r.Location), GetRelativeSize(r.Size)); }
-
-        /// <summary>The relative position (percent of the chart) of a value on an area's axis.</summary>
-        public double GetPositionFromAxis(string chartAreaName, AxisName axis, double axisValue)
-        {
-            ChartArea a = chart.ChartAreas[chartAreaName];
-            Axis ax = axis == AxisName.X ? a.AxisX : axis == AxisName.Y ? a.AxisY : axis == AxisName.X2 ? a.AxisX2 : a.AxisY2;
-            double px = ax.ScaleToPixel(ax.ToScale(axisValue));
-            return px * 100.0 / (ax.IsVertical ? size.Height : size.Width);
-        }
+        public RectangleF GetAbsoluteRectangle(RectangleF r) { return new RectangleF(r.X * size.Width / 100f, r.Y * size.Height / 100f, r.Width * size.Width / 100f, r.Height * size.Height / 100f); }
     }
 
     public class HitTestResult
@@ -312,8 +272,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Series Series { get; set; }
         public int PointIndex { get; set; }
         public ChartElementType ChartElementType { get; set; }
-        public object Object { get; set; }
-        public object SubObject { get; set; }
     }
 
     /// <summary>Prints the chart's painting through a PrintDocument.</summary>
@@ -352,28 +310,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             if (!PrintDocument.PrinterSettings.IsValid) throw new InvalidPrinterException(PrintDocument.PrinterSettings);
             using (PrintPreviewDialog dlg = new PrintPreviewDialog())
-            {
-                dlg.Document = PrintDocument;
-                dlg.ShowDialog();
-            }
-        }
-
-        public void Print(bool showPrintDialog)
-        {
-            if (showPrintDialog)
-            {
-                using (PrintDialog dlg = new PrintDialog())
-                {
-                    dlg.Document = PrintDocument;
-                    if (dlg.ShowDialog() != DialogResult.OK) return;
-                }
-            }
-            PrintDocument.Print();
-        }
-
-        public void PageSetup()
-        {
-            using (PageSetupDialog dlg = new PageSetupDialog())
             {
                 dlg.Document = PrintDocument;
                 dlg.ShowDialog();

@@ -31,16 +31,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             BorderWidth = 1;
             BorderDashStyle = ChartDashStyle.NotSet;
             ShadowColor = Color.FromArgb(128, 0, 0, 0);
-            Visible = true;
             AlignWithChartArea = "NotSet";
-            AlignmentOrientation = AreaAlignmentOrientations.Vertical;
-            AlignmentStyle = AreaAlignmentStyles.All;
             Area3DStyle = new ChartArea3DStyle();
             CursorX = new Cursor();
             CursorY = new Cursor();
         }
 
-        public ChartArea(string name) : this() { Name = name; }
 
         public Axis AxisX { get { return axisX; } set { axisX = Adopt(value, AxisName.X); } }
         public Axis AxisY { get { return axisY; } set { axisY = Adopt(value, AxisName.Y); } }
@@ -69,14 +65,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartDashStyle BorderDashStyle { get; set; }
         public Color ShadowColor { get; set; }
         public int ShadowOffset { get; set; }
-        public bool Visible { get; set; }
         public string AlignWithChartArea { get; set; }
-        public AreaAlignmentOrientations AlignmentOrientation { get; set; }
-        public AreaAlignmentStyles AlignmentStyle { get; set; }
         public ChartArea3DStyle Area3DStyle { get; set; }
-        public bool IsSameFontSizeForAllAxes { get; set; }
 
-        internal void Invalidate() { if (chart != null) chart.InvalidateChart(); }
         internal void EnsureLayout() { if (chart == null) throw new InvalidOperationException("The chart area is not in a chart."); chart.EnsureLayout(); }
 
         /// <summary>The enabled series of the chart that this area draws (an empty or unknown
@@ -120,7 +111,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal static bool Indexed(Series s)
         {
-            if (s.IsXValueIndexed) return true;
             for (int i = 0; i < s.Points.Count; i++) if (s.Points[i].XValue != 0) return false;
             return s.Points.Count > 0;
         }
@@ -190,7 +180,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             a.IsDateTime = date;
             bool haveData = min <= max;
             if (!haveData) { min = a.IsLogarithmic ? 0 : 0; max = a.IsLogarithmic ? 1 : (isX && date ? 1 : 100); }
-            if (!isX && !a.IsLogarithmic && a.IsStartedFromZero && haveData)
+            if (!isX && !a.IsLogarithmic && haveData)
             {
                 if (min > 0) min = 0;
                 if (max < 0) max = 0;

@@ -36,21 +36,20 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 g.SmoothingMode = SmoothingMode.AntiAlias;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 DoLayout(g, bounds);
-                ChartGraphics cg = new ChartGraphics(this, g, bounds.Size);
+                ChartGraphics cg = new ChartGraphics(g, bounds.Size);
                 using (Brush b = new SolidBrush(BackColor))
                     g.FillRectangle(b, bounds);
-                OnPrePaint(new ChartPaintEventArgs(this, this, cg, new ElementPosition(0, 0, 100, 100)));
                 foreach (Title t in Titles)
                 {
                     RectangleF r;
                     if (titleRects.TryGetValue(t, out r)) DrawTitle(g, t, r);
                 }
                 foreach (ChartArea a in ChartAreas)
-                    if (a.Visible) PaintArea(g, cg, a);
+                    PaintArea(g, cg, a);
                 if (BorderlineDashStyle != ChartDashStyle.NotSet && BorderlineWidth > 0 && !BorderlineColor.IsEmpty)
                     using (Pen p = MakePen(BorderlineColor, BorderlineWidth, BorderlineDashStyle))
                         g.DrawRectangle(p, bounds.X + BorderlineWidth / 2f, bounds.Y + BorderlineWidth / 2f, bounds.Width - BorderlineWidth, bounds.Height - BorderlineWidth);
-                OnPostPaint(new ChartPaintEventArgs(this, this, cg, new ElementPosition(0, 0, 100, 100)));
+                OnPostPaint(new ChartPaintEventArgs(this, cg));
             }
             finally { painting = wasPainting; }
         }
@@ -64,20 +63,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
             RectangleF rest = new RectangleF(bounds.X + 2, bounds.Y + 2, bounds.Width - 4, bounds.Height - 4);
             foreach (Title t in Titles)
             {
-                if (!t.Visible || string.IsNullOrEmpty(t.Text)) continue;
+                if (string.IsNullOrEmpty(t.Text)) continue;
                 RectangleF r;
-                if (!t.Position.Auto) r = Percent(bounds, t.Position.ToRectangleF());
-                else
+                SizeF sz = MeasureText(g, t.Text, t.Font, TitleOrientation(t));
+                float w = sz.Width + 4, h = sz.Height + 4;
+                switch (t.Docking)
                 {
-                    SizeF sz = MeasureText(g, t.Text, t.Font, TitleOrientation(t));
-                    float w = sz.Width + 4, h = sz.Height + 4;
-                    switch (t.Docking)
-                    {
-                        case Docking.Bottom: r = new RectangleF(rest.X, rest.Bottom - h, rest.Width, h); rest.Height -= h; break;
-                        case Docking.Left: r = new RectangleF(rest.X, rest.Y, w, rest.Height); rest.X += w; rest.Width -= w; break;
-                        case Docking.Right: r = new RectangleF(rest.Right - w, rest.Y, w, rest.Height); rest.Width -= w; break;
-                        default: r = new RectangleF(rest.X, rest.Y, rest.Width, h); rest.Y += h; rest.Height -= h; break;
-                    }
+                    case Docking.Bottom: r = new RectangleF(rest.X, rest.Bottom - h, rest.Width, h); rest.Height -= h; break;
+                    case Docking.Left: r = new RectangleF(rest.X, rest.Y, w, rest.Height); rest.X += w; rest.Width -= w; break;
+                    case Docking.Right: r = new RectangleF(rest.Right - w, rest.Y, w, rest.Height); rest.Width -= w; break;
+                    default: r = new RectangleF(rest.X, rest.Y, rest.Width, h); rest.Y += h; rest.Height -= h; break;
                 }
                 titleRects[t] = r;
             }
@@ -85,7 +80,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             List<ChartArea> auto = new List<ChartArea>();
             foreach (ChartArea a in ChartAreas)
             {
-                if (!a.Visible) continue;
                 if (a.Position.Auto) auto.Add(a);
                 else a.AreaRectangle = Percent(bounds, a.Position.ToRectangleF());
             }
@@ -104,7 +98,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
             foreach (ChartArea a in ChartAreas)
             {
-                if (!a.Visible) continue;
                 a.ComputeScales(a.AreaSeries());
                 RectangleF ar = a.AreaRectangle;
                 if (!a.InnerPlotPosition.Auto)
@@ -122,33 +115,21 @@ namespace System.Windows.Forms.DataVisualization.Charting
             // Areas aligned vertically with another one share its plot's left and right edges.
             foreach (ChartArea a in ChartAreas)
             {
-                if (!a.Visible || string.IsNullOrEmpty(a.AlignWithChartArea) || a.AlignWithChartArea == "NotSet") continue;
+                if (string.IsNullOrEmpty(a.AlignWithChartArea) || a.AlignWithChartArea == "NotSet") continue;
                 ChartArea m = ChartAreas.FindByName(a.AlignWithChartArea);
-                if (m == null || m == a || !m.Visible) continue;
-                if ((a.AlignmentOrientation & AreaAlignmentOrientations.Vertical) != 0 && (a.AlignmentStyle & AreaAlignmentStyles.PlotPosition) != 0)
+                if (m == null || m == a) continue;
+                float l = Math.Max(a.PlotRectangle.Left, m.PlotRectangle.Left), r = Math.Min(a.PlotRectangle.Right, m.PlotRectangle.Right);
+                if (r > l)
                 {
-                    float l = Math.Max(a.PlotRectangle.Left, m.PlotRectangle.Left), r = Math.Min(a.PlotRectangle.Right, m.PlotRectangle.Right);
-                    if (r > l)
-                    {
-                        a.PlotRectangle = RectangleF.FromLTRB(l, a.PlotRectangle.Top, r, a.PlotRectangle.Bottom);
-                        m.PlotRectangle = RectangleF.FromLTRB(l, m.PlotRectangle.Top, r, m.PlotRectangle.Bottom);
-                    }
-                }
-                if ((a.AlignmentOrientation & AreaAlignmentOrientations.Horizontal) != 0 && (a.AlignmentStyle & AreaAlignmentStyles.PlotPosition) != 0)
-                {
-                    float t = Math.Max(a.PlotRectangle.Top, m.PlotRectangle.Top), b = Math.Min(a.PlotRectangle.Bottom, m.PlotRectangle.Bottom);
-                    if (b > t)
-                    {
-                        a.PlotRectangle = RectangleF.FromLTRB(a.PlotRectangle.Left, t, a.PlotRectangle.Right, b);
-                        m.PlotRectangle = RectangleF.FromLTRB(m.PlotRectangle.Left, t, m.PlotRectangle.Right, b);
-                    }
+                    a.PlotRectangle = RectangleF.FromLTRB(l, a.PlotRectangle.Top, r, a.PlotRectangle.Bottom);
+                    m.PlotRectangle = RectangleF.FromLTRB(l, m.PlotRectangle.Top, r, m.PlotRectangle.Bottom);
                 }
             }
 
             // Like MS Chart, an Auto inner plot position reads back as laid out (percent of the area).
             foreach (ChartArea a in ChartAreas)
             {
-                if (!a.Visible || !a.InnerPlotPosition.Auto) continue;
+                if (!a.InnerPlotPosition.Auto) continue;
                 RectangleF ar = a.AreaRectangle, p = a.PlotRectangle;
                 if (ar.Width <= 0 || ar.Height <= 0) continue;
                 a.InnerPlotPosition.SetComputed(new RectangleF((p.X - ar.X) * 100f / ar.Width, (p.Y - ar.Y) * 100f / ar.Height, p.Width * 100f / ar.Width, p.Height * 100f / ar.Height));
@@ -376,7 +357,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         void PaintArea(Graphics g, ChartGraphics cg, ChartArea a)
         {
             RectangleF p = a.PlotRectangle;
-            OnPrePaint(new ChartPaintEventArgs(this, a, cg, a.Position));
             if (!a.BackColor.IsEmpty && a.BackColor.A > 0)
                 using (Brush b = new SolidBrush(a.BackColor)) g.FillRectangle(b, p);
 
@@ -402,9 +382,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             g.SetClip(RectangleF.Inflate(p, 1, 1), CombineMode.Intersect);
             foreach (Series s in a.AreaSeries())
             {
-                OnPrePaint(new ChartPaintEventArgs(this, s, cg, a.Position));
                 PaintSeries(g, a, s);
-                OnPostPaint(new ChartPaintEventArgs(this, s, cg, a.Position));
+                OnPostPaint(new ChartPaintEventArgs(s, cg));
             }
             g.Restore(st);
 
@@ -414,7 +393,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Axis ax in a.Axes) if (ax.Visible) PaintAxis(g, ax);
             PaintCursor(g, a.CursorX);
             PaintCursor(g, a.CursorY);
-            OnPostPaint(new ChartPaintEventArgs(this, a, cg, a.Position));
+            OnPostPaint(new ChartPaintEventArgs(a, cg));
         }
 
         static float Clamp(double v) { return (float)Math.Max(-1e6, Math.Min(1e6, v)); }
@@ -449,7 +428,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (StripLine sl in ax.StripLines)
             {
                 double offset = ax.IsDateTime ? sl.IntervalOffset * ChartArea.DaysOf(sl.IntervalOffsetType) : sl.IntervalOffset;
-                double width = ax.IsDateTime ? sl.StripWidth * ChartArea.DaysOf(sl.StripWidthType) : sl.StripWidth;
                 List<double> starts = new List<double>();
                 if (sl.Interval > 0 && !ax.IsLogarithmic)
                 {
@@ -459,10 +437,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 else starts.Add(offset);
                 foreach (double v in starts)
                 {
-                    double s1 = ax.ToScale(v), s2 = ax.ToScale(v + width);
-                    if (width > 0 && !sl.BackColor.IsEmpty)
-                        using (Brush b = new SolidBrush(sl.BackColor)) FillBand(g, b, ax, s1, s2);
-                    if (width == 0 && sl.BorderWidth > 0 && !sl.BorderColor.IsEmpty)
+                    double s1 = ax.ToScale(v);
+                    if (sl.BorderWidth > 0 && !sl.BorderColor.IsEmpty)
                         using (Pen pen = MakePen(sl.BorderColor, sl.BorderWidth, sl.BorderDashStyle)) LineAcross(g, pen, ax, s1);
                     if (!string.IsNullOrEmpty(sl.Text))
                     {
@@ -594,8 +570,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Axis ax = c.Axis;
             if (ax == null) return;
             // A cursor on the X axis runs up the plot; on Y, across it.
-            if (!double.IsNaN(c.SelectionStart) && !double.IsNaN(c.SelectionEnd) && c.SelectionStart != c.SelectionEnd)
-                using (Brush b = new SolidBrush(Color.FromArgb(120, c.SelectionColor))) FillBand(g, b, ax, ax.ToScale(c.SelectionStart), ax.ToScale(c.SelectionEnd));
             if (!double.IsNaN(c.Position) && c.LineWidth > 0 && !c.LineColor.IsEmpty)
                 using (Pen pen = MakePen(c.LineColor, c.LineWidth, c.LineDashStyle)) LineAcross(g, pen, ax, ax.ToScale(c.Position));
         }
@@ -779,8 +753,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             double maxBubble = 0;
             if (s.ChartType == SeriesChartType.Bubble)
                 foreach (DataPoint p in s.Points) if (p.YValues.Length > 1 && !double.IsNaN(p.YValues[1])) maxBubble = Math.Max(maxBubble, Math.Abs(p.YValues[1]));
-            int stepEvery = Math.Max(1, s.MarkerStep);
-            for (int i = 0; i < s.Points.Count; i += stepEvery)
+            for (int i = 0; i < s.Points.Count; i++)
             {
                 DataPoint p = s.Points[i];
                 MarkerStyle style = p.MarkerStyle;
@@ -871,19 +844,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             for (int i = 0; i < s.Points.Count; i++)
             {
                 DataPoint p = s.Points[i];
-                string text = p.Label;
-                if (string.IsNullOrEmpty(text))
-                {
-                    if (!p.IsValueShownAsLabel || p.YValues.Length == 0 || double.IsNaN(p.YValues[0])) continue;
-                    string f = p.LabelFormat;
-                    try { text = string.IsNullOrEmpty(f) ? p.YValues[0].ToString("G10") : p.YValues[0].ToString(f); }
-                    catch (FormatException) { text = p.YValues[0].ToString(); }
-                }
-                else text = text.Replace("#VALY", p.YValues.Length > 0 ? p.YValues[0].ToString() : "").Replace("#VALX", p.XValue.ToString());
+                if (!p.IsValueShownAsLabel || p.YValues.Length == 0 || double.IsNaN(p.YValues[0])) continue;
+                string text = p.YValues[0].ToString("G10");
                 PointF? pt = PixelOf(s, i, indexed, ax, ay, 0);
                 if (pt == null) continue;
-                SizeF sz = g.MeasureString(text, p.Font);
-                DrawText(g, text, p.Font, p.LabelForeColor, new RectangleF(pt.Value.X - sz.Width / 2, pt.Value.Y - sz.Height - 2, sz.Width, sz.Height), TextOrientation.Horizontal);
+                SizeF sz = g.MeasureString(text, DataPointCustomProperties.DefaultFont);
+                DrawText(g, text, DataPointCustomProperties.DefaultFont, Color.Black, new RectangleF(pt.Value.X - sz.Width / 2, pt.Value.Y - sz.Height - 2, sz.Width, sz.Height), TextOrientation.Horizontal);
             }
         }
 
@@ -897,7 +863,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             for (int k = ChartAreas.Count - 1; k >= 0; k--)
             {
                 ChartArea a = ChartAreas[k];
-                if (!a.Visible || !a.AreaRectangle.Contains(pt)) continue;
+                if (!a.AreaRectangle.Contains(pt)) continue;
                 r.ChartArea = a;
                 RectangleF plot = a.PlotRectangle;
                 if ((requested == null || requested == ChartElementType.DataPoint) && RectangleF.Inflate(plot, 4, 4).Contains(pt) && HitPoint(a, pt, r))
@@ -922,13 +888,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         if (requested != null && requested != type) continue;
                         r.Axis = ax;
                         r.ChartElementType = type;
-                        r.Object = ax;
                         return r;
                     }
                 if ((requested == null || requested == ChartElementType.PlottingArea) && plot.Contains(pt))
                 {
                     r.ChartElementType = ChartElementType.PlottingArea;
-                    r.Object = a;
                 }
                 return r;
             }
@@ -937,7 +901,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     if (t.Value.Contains(pt))
                     {
                         r.ChartElementType = ChartElementType.Title;
-                        r.Object = t.Key;
                         return r;
                     }
             return r;
@@ -986,7 +949,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     r.Series = s;
                     r.PointIndex = found;
                     r.ChartElementType = ChartElementType.DataPoint;
-                    r.Object = s.Points[found];
                     return true;
                 }
             }

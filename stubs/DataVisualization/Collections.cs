@@ -75,14 +75,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class ChartAreaCollection : ChartNamedElementCollection<ChartArea>
     {
         internal ChartAreaCollection(Chart owner) : base(owner) { }
-        public ChartArea Add(string name) { ChartArea a = new ChartArea(name); Add(a); return a; }
         internal override void Attach(ChartArea item) { item.chart = chart; }
     }
 
     public class SeriesCollection : ChartNamedElementCollection<Series>
     {
         internal SeriesCollection(Chart owner) : base(owner) { }
-        public Series Add(string name) { Series s = new Series(name); Add(s); return s; }
         /// <summary>As in MS Chart, a series added without an area name gets the first area's.</summary>
         internal override void Attach(Series item)
         {
@@ -94,13 +92,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class TitleCollection : ChartNamedElementCollection<Title>
     {
         internal TitleCollection(Chart owner) : base(owner) { }
-        public Title Add(string name) { Title t = new Title(); t.Name = name; Add(t); return t; }
     }
 
     public class LegendCollection : ChartNamedElementCollection<Legend>
     {
         internal LegendCollection(Chart owner) : base(owner) { }
-        public Legend Add(string name) { Legend l = new Legend(name); Add(l); return l; }
     }
 
     public class StripLinesCollection : ChartElementCollection<StripLine>
@@ -113,17 +109,5 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         internal Axis axis;
         internal CustomLabelsCollection(Axis owner) : base(null) { axis = owner; }
-        public CustomLabel Add(double fromPosition, double toPosition, string text)
-        {
-            CustomLabel l = new CustomLabel(fromPosition, toPosition, text, 0, LabelMarkStyle.None);
-            Add(l);
-            return l;
-        }
-        public CustomLabel Add(double fromPosition, double toPosition, string text, int rowIndex, LabelMarkStyle markStyle)
-        {
-            CustomLabel l = new CustomLabel(fromPosition, toPosition, text, rowIndex, markStyle);
-            Add(l);
-            return l;
-        }
     }
 }

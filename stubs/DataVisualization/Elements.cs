@@ -31,10 +31,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public float Y { get { return _y; } set { _y = value; Auto = false; } }
         public float Width { get { return _width; } set { _width = value; Auto = false; } }
         public float Height { get { return _height; } set { _height = value; Auto = false; } }
-        public float Right { get { return _x + _width; } }
-        public float Bottom { get { return _y + _height; } }
         public RectangleF ToRectangleF() { return new RectangleF(_x, _y, _width, _height); }
-        public void FromRectangleF(RectangleF rect) { _x = rect.X; _y = rect.Y; _width = rect.Width; _height = rect.Height; Auto = false; }
         internal void SetComputed(RectangleF rect) { _x = rect.X; _y = rect.Y; _width = rect.Width; _height = rect.Height; }
         public override string ToString() { return Auto ? "Auto" : string.Format("X={0}, Y={1}, Width={2}, Height={3}", _x, _y, _width, _height); }
     }
@@ -69,7 +66,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int Angle { get; set; }
         public bool IsEndLabelVisible { get; set; }
         public bool IsStaggered { get; set; }
-        public bool TruncatedLabels { get; set; }
         public double Interval { get; set; }
         public double IntervalOffset { get; set; }
         public DateTimeIntervalType IntervalType { get; set; }
@@ -79,39 +75,23 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// <summary>The visible part of an axis: the whole scale unless Zoom sets a view.</summary>
     public class AxisScaleView
     {
-        internal Axis axis;
-        public AxisScaleView() { Zoomable = true; SmallScrollSize = double.NaN; SmallScrollMinSize = 1.0; MinSize = double.NaN; Position = double.NaN; Size = double.NaN; SmallScrollSizeType = DateTimeIntervalType.Auto; SmallScrollMinSizeType = DateTimeIntervalType.Auto; SizeType = DateTimeIntervalType.Auto; MinSizeType = DateTimeIntervalType.Auto; }
+        public AxisScaleView() { Zoomable = true; SmallScrollSize = double.NaN; SmallScrollMinSize = 1.0; Size = double.NaN; SmallScrollSizeType = DateTimeIntervalType.Auto; SmallScrollMinSizeType = DateTimeIntervalType.Auto; }
         public bool Zoomable { get; set; }
         public double SmallScrollSize { get; set; }
         public DateTimeIntervalType SmallScrollSizeType { get; set; }
         public double SmallScrollMinSize { get; set; }
         public DateTimeIntervalType SmallScrollMinSizeType { get; set; }
-        public double MinSize { get; set; }
-        public DateTimeIntervalType MinSizeType { get; set; }
-        public double Position { get; set; }
         public double Size { get; set; }
-        public DateTimeIntervalType SizeType { get; set; }
-        public bool IsZoomed { get { return !double.IsNaN(Position) && !double.IsNaN(Size); } }
-        public double ViewMinimum { get { return IsZoomed ? Position : (axis == null ? double.NaN : axis.ScaleMinimum); } }
-        public double ViewMaximum { get { return IsZoomed ? Position + Size : (axis == null ? double.NaN : axis.ScaleMaximum); } }
-        public void Zoom(double viewStart, double viewEnd) { Position = Math.Min(viewStart, viewEnd); Size = Math.Abs(viewEnd - viewStart); Changed(); }
-        public void Zoom(double viewPosition, double viewSize, DateTimeIntervalType viewSizeType) { Position = viewPosition; Size = viewSize; SizeType = viewSizeType; Changed(); }
-        public void ZoomReset() { ZoomReset(1); }
-        public void ZoomReset(int numberOfViews) { Position = double.NaN; Size = double.NaN; Changed(); }
-        public void Scroll(double newPosition) { if (IsZoomed) { Position = newPosition; Changed(); } }
-        void Changed() { if (axis != null) axis.Invalidate(); }
     }
 
     public class StripLine : ChartElement
     {
-        public StripLine() { BackColor = Color.Empty; BorderColor = Color.Empty; BorderWidth = 1; BorderDashStyle = ChartDashStyle.Solid; ForeColor = Color.Black; Font = new Font("Microsoft Sans Serif", 8F); Text = ""; ToolTip = ""; TextAlignment = StringAlignment.Far; TextLineAlignment = StringAlignment.Near; IntervalType = DateTimeIntervalType.Auto; IntervalOffsetType = DateTimeIntervalType.Auto; StripWidthType = DateTimeIntervalType.Auto; }
+        public StripLine() { BackColor = Color.Empty; BorderColor = Color.Empty; BorderWidth = 1; BorderDashStyle = ChartDashStyle.Solid; ForeColor = Color.Black; Font = new Font("Microsoft Sans Serif", 8F); Text = ""; IntervalType = DateTimeIntervalType.Auto; IntervalOffsetType = DateTimeIntervalType.Auto; }
         public string Name { get; set; }
         public double Interval { get; set; }
         public DateTimeIntervalType IntervalType { get; set; }
         public double IntervalOffset { get; set; }
         public DateTimeIntervalType IntervalOffsetType { get; set; }
-        public double StripWidth { get; set; }
-        public DateTimeIntervalType StripWidthType { get; set; }
         public Color BackColor { get; set; }
         public Color BackSecondaryColor { get; set; }
         public GradientStyle BackGradientStyle { get; set; }
@@ -121,32 +101,21 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Text { get; set; }
         public Color ForeColor { get; set; }
         public Font Font { get; set; }
-        public StringAlignment TextAlignment { get; set; }
-        public StringAlignment TextLineAlignment { get; set; }
         public TextOrientation TextOrientation { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class CustomLabel : ChartNamedElement
     {
-        public CustomLabel() { ForeColor = Color.Empty; Text = ""; ToolTip = ""; }
-        public CustomLabel(double fromPosition, double toPosition, string text, int labelRow, LabelMarkStyle markStyle) : this()
-        { FromPosition = fromPosition; ToPosition = toPosition; Text = text; RowIndex = labelRow; LabelMark = markStyle; }
+        public CustomLabel() { ForeColor = Color.Empty; Text = ""; }
         public double FromPosition { get; set; }
         public double ToPosition { get; set; }
         public string Text { get; set; }
         public Color ForeColor { get; set; }
-        public int RowIndex { get; set; }
-        public LabelMarkStyle LabelMark { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class Title : ChartNamedElement
     {
-        public Title() { Text = ""; Font = new Font("Microsoft Sans Serif", 8F); ForeColor = Color.Black; BackColor = Color.Empty; BorderColor = Color.Empty; Docking = Docking.Top; Alignment = ContentAlignment.MiddleCenter; Visible = true; DockedToChartArea = "NotSet"; Position = new ElementPosition(); ToolTip = ""; }
-        public Title(string text) : this() { Text = text; }
-        public Title(string text, Docking docking) : this(text) { Docking = docking; }
-        public Title(string text, Docking docking, Font font, Color color) : this(text, docking) { Font = font; ForeColor = color; }
+        public Title() { Text = ""; Font = new Font("Microsoft Sans Serif", 8F); ForeColor = Color.Black; BackColor = Color.Empty; BorderColor = Color.Empty; Docking = Docking.Top; }
         public string Text { get; set; }
         public Font Font { get; set; }
         public Color ForeColor { get; set; }
@@ -154,31 +123,18 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color BorderColor { get; set; }
         public int BorderWidth { get; set; }
         public Docking Docking { get; set; }
-        public ContentAlignment Alignment { get; set; }
         public TextOrientation TextOrientation { get; set; }
-        public TextStyle TextStyle { get; set; }
-        public bool Visible { get; set; }
-        public string DockedToChartArea { get; set; }
-        public bool IsDockedInsideChartArea { get; set; }
-        public ElementPosition Position { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class Legend : ChartNamedElement
     {
-        public Legend() { Enabled = true; Docking = Docking.Right; Alignment = StringAlignment.Near; BackColor = Color.Empty; ForeColor = Color.Black; Font = new Font("Microsoft Sans Serif", 8F); DockedToChartArea = "NotSet"; Position = new ElementPosition(); Title = ""; }
-        public Legend(string name) : this() { Name = name; }
+        public Legend() { Enabled = true; Docking = Docking.Right; Alignment = StringAlignment.Near; BackColor = Color.Empty; ForeColor = Color.Black; Title = ""; }
         public bool Enabled { get; set; }
         public Docking Docking { get; set; }
         public StringAlignment Alignment { get; set; }
-        public LegendStyle LegendStyle { get; set; }
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }
-        public Font Font { get; set; }
         public string Title { get; set; }
-        public string DockedToChartArea { get; set; }
-        public bool IsDockedInsideChartArea { get; set; }
-        public ElementPosition Position { get; set; }
     }
 
     public class BorderSkin : ChartElement
@@ -195,26 +151,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// <summary>Held only: the stand-in draws no 3D.</summary>
     public class ChartArea3DStyle
     {
-        public ChartArea3DStyle() { Inclination = 30; Rotation = 30; PointDepth = 100; PointGapDepth = 100; WallWidth = 7; IsRightAngleAxes = true; LightStyle = LightStyle.Simplistic; }
         public bool Enable3D { get; set; }
-        public int Inclination { get; set; }
-        public int Rotation { get; set; }
-        public int Perspective { get; set; }
-        public int PointDepth { get; set; }
-        public int PointGapDepth { get; set; }
-        public int WallWidth { get; set; }
-        public bool IsClustered { get; set; }
-        public bool IsRightAngleAxes { get; set; }
-        public LightStyle LightStyle { get; set; }
     }
 
-    /// <summary>An area's cursor: a line at Position on its axis and a selected range, drawn
-    /// by the chart; with IsUserEnabled / IsUserSelectionEnabled the mouse moves them.</summary>
+    /// <summary>An area's cursor: a line at Position on its axis, drawn by the chart.</summary>
     public class Cursor
     {
         internal ChartArea area;
         internal bool isX;
-        public Cursor() { LineColor = Color.Red; LineWidth = 1; LineDashStyle = ChartDashStyle.Solid; SelectionColor = Color.LightGray; Position = double.NaN; SelectionStart = double.NaN; SelectionEnd = double.NaN; Interval = 1; IntervalType = DateTimeIntervalType.Auto; IntervalOffsetType = DateTimeIntervalType.Auto; AutoScroll = true; }
+        public Cursor() { LineColor = Color.Red; LineWidth = 1; LineDashStyle = ChartDashStyle.Solid; SelectionColor = Color.LightGray; Position = double.NaN; Interval = 1; IntervalType = DateTimeIntervalType.Auto; IntervalOffsetType = DateTimeIntervalType.Auto; }
         public AxisType AxisType { get; set; }
         public double Interval { get; set; }
         public DateTimeIntervalType IntervalType { get; set; }
@@ -226,20 +171,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int LineWidth { get; set; }
         public ChartDashStyle LineDashStyle { get; set; }
         public Color SelectionColor { get; set; }
-        public bool AutoScroll { get; set; }
         public double Position { get; set; }
-        public double SelectionStart { get; set; }
-        public double SelectionEnd { get; set; }
-        public Axis Axis { get { return area == null ? null : (isX ? (AxisType == AxisType.Primary ? area.AxisX : area.AxisX2) : (AxisType == AxisType.Primary ? area.AxisY : area.AxisY2)); } }
-        public void SetCursorPosition(double newPosition) { Position = newPosition; if (area != null) area.Invalidate(); }
-        public void SetSelectionPosition(double newStart, double newEnd) { SelectionStart = newStart; SelectionEnd = newEnd; if (area != null) area.Invalidate(); }
-        public void SetCursorPixelPosition(PointF point, bool roundToBoundary)
-        {
-            Axis a = Axis;
-            if (a == null) return;
-            double v = a.PixelPositionToValue(isX ? point.X : point.Y);
-            if (roundToBoundary && Interval > 0) v = Math.Round(v / Interval) * Interval;
-            SetCursorPosition(v);
-        }
+        internal Axis Axis { get { return area == null ? null : (isX ? (AxisType == AxisType.Primary ? area.AxisX : area.AxisX2) : (AxisType == AxisType.Primary ? area.AxisY : area.AxisY2)); } }
     }
 }

@@ -39,20 +39,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color MarkerColor { get { return Get("MarkerColor", Color.Empty); } set { Set("MarkerColor", value); } }
         public Color MarkerBorderColor { get { return Get("MarkerBorderColor", Color.Empty); } set { Set("MarkerBorderColor", value); } }
         public int MarkerBorderWidth { get { return Get("MarkerBorderWidth", 1); } set { Set("MarkerBorderWidth", value); } }
-        public string Label { get { return Get("Label", ""); } set { Set("Label", value ?? ""); } }
-        public string LabelFormat { get { return Get("LabelFormat", ""); } set { Set("LabelFormat", value ?? ""); } }
-        public Color LabelForeColor { get { return Get("LabelForeColor", Color.Black); } set { Set("LabelForeColor", value); } }
-        static readonly Font DefaultFont = new Font("Microsoft Sans Serif", 8F);
-        public Font Font { get { return Get("Font", DefaultFont); } set { Set("Font", value); } }
+        internal static readonly Font DefaultFont = new Font("Microsoft Sans Serif", 8F);
         public string ToolTip { get { return Get("ToolTip", ""); } set { Set("ToolTip", value ?? ""); } }
         public string AxisLabel { get { return Get("AxisLabel", ""); } set { Set("AxisLabel", value ?? ""); } }
-        public string LegendText { get { return Get("LegendText", ""); } set { Set("LegendText", value ?? ""); } }
         public bool IsValueShownAsLabel { get { return Get("IsValueShownAsLabel", false); } set { Set("IsValueShownAsLabel", value); } }
         /// <summary>An image file drawn at the point instead of the marker shape.</summary>
         public string MarkerImage { get { return Get("MarkerImage", ""); } set { Set("MarkerImage", value ?? ""); } }
         public Color MarkerImageTransparentColor { get { return Get("MarkerImageTransparentColor", Color.Empty); } set { Set("MarkerImageTransparentColor", value); } }
         public Color BackImageTransparentColor { get { return Get("BackImageTransparentColor", Color.Empty); } set { Set("BackImageTransparentColor", value); } }
-        public bool IsVisibleInLegend { get { return Get("IsVisibleInLegend", true); } set { Set("IsVisibleInLegend", value); } }
 
         /// <summary>Custom properties as MS Chart writes them: "Name=Value, Name2=Value2".</summary>
         public string CustomProperties
@@ -89,10 +83,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             set { if (value == null) custom.Remove(name); else custom[name] = value; }
         }
 
-        public string GetCustomProperty(string name) { return this[name]; }
-        public void SetCustomProperty(string name, string propertyValue) { this[name] = propertyValue; }
-        public void DeleteCustomProperty(string name) { custom.Remove(name); }
-        public bool IsCustomPropertySet(string name) { return custom.ContainsKey(name); }
     }
 
     public class DataPoint : DataPointCustomProperties
@@ -101,9 +91,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         double[] yValues;
 
         public DataPoint() { yValues = new double[] { 0 }; }
-        public DataPoint(Series series) { this.series = series; yValues = new double[series == null ? 1 : Math.Max(1, series.YValuesPerPoint)]; }
-        public DataPoint(double xValue, double yValue) { XValue = xValue; yValues = new double[] { yValue }; }
-        public DataPoint(double xValue, double[] yValues) { XValue = xValue; this.yValues = yValues; }
+        public DataPoint(Series series) { this.series = series; yValues = new double[1]; }
         public DataPoint(double xValue, string yValues) { XValue = xValue; this.yValues = Array.ConvertAll(yValues.Split(','), s => double.Parse(s, CultureInfo.CurrentCulture)); }
 
         internal override DataPointCustomProperties Parent { get { return series; } }
@@ -112,12 +100,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double[] YValues { get { return yValues; } set { yValues = value ?? new double[] { 0 }; } }
         public bool IsEmpty { get; set; }
         public override string Name { get { return "DataPoint"; } set { } }
-
-        public void SetValueXY(object xValue, params object[] yValue)
-        {
-            XValue = DataPointCollection.ToDouble(xValue, series, true);
-            SetValueY(yValue);
-        }
 
         public void SetValueY(params object[] yValue)
         {
@@ -133,18 +115,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             p.yValues = (double[])yValues.Clone();
             p.CopyValues();
             return p;
-        }
-
-        public double GetValueByName(string valueName)
-        {
-            string n = valueName.ToUpperInvariant();
-            if (n == "X") return XValue;
-            if (n.StartsWith("Y"))
-            {
-                int i = n.Length == 1 ? 0 : int.Parse(n.Substring(1)) - 1;
-                return yValues[i];
-            }
-            throw new ArgumentException("Value name '" + valueName + "' is not valid.");
         }
     }
 
@@ -191,15 +161,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return Convert.ToDouble(v, CultureInfo.InvariantCulture);
         }
 
-        public DataPoint Add(params double[] y)
-        {
-            DataPoint p = new DataPoint(series);
-            p.XValue = 0;
-            p.YValues = (double[])y.Clone();
-            Add(p);
-            return p;
-        }
-
         public int AddY(double yValue) { return AddY(new object[] { yValue }); }
 
         public int AddY(params object[] yValue)
@@ -209,43 +170,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             p.XValue = 0;
             Add(p);
             return Count - 1;
-        }
-
-        public int AddXY(double xValue, double yValue)
-        {
-            DataPoint p = new DataPoint(series);
-            p.XValue = xValue;
-            p.YValues = new double[] { yValue };
-            Add(p);
-            return Count - 1;
-        }
-
-        public int AddXY(object xValue, params object[] yValue)
-        {
-            DataPoint p = new DataPoint(series);
-            if (xValue is string && !IsNumberOrDate((string)xValue))
-            {
-                p.AxisLabel = (string)xValue;
-                p.XValue = Count + 1;
-            }
-            else p.XValue = ToDouble(xValue, series, true);
-            p.SetValueY(yValue);
-            Add(p);
-            return Count - 1;
-        }
-
-        public void InsertXY(int index, object xValue, params object[] yValue)
-        {
-            DataPoint p = new DataPoint(series);
-            p.SetValueXY(xValue, yValue);
-            Insert(index, p);
-        }
-
-        public void InsertY(int index, params object[] yValue)
-        {
-            DataPoint p = new DataPoint(series);
-            p.SetValueY(yValue);
-            Insert(index, p);
         }
 
         static bool IsNumberOrDate(string s)
@@ -296,8 +220,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Bind(Items(xValue), xField, ys, yFields.Split(','));
         }
 
-        public void DataBindY(params IEnumerable[] yValue) { DataBindXY(null, yValue); }
-
         void Bind(List<object> xs, string xField, List<List<object>> ys, string[] yFields)
         {
             Clear();
@@ -334,31 +256,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (double d in v) if (!double.IsNaN(d)) return false;
             return true;
         }
-
-        public DataPoint FindByValue(double valueToFind) { return FindByValue(valueToFind, "Y", 0); }
-        public DataPoint FindByValue(double valueToFind, string useValue) { return FindByValue(valueToFind, useValue, 0); }
-        public DataPoint FindByValue(double valueToFind, string useValue, int startIndex)
-        {
-            for (int i = startIndex; i < Count; i++)
-                if (this[i].GetValueByName(useValue) == valueToFind) return this[i];
-            return null;
-        }
-        public DataPoint FindMaxByValue() { return FindMaxByValue("Y", 0); }
-        public DataPoint FindMaxByValue(string useValue, int startIndex)
-        {
-            DataPoint best = null;
-            for (int i = startIndex; i < Count; i++)
-                if (best == null || this[i].GetValueByName(useValue) > best.GetValueByName(useValue)) best = this[i];
-            return best;
-        }
-        public DataPoint FindMinByValue() { return FindMinByValue("Y", 0); }
-        public DataPoint FindMinByValue(string useValue, int startIndex)
-        {
-            DataPoint best = null;
-            for (int i = startIndex; i < Count; i++)
-                if (best == null || this[i].GetValueByName(useValue) < best.GetValueByName(useValue)) best = this[i];
-            return best;
-        }
     }
 
     public class Series : DataPointCustomProperties
@@ -366,26 +263,20 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal Chart chart;
         string chartArea = "";
 
-        public Series() { Points = new DataPointCollection(this); ChartType = SeriesChartType.Column; Enabled = true; YValuesPerPoint = 1; Legend = ""; EmptyPointStyle = new DataPointCustomProperties(); ShadowColor = Color.FromArgb(128, 0, 0, 0); }
-        public Series(string name) : this() { Name = name; }
-        public Series(string name, int yValues) : this(name) { YValuesPerPoint = yValues; }
+        public Series() { Points = new DataPointCollection(this); ChartType = SeriesChartType.Column; Enabled = true; Legend = ""; EmptyPointStyle = new DataPointCustomProperties(); ShadowColor = Color.FromArgb(128, 0, 0, 0); }
 
         /// <summary>The chart area by name; empty means the chart's first area.</summary>
         public string ChartArea { get { return chartArea; } set { chartArea = value ?? ""; } }
         public SeriesChartType ChartType { get; set; }
-        public string ChartTypeName { get { return ChartType.ToString(); } set { ChartType = (SeriesChartType)Enum.Parse(typeof(SeriesChartType), value); } }
         public DataPointCollection Points { get; private set; }
         public bool Enabled { get; set; }
         public string Legend { get; set; }
-        public int YValuesPerPoint { get; set; }
         public ChartValueType XValueType { get; set; }
         public ChartValueType YValueType { get; set; }
         public AxisType XAxisType { get; set; }
         public AxisType YAxisType { get; set; }
-        public bool IsXValueIndexed { get; set; }
         public Color ShadowColor { get; set; }
         public int ShadowOffset { get; set; }
-        public int MarkerStep { get; set; }
         /// <summary>How empty points look (held; the stand-in leaves empty points out).</summary>
         public DataPointCustomProperties EmptyPointStyle { get; set; }
 
