@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using DataViewClient;
 
@@ -14,21 +11,10 @@ namespace FormsHost
     /// Clean (cancelSelected_btn_Click), the size presets and box (changePixel) and Save image
     /// (saveImage_Drawing). The series catalogue and data come from the XML-RPC data server named
     /// by serverip/serverport in FormsHost.exe.config.
-    ///   dataview [start end [series name ...]]: dates for the boxes (default: 2 days ago .. today);
-    ///   named series are checked in the tree once it has loaded, then Query runs.
+    ///   dataview [start end]: dates for the boxes (default: 2 days ago .. today).
     /// </summary>
     static class DataViewMode
     {
-        public static DrawingDataTree DataTree;
-        public static MainForm Main;
-        public static TextBox Start, End, Pixel;
-
-        /// <summary>
-        /// Raised once the named series were checked and their data came back (or at once when
-        /// none were named), after the catalogue has loaded.
-        /// </summary>
-        public static event Action Ready;
-
         public static Control Build(Form form, string[] args)
         {
             Panel root = new Panel { Dock = DockStyle.Fill };
@@ -36,26 +22,26 @@ namespace FormsHost
             Panel left = new Panel { Dock = DockStyle.Left, Width = 360 };
             Panel right = new Panel { Dock = DockStyle.Fill };
 
-            DataTree = new DrawingDataTree();
+            DrawingDataTree DataTree = new DrawingDataTree();
             DataTree.TopLevel = false;
             DataTree.FormBorderStyle = FormBorderStyle.None;
             DataTree.Dock = DockStyle.Fill;
             left.Controls.Add(DataTree);
             DataTree.treeView_datas.Height = form.ClientSize.Height - strip.Height;
 
-            Main = new MainForm(DataTree.treeView_datas);
+            MainForm Main = new MainForm(DataTree.treeView_datas);
             Main.TopLevel = false;
             Main.Dock = DockStyle.Fill;
             Main.FormBorderStyle = FormBorderStyle.None;
             right.Controls.Add(Main);
 
-            Start = new TextBox { Width = 90, Text = args.Length > 0 ? args[0] : DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd") };
-            End = new TextBox { Width = 90, Text = args.Length > 1 ? args[1] : DateTime.Now.ToString("yyyy-MM-dd") };
-            Pixel = new TextBox { Width = 80 };
+            TextBox Start = new TextBox { Width = 90, Text = args.Length > 0 ? args[0] : DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd") };
+            TextBox End = new TextBox { Width = 90, Text = args.Length > 1 ? args[1] : DateTime.Now.ToString("yyyy-MM-dd") };
+            TextBox Pixel = new TextBox { Width = 80 };
             Button query = new Button { Text = "Query", AutoSize = true };
             Button clean = new Button { Text = "Clean", AutoSize = true };
             Button save = new Button { Text = "Save image", AutoSize = true };
-            query.Click += (s, e) => Query();
+            query.Click += (s, e) => Query(Main, DataTree, Start, End);
             clean.Click += (s, e) => Main.cancelSelected_btn_Click(null, null);
             save.Click += (s, e) => Main.saveImage_Drawing();
             // As the popup: a preset only sets the text, and the text applies the size; Auto
@@ -92,8 +78,6 @@ namespace FormsHost
             DataTree.Show();
             Main.Show();
 
-            string[] series = args.Skip(2).ToArray();
-            form.Shown += (s, e) => WhenLoaded(series);
             return root;
         }
 
@@ -101,56 +85,12 @@ namespace FormsHost
         /// As btnSingleQuery_Click: the dates as yyyyMMdd, one day added to the end so the end day
         /// is covered, then the checked series are plotted.
         /// </summary>
-        public static void Query()
+        static void Query(MainForm Main, DrawingDataTree DataTree, TextBox Start, TextBox End)
         {
             string startTime = DateTime.Parse(Start.Text).ToString("yyyyMMdd");
             string endTime = DateTime.Parse(End.Text).AddDays(1).ToString("yyyyMMdd");
             Main.set_query_time(startTime, endTime);
             Main.selectData_btn_Click(null, null, DataTree.treeView_datas);
-        }
-
-        /// <summary>
-        /// Waits (on the UI thread, by a timer) for the catalogue to fill the tree, checks the
-        /// named series, queries, and waits for their points before raising Ready.
-        /// </summary>
-        static void WhenLoaded(string[] series)
-        {
-            Timer timer = new Timer { Interval = 200 };
-            DateTime until = DateTime.Now.AddSeconds(30);
-            bool queried = series.Length == 0;
-            timer.Tick += (s, e) =>
-            {
-                bool loaded = DataTree.treeView_datas.Nodes.Count > 0 && DataTree.treeView_datas.Enabled;
-                if (!loaded && DateTime.Now < until) return;
-                if (!queried)
-                {
-                    queried = true;
-                    foreach (string name in series)
-                    {
-                        TreeNode n = Find(DataTree.treeView_datas.Nodes, name);
-                        if (n == null) Console.Error.WriteLine("no series named " + name);
-                        else n.Checked = true;
-                    }
-                    Query();
-                    return;
-                }
-                bool plotted = Main.fgchart.Series.Count > 0 && Main.fgchart.Series.Cast<System.Windows.Forms.DataVisualization.Charting.Series>().All(x => x.Points.Count > 0);
-                if (!plotted && DateTime.Now < until) return;
-                timer.Stop();
-                Ready?.Invoke();
-            };
-            timer.Start();
-        }
-
-        static TreeNode Find(TreeNodeCollection nodes, string name)
-        {
-            foreach (TreeNode n in nodes)
-            {
-                if (n.Text.Trim() == name && n.Nodes.Count == 0) return n;
-                TreeNode c = Find(n.Nodes, name);
-                if (c != null) return c;
-            }
-            return null;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace FormsHost
     ///   chart &lt;template.xml&gt; &lt;data.csv&gt;                 DrawChart as WpfControls.Chart hosts it
     ///   drag &lt;config.xml&gt; &lt;start&gt; &lt;end&gt; &lt;Day|Month|Year&gt;  DragChart as WpfControls.DragQueryChart hosts it
     ///   speedplot                                  SpeedPlot as WpfControls.KyChart hosts it (SpeedPlotMode.cs)
-    ///   dataview [&lt;start&gt; &lt;end&gt; [&lt;series&gt; ...]]  MainForm + DrawingDataTree as DrawingSoftware_Popup hosts them
+    ///   dataview [&lt;start&gt; &lt;end&gt;]  MainForm + DrawingDataTree as DrawingSoftware_Popup hosts them
     /// --png out.png saves what the window shows and closes it.
     /// </summary>
     static class Program
@@ -46,13 +46,12 @@ namespace FormsHost
                 case "dataview":
                     form.Width = 1400; form.Height = 800;
                     form.Controls.Add(DataViewMode.Build(form, rest.Skip(1).ToArray()));
-                    if (png != null) { string file = png; DataViewMode.Ready += () => SaveWindow(form, file); png = null; }
                     break;
                 default:
                     Console.Error.WriteLine("usage: FormsHost chart <template.xml> <data.csv> [--png out.png]\n" +
                                             "       FormsHost drag <config.xml> <start> <end> <Day|Month|Year> [--png out.png]\n" +
                                             "       FormsHost speedplot [--png out.png]\n" +
-                                            "       FormsHost dataview [<start> <end> [<series name> ...]] [--png out.png]");
+                                            "       FormsHost dataview [<start> <end>] [--png out.png]");
                     return 1;
             }
             if (png != null) form.Shown += (s, e) => SaveWindow(form, png);

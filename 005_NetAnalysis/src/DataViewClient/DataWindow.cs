@@ -61,11 +61,10 @@ namespace DataViewClient
         /// <summary>
         /// Reads a text file of "time,value" lines (a tab or the last space also separates them)
         /// into data: columns 0 and 2 get the time, 1 and 3 the value. Blank lines and lines whose
-        /// value is not a number (a header, say) are skipped. Returns the number of rows read.
+        /// value is not a number (a header, say) are skipped.
         /// </summary>
-        public static int ReadDataToDataTable(string path, DataTable data)
+        public static void ReadDataToDataTable(string path, DataTable data)
         {
-            int count = 0;
             foreach (string rawLine in File.ReadAllLines(path))
             {
                 string line = rawLine.Trim();
@@ -88,15 +87,10 @@ namespace DataViewClient
                 DataRow dr = data.NewRow();
                 dr[0] = time;
                 dr[1] = value;
-                if (data.Columns.Count > 3)
-                {
-                    dr[2] = time;
-                    dr[3] = value;
-                }
+                dr[2] = time;
+                dr[3] = value;
                 data.Rows.Add(dr);
-                count++;
             }
-            return count;
         }
     }
 }

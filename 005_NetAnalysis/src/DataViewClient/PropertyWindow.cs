@@ -14,10 +14,11 @@ namespace DataViewClient
     /// <summary>
     /// The property page of a chart element, hosted by PropertyWindowWPF / PropertyWindowWrap. The
     /// type names the element: "序列" a Series (a SeriesPropertySet over XmlTempletes/Series.xml),
-    /// "区域" a ChartArea (its letter font: the Font/Size/Bold entries handed in as extra), "文字"
+    /// "区域" a ChartArea (its letter font: the Font/Size/Bold entries handed in as extra, and the
+    /// axes whose current values are kept in its XML), "文字"
     /// a RotateLabel (its LetterInfo in a property grid). Apply writes the page to the element and
-    /// raises ApplyPropertiesEvent: with the series name, the edited font entries, or the
-    /// LetterInfo.
+    /// raises ApplyPropertiesEvent: with the series name, the edited font entries then the chosen
+    /// axis names (string[]), or the LetterInfo.
     /// </summary>
     public class PropertyWindow : Form
     {
@@ -29,6 +30,7 @@ namespace DataViewClient
         private IPropertiesSet m_propertiesSet = null;
         private Dictionary<string, string> m_areaValues = null;
         private Dictionary<string, TextBox> m_areaBoxes = new Dictionary<string, TextBox>();
+        private List<CheckBox> m_axisBoxes = new List<CheckBox>();
         private object m_letterInfo = null;
 
         public PropertyWindow(string type, ref object sender, object extra)
@@ -64,6 +66,12 @@ namespace DataViewClient
                     base_panel.Controls.Add(tb);
                     y += 30;
                 }
+                foreach (string axis in new string[] { "X", "Y", "X2", "Y2" })
+                {
+                    CheckBox cb = new CheckBox() { Text = "Axis" + axis, Tag = axis, Location = new Point(20 + 80 * m_axisBoxes.Count, y), AutoSize = true };
+                    m_axisBoxes.Add(cb);
+                    base_panel.Controls.Add(cb);
+                }
             }
             else if (type.Contains("文字") && sender is RotateLabel)
             {
@@ -74,7 +82,7 @@ namespace DataViewClient
 
         /// <summary>
         /// Applies the page. A series page raises the event itself once its values pass its
-        /// checks; the area page hands on only the entries that have a value.
+        /// checks; the area page hands on only the entries that have a value, then the ticked axes.
         /// </summary>
         public void btn_apply_Click(object sender, EventArgs e)
         {
@@ -92,6 +100,7 @@ namespace DataViewClient
                     }
                 }
                 RaiseApply(m_areaValues);
+                RaiseApply(m_axisBoxes.Where(cb => cb.Checked).Select(cb => (string)cb.Tag).ToArray());
             }
             else if (null != m_letterInfo)
             {

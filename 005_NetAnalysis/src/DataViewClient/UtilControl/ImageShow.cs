@@ -43,7 +43,7 @@ namespace DataViewClient.UtilControl
         /// <summary>
         /// The file of the image shown, or null.
         /// </summary>
-        public string CurImgPath
+        private string CurImgPath
         {
             get
             {

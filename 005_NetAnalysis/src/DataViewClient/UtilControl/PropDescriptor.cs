@@ -6,13 +6,7 @@ namespace DataViewClient.UtilControl
     /// </summary>
     public class PropDescriptor
     {
-        public PropDescriptor(string name, string category)
-        {
-            Name = name;
-            Category = category;
-        }
-
-        public string Name { get; set; }
-        public string Category { get; set; }
+        public string Name { get; }
+        public string Category { get; }
     }
 }
