@@ -148,7 +148,7 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 DataPoint p = chart.Series["Kp"].Points[4];
                 double px = ca.AxisX.ValueToPixelPosition(p.XValue), py = ca.AxisY.ValueToPixelPosition(p.YValues[0]);
                 Raise(inner, "OnMouseMove", Mouse(px, py, 0, MouseButtons.None));   // hover shows the tip panel
-                Assert.Contains(inner.Controls.OfType<Panel>(), c => c.Visible);
+                Assert.Contains(inner.Controls.OfType<Panel>(), c => c.Visible && Rectangle.Inflate(c.Bounds, 25, 25).Contains((int)px, (int)py));
                 Raise(inner, "OnMouseClick", Mouse(px, py));
                 Assert.Equal(1, clicks);
                 Assert.Equal("", chart.SelectAreaName);

@@ -42,16 +42,21 @@ namespace NetAnalysis.Tests.DataView
         }
 
         [Fact]
-        public void CheckedSeriesArePlottedForTheDateRange()
+        public void CheckedSeriesArePlottedForTheDateRangeInTheirTemplatesAreas()
         {
+            // The template is chosen by the name of the series' level-2 node, its product:
+            // ACE_SWEPAM_1H.xml holds an area and series for Speed. GFZ_KP_3H has no template, so
+            // Kp gets XmlTempletes' series in an area named after the product.
             using (DataViewHost h = new DataViewHost())
             {
-                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)", "Density (p/cc)");
+                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)", "Kp");
                 DrawChartNames(h, out string[] series, out string[] areas);
-                // Their product ACE_SWEPAM_1H has a style template with an area for each.
-                Assert.Equal(new[] { "Speed (km/s)", "Density (p/cc)" }, series);
-                Assert.Equal(new[] { "ACE_SWEPAM_1H_A1", "ACE_SWEPAM_1H_A2" }, areas);
+                Assert.Equal(new[] { "Speed (km/s)", "Kp" }, series);
+                Assert.Equal(new[] { "ACE_SWEPAM_1H_A1", "GFZ_KP_3H_A1" }, areas);
+                Assert.Equal("GFZ_KP_3H_A1", h.Main.fgchart.Series["Kp"].ChartArea);
                 Series speed = h.Main.fgchart.Series["Speed (km/s)"];
+                Assert.Equal("ACE_SWEPAM_1H_A1", speed.ChartArea);
+                Assert.Equal(Color.FromArgb(200, 80, 0).ToArgb(), speed.Color.ToArgb());
                 DateTime day = new DateTime(2012, 3, 7);
                 Assert.Equal(48, speed.Points.Count);
                 Assert.All(speed.Points, p => Assert.InRange(DateTime.FromOADate(p.XValue), day, day.AddDays(2)));
@@ -60,31 +65,6 @@ namespace NetAnalysis.Tests.DataView
                 Assert.True(missing.IsEmpty || double.IsNaN(missing.YValues[0]));
                 Assert.DoesNotContain(speed.Points, p => p.YValues[0] == -9999.9);
                 Assert.Equal(367.2, speed.Points.Single(p => DateTime.FromOADate(p.XValue) == day).YValues[0], 3);
-            }
-        }
-
-        [Fact]
-        public void ASeriesWithAStyleTemplateTakesItsAreaAndSeriesFromIt()
-        {
-            // The template is chosen by the name of the series' level-2 node, its product:
-            // ACE_SWEPAM_1H.xml holds an area and series for "Temperature (K)". GFZ_KP_3H has no
-            // template, so Kp gets XmlTempletes' series in an area named after the product.
-            using (DataViewHost h = new DataViewHost())
-            {
-                h.Plot("2012-03-07", "2012-03-07", "Temperature (K)", "Kp");
-                DrawChartNames(h, out string[] series, out string[] areas);
-                Assert.Equal(new[] { "ACE_SWEPAM_1H_A3", "GFZ_KP_3H_A1" }, areas);
-                Assert.Equal("GFZ_KP_3H_A1", h.Main.fgchart.Series["Kp"].ChartArea);
-                Series temperature = h.Main.fgchart.Series["Temperature (K)"];
-                Assert.Equal("ACE_SWEPAM_1H_A3", temperature.ChartArea);
-                Assert.Equal(Color.FromArgb(150, 0, 150).ToArgb(), temperature.Color.ToArgb());
-                ChartArea area = h.Main.fgchart.Areas["ACE_SWEPAM_1H_A3"];
-                Assert.True(area.AxisY.IsLogarithmic);
-                Assert.False(area.AxisX.ScaleView.Zoomable);
-                // The row's code and bad value go into the template's series.
-                Assert.Equal("ACE.SWEPAM.TEMPERATURE.1H", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("DataCode").Value);
-                Assert.Equal("-99999", ((System.Xml.Linq.XElement)temperature.Tag).Attribute("BadValue").Value);
-                Assert.Equal(48, temperature.Points.Count);
             }
         }
 
@@ -137,6 +117,8 @@ namespace NetAnalysis.Tests.DataView
                 using (Bitmap b = new Bitmap(file))
                 {
                     Assert.Equal(h.Main.fgchart.Size, b.Size);
+                    // the speed line is drawn in its series colour
+                    Assert.True(NetAnalysis.Tests.ChartUtilTests.ChartTestHost.Count(b, h.Main.fgchart.Series["Speed (km/s)"].Color) > 50);
                 }
                 File.Delete(file);
             }

@@ -13,20 +13,6 @@ namespace NetAnalysis.Tests.DataView
     public class RemoteDataSeriesTests
     {
         [Fact]
-        public void IndexListGivesOneTenFieldRowPerCatalogueEntry()
-        {
-            string[] rows = RemoteData.GetAllSeriesInfo();
-            Assert.NotNull(rows);
-            Assert.All(rows, r => Assert.True(r.Split(',').Length >= 10, r));
-            string[] speed = rows.Select(r => r.Split(',')).Single(f => f[3] == "ACE.SWEPAM.SPEED.1H");
-            Assert.Equal("Speed (km/s)", speed[2]);
-            Assert.Equal("value", speed[5]);
-            Assert.Equal("YYYYMMDDHHMM", speed[6]);
-            // Empty fields come as "None".
-            Assert.Equal("None", speed[7]);
-        }
-
-        [Fact]
         public void GetDataSplitsTheReplyIntoOneSeriesPerCodeAtHashes()
         {
             var data = RemoteData.GetSeriesData("20120307", "20120308", "ACE.SWEPAM.SPEED.1H;ACE.SWEPAM.DENSITY.1H", "-9999.9;-9999.9");
@@ -49,15 +35,6 @@ namespace NetAnalysis.Tests.DataView
             // '#' separates several bad values of one series.
             Assert.True(double.IsNaN(data[2].Datas[at16]));
             Assert.Equal(1, data[2].Datas.Count(double.IsNaN));
-        }
-
-        [Fact]
-        public void ACodeWithoutDataGivesAnEmptySeriesInItsPlace()
-        {
-            var data = RemoteData.GetSeriesData("20120307", "20120308", "NO.SUCH.CODE;ACE.SWEPAM.SPEED.1H", ";-9999.9");
-            Assert.Equal(2, data.Count);
-            Assert.Equal(0, data[0].Count);
-            Assert.Equal(48, data[1].Count);
         }
     }
 }

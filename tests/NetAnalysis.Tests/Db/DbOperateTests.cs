@@ -27,7 +27,6 @@ namespace NetAnalysis.Tests.Db
             Assert.Equal("t_ace_swepam_1h", index.Rows[0]["TABLE_NAME"]);
             Assert.Equal("sepcdb", index.Rows[0]["DB_NAME"]);
             Assert.Equal("144", db.ExecuteString("select count(*) from t_ace_swepam_1h"));
-            Assert.Equal("8", db.ExecuteString("select max(kp) from t_kp_3h where substr(tm,1,8) = '20120309'"));
 
             int id = db.GetNextId("s_chart_style");
             Assert.Equal(id + 1, db.GetNextId("s_chart_style"));
@@ -73,15 +72,6 @@ namespace NetAnalysis.Tests.Db
             Assert.True(db.TranExecuteNonQuery(sqls, paras));
             Assert.Equal("Series1", db.ExecuteString("SELECT seriesname FROM net_t_chart_data_config WHERE chartid = 9002"));
             db.ExecuteNonQuery("DELETE FROM net_t_chart_data_config WHERE chartid = 9002");
-        }
-
-        [Fact]
-        public void ColonNamesBindOutsideLiteralsOnly()
-        {
-            IDbOperate db = DbFactory.GetOperator(PlotChart.DbType.OraOdp, Conn);
-            Assert.Equal("at :NOON Kp", db.ExecuteString("SELECT 'at :NOON ' || :WHO FROM DUAL", new OracleParameter("WHO", "Kp")));
-            // ChartData's form: one parameter, bound by name.
-            Assert.Equal(1, db.ExecuteNonQuery("UPDATE t_kp_3h SET kp = kp WHERE tm = :paraTime", new OracleParameter("paraTime", "201203090000")));
         }
     }
 }

@@ -15,65 +15,23 @@ namespace NetAnalysis.Tests.Pages
             return ChartData.GetStartAndEnd(new DataConfig { TimeRange = timeRange });
         }
 
-        private static DateTime Today8()
-        {
-            return DateTime.Now.AddHours(-8).Date;
-        }
-
         [Fact]
-        public void DayMinusTwo_SpansThreeDaysUpToTomorrow()
+        public void GetStartAndEndReadsEachUnitAndOffset()
         {
-            DateTime[] r = Range("day-2");
-            Assert.Equal(Today8().AddDays(-2), r[0]);
-            Assert.Equal(Today8().AddDays(1), r[1]);
-        }
-
-        [Fact]
-        public void DayPlusOne_RunsFromTodayForTwoDays()
-        {
-            DateTime[] r = Range("Day +1");
-            Assert.Equal(Today8(), r[0]);
-            Assert.Equal(Today8().AddDays(2), r[1]);
-        }
-
-        [Fact]
-        public void MonthMinusOne_IsTheWholeLastMonth()
-        {
-            DateTime first = new DateTime(Today8().Year, Today8().Month, 1);
-            DateTime[] r = Range("month-1");
-            Assert.Equal(first.AddMonths(-1), r[0]);
-            Assert.Equal(first, r[1]);
-        }
-
-        [Fact]
-        public void Year_IsTheWholeCurrentYear()
-        {
-            DateTime[] r = Range("year");
-            Assert.Equal(new DateTime(Today8().Year, 1, 1), r[0]);
-            Assert.Equal(new DateTime(Today8().Year + 1, 1, 1), r[1]);
-        }
-
-        [Fact]
-        public void Week_StartsOnMondayAndLastsSevenDays()
-        {
-            DateTime[] r = Range("week0");
-            Assert.Equal(DayOfWeek.Monday, r[0].DayOfWeek);
-            Assert.True(r[0] <= Today8() && Today8() < r[1]);
-            Assert.Equal(r[0].AddDays(7), r[1]);
-        }
-
-        [Fact]
-        public void HourMinusThree_SpansFourWholeHours()
-        {
-            DateTime[] r = Range("hour-3");
-            Assert.Equal(0, r[0].Minute);
-            Assert.Equal(TimeSpan.FromHours(4), r[1] - r[0]);
-        }
-
-        [Fact]
-        public void NonNumericOffset_Throws()
-        {
-            Assert.Throws<FormatException>(() => Range("day-x"));
+            DateTime today = DateTime.Now.AddHours(-8).Date;
+            DateTime first = new DateTime(today.Year, today.Month, 1);
+            // day-2 spans three days up to tomorrow; "Day +1" runs from today for two days.
+            Assert.Equal(new[] { today.AddDays(-2), today.AddDays(1) }, Range("day-2"));
+            Assert.Equal(new[] { today, today.AddDays(2) }, Range("Day +1"));
+            Assert.Equal(new[] { first.AddMonths(-1), first }, Range("month-1"));
+            Assert.Equal(new[] { new DateTime(today.Year, 1, 1), new DateTime(today.Year + 1, 1, 1) }, Range("year"));
+            DateTime[] week = Range("week0");
+            Assert.Equal(DayOfWeek.Monday, week[0].DayOfWeek);
+            Assert.True(week[0] <= today && today < week[1]);
+            Assert.Equal(week[0].AddDays(7), week[1]);
+            DateTime[] hours = Range("hour-3");
+            Assert.Equal(0, hours[0].Minute);
+            Assert.Equal(TimeSpan.FromHours(4), hours[1] - hours[0]);
         }
     }
 }

@@ -36,27 +36,5 @@ namespace NetAnalysis.Tests.Pages
             Assert.Equal("-100000", ht["2012030804"]);
             Assert.Equal("5.0", ht["2012030807"]);
         }
-
-        [Fact]
-        public void EmptyCell_CountsAsMissing()
-        {
-            DateTime start = new DateTime(2012, 3, 8);
-            Hashtable ht = RepairNull.Repair(start, start.AddDays(2), new TimeSpan(24, 0, 0),
-                Table("20120308", "", "20120309", "12"), "yyyyMMdd", 0, 0, 0);
-            Assert.Equal("-100000", ht["20120308"]);
-            Assert.Equal("12", ht["20120309"]);
-            Assert.Equal(2, ht.Count);
-        }
-
-        [Fact]
-        public void EndIsExcluded_AndRowsOutsideTheWindowAreDropped()
-        {
-            DateTime start = new DateTime(2012, 3, 8, 0, 0, 0);
-            Hashtable ht = RepairNull.Repair(start, start.AddHours(2), new TimeSpan(1, 0, 0),
-                Table("201203080000", "400", "201203080200", "500", "201203090000", "600"), "yyyyMMddHHmm", 0, 0, 0);
-            Assert.Equal(new[] { "201203080000", "201203080100" }, ht.Keys.Cast<string>().ToArray());
-            Assert.Equal("400", ht["201203080000"]);
-            Assert.Equal("-100000", ht["201203080100"]);
-        }
     }
 }

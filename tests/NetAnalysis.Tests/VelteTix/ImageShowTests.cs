@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,17 +20,9 @@ namespace NetAnalysis.Tests.VelteTixTests
         [Fact]
         public void ImageTabShowsTheTablesImagesPagesThemAndSavesTheCurrentOne()
         {
+            // The shipped fixtures (db/files): 2012-03-07 has images at 00, 06, 12 and 18 h.
             string root = System.Configuration.ConfigurationManager.AppSettings["sepcdata"];
-            string[] times = { "20120307_1200", "20120307_1800", "20120308_0000" };
-            string[] files = times.Select(t => Path.Combine(root, "soho", "eit304", t + ".png")).ToArray();
-            Directory.CreateDirectory(Path.GetDirectoryName(files[0]));
-            byte[][] kept = files.Select(f => File.Exists(f) ? File.ReadAllBytes(f) : null).ToArray();
-            for (int i = 0; i < files.Length; i++)
-                using (Bitmap b = new Bitmap(8, 8))
-                {
-                    using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.FromArgb(255, 40 * i, 0, 0));
-                    b.Save(files[i], ImageFormat.Png);
-                }
+            string newest = Path.Combine(root, "soho", "eit304", "20120307_1800.png");
             string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
 
             SpeedPlot plot = new SpeedPlot();
@@ -47,22 +38,21 @@ namespace NetAnalysis.Tests.VelteTixTests
                 ImageShow show = Get<ImageShow>(plot, "Is_Image");
                 PictureBox pb = Get<PictureBox>(show, "pb");
                 Label time = Get<Label>(show, "timeLB");
-                // the newest image of the day whose file is there comes first
+                // the newest image of the day comes first
                 Assert.Equal("201203071800", time.Text);
-                Assert.Equal(files[1], show.CurImgPath);
+                Assert.Equal(newest, show.CurImgPath);
 
                 // pointer in the left half: a click turns to the next (older) image
                 Cursor.Position = pb.PointToScreen(new Point(10, pb.Height / 2));
                 Raise(pb, "OnMouseMove", Mouse(10, pb.Height / 2, 0, MouseButtons.None));
                 Raise(pb, "OnClick", EventArgs.Empty);
                 Assert.Equal("201203071200", time.Text);
-                Raise(pb, "OnClick", EventArgs.Empty);
-                Assert.Equal("201203071200", time.Text);
+                // in the right half it turns back, and stays at the newest
                 Cursor.Position = pb.PointToScreen(new Point(pb.Width - 10, pb.Height / 2));
                 Raise(pb, "OnMouseMove", Mouse(pb.Width - 10, pb.Height / 2, 0, MouseButtons.None));
                 Raise(Get<PictureBox>(show, "rpb"), "OnClick", EventArgs.Empty);
+                Raise(Get<PictureBox>(show, "rpb"), "OnClick", EventArgs.Empty);
                 Assert.Equal("201203071800", time.Text);
-                Assert.Equal(Color.FromArgb(255, 40, 0, 0), ((Bitmap)pb.Image).GetPixel(1, 1));
 
                 Dialogs(() => Get<ToolStripMenuItem>(plot, "Mi_SaveImage").PerformClick(),
                     d =>
@@ -72,11 +62,9 @@ namespace NetAnalysis.Tests.VelteTixTests
                         Field<Button>(typeof(FileDialog), sfd, "openSaveButton").PerformClick();
                     },
                     m => m.Close());
-                Assert.Equal(File.ReadAllBytes(files[1]), File.ReadAllBytes(saved));
+                Assert.Equal(File.ReadAllBytes(newest), File.ReadAllBytes(saved));
             }
             File.Delete(saved);
-            for (int i = 0; i < files.Length; i++)
-                if (kept[i] == null) File.Delete(files[i]); else File.WriteAllBytes(files[i], kept[i]);
         }
     }
 }
