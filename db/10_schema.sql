@@ -47,8 +47,10 @@ CREATE TABLE net_t_chart_style (
 );
 DROP TABLE IF EXISTS net_t_chart_style_default;
 CREATE TABLE net_t_chart_style_default (
-  mediatype  VARCHAR2(20) PRIMARY KEY,
-  defaultxml CLOB
+  mediatype  VARCHAR2(20),
+  fieldflag  VARCHAR2(50),
+  defaultxml CLOB,
+  PRIMARY KEY (mediatype, fieldflag)
 );
 DROP TABLE IF EXISTS net_t_chart_data_config;
 CREATE TABLE net_t_chart_data_config (
