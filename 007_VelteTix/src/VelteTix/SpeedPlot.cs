@@ -1464,7 +1464,7 @@ namespace VelteTix
                 if (File.Exists(FilePath) && InsertWord != null)
                 {
                     FileInfo fi = new FileInfo(FilePath);
-                    DataXml = new XElement("Image", new XAttribute("Name", fi.Name), new XAttribute("Time", Is_Image));
+                    DataXml = new XElement("Image", new XAttribute("Name", fi.Name), new XAttribute("Time", Is_Image.CurImgTime));
 
                     InsertWord(FilePath, e);
                 }
