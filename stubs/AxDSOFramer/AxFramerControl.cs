@@ -1,7 +1,8 @@
 // Stand-in for the DSOFramer ActiveX wrapper (AxDSOFramer.AxFramerControl, the Office document
 // host made by aximp from dsoframer.ocx), which is not to be had here. It keeps the state the
 // callers use (the open document's path and content, the bar flags) and does not render
-// documents: SaveAs writes the kept content unconverted, whatever format is asked for.
+// documents: SaveAs writes the kept content unconverted in the Word document format (0) and
+// refuses any other format, which only Word could convert to.
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -29,6 +30,7 @@ namespace AxDSOFramer
         public void SaveAs(object whereTo, object format)
         {
             if (content == null) throw new InvalidOperationException("No document is open.");
+            if (Convert.ToInt32(format) != 0) throw new NotSupportedException("Only Word can convert the document to format " + format + ".");
             File.WriteAllBytes(Convert.ToString(whereTo), content);
         }
 

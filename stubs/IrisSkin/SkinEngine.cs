@@ -12,11 +12,6 @@ namespace Sunisoft.IrisSkin
         {
         }
 
-        public SkinEngine(IContainer container)
-        {
-            if (container != null) container.Add(this);
-        }
-
         public bool __DrawButtonFocusRectangle { get; set; }
         public Color DisabledButtonTextColor { get; set; } = Color.Gray;
         public Color DisabledMenuFontColor { get; set; } = SystemColors.GrayText;

@@ -14,9 +14,6 @@ namespace Microsoft.Windows.Controls
             "Value", typeof(DateTime?), typeof(TimePicker),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged));
 
-        public static readonly DependencyProperty FormatStringProperty = DependencyProperty.Register(
-            "FormatString", typeof(string), typeof(TimePicker), new PropertyMetadata("HH:mm"));
-
         private bool _syncing;
 
         /// <summary>The chosen time (its date part is the day it was set on); null when the box is empty.</summary>
@@ -26,18 +23,12 @@ namespace Microsoft.Windows.Controls
             set { SetValue(ValueProperty, value); }
         }
 
-        public string FormatString
-        {
-            get { return (string)GetValue(FormatStringProperty); }
-            set { SetValue(FormatStringProperty, value); }
-        }
-
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             TimePicker tp = (TimePicker)d;
             if (tp._syncing) return;
             tp._syncing = true;
-            tp.Text = tp.Value.HasValue ? tp.Value.Value.ToString(tp.FormatString, CultureInfo.InvariantCulture) : "";
+            tp.Text = tp.Value.HasValue ? tp.Value.Value.ToString("HH:mm", CultureInfo.InvariantCulture) : "";
             tp._syncing = false;
         }
 
@@ -49,7 +40,7 @@ namespace Microsoft.Windows.Controls
             DateTime t;
             if (Text.Trim().Length == 0)
                 Value = null;
-            else if (DateTime.TryParseExact(Text.Trim(), new[] { FormatString, "HH:mm", "H:mm", "HH:mm:ss", "HHmm" },
+            else if (DateTime.TryParseExact(Text.Trim(), new[] { "HH:mm", "H:mm", "HH:mm:ss", "HHmm" },
                 CultureInfo.InvariantCulture, DateTimeStyles.None, out t))
             {
                 DateTime day = Value.HasValue ? Value.Value.Date : DateTime.Today;

@@ -42,7 +42,7 @@ namespace Util
         /// </summary>
         public static BitmapImage LoadImages(string path, int width)
         {
-            return WpfControls.BaseControl.LoadImages(Path.GetFullPath(path), width);
+            return WpfControls.BaseControl.LoadImages(string.IsNullOrEmpty(path) ? path : Path.GetFullPath(path), width);
         }
 
         /// <summary>
