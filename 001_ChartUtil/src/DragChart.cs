@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -617,10 +617,12 @@ namespace ChartUtil
             }
 
             // The loop only emits a group when the next period begins, so the last group is
-            // emitted here. Year span has no header row, so nothing is added for it.
+            // emitted here, with num cells when it is also the first. Year span has no header
+            // row, so nothing is added for it.
             if (span != "year")
             {
-                AddGroup(dgt, num + 1, (spanNum - num - 1) * oneWidth);
+                int cells = res ? num : num + 1;
+                AddGroup(dgt, cells, (spanNum - cells) * oneWidth);
             }
 
         }

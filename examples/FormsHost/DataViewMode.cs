@@ -45,8 +45,9 @@ namespace FormsHost
             clean.Click += (s, e) => Main.cancelSelected_btn_Click(null, null);
             save.Click += (s, e) => Main.saveImage_Drawing();
             // As the popup: a preset only sets the text, and the text applies the size; Auto
-            // applies itself and shows the size it gave.
-            Pixel.TextChanged += (s, e) => Main.changePixel(Pixel.Text);
+            // applies itself and shows the size it gave. At start the box shows the chart's size.
+            Pixel.TextChanged += (s, e) => PixelChanged(Main, Pixel.Text);
+            form.Load += (s, e) => Pixel.Text = Main.fgchart.Width + "*" + Main.fgchart.Height;
             FlowLayoutPanel flow = new FlowLayoutPanel { Dock = DockStyle.Fill, Padding = new Padding(4) };
             flow.Controls.AddRange(new Control[] { new Label { Text = "Start", AutoSize = true, Margin = new Padding(3, 7, 0, 0) }, Start,
                 new Label { Text = "End", AutoSize = true, Margin = new Padding(3, 7, 0, 0) }, End, query, clean });
@@ -83,14 +84,37 @@ namespace FormsHost
 
         /// <summary>
         /// As btnSingleQuery_Click: the dates as yyyyMMdd, one day added to the end so the end day
-        /// is covered, then the checked series are plotted.
+        /// is covered, then the checked series are plotted; any failure shows the format message.
         /// </summary>
         static void Query(MainForm Main, DrawingDataTree DataTree, TextBox Start, TextBox End)
         {
-            string startTime = DateTime.Parse(Start.Text).ToString("yyyyMMdd");
-            string endTime = DateTime.Parse(End.Text).AddDays(1).ToString("yyyyMMdd");
-            Main.set_query_time(startTime, endTime);
-            Main.selectData_btn_Click(null, null, DataTree.treeView_datas);
+            try
+            {
+                string startTime = DateTime.Parse(Start.Text).ToString("yyyyMMdd");
+                string endTime = DateTime.Parse(End.Text).AddDays(1).ToString("yyyyMMdd");
+                Main.set_query_time(startTime, endTime);
+                Main.selectData_btn_Click(null, null, DataTree.treeView_datas);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("DateTime Format error!", "Info");
+            }
+        }
+
+        /// <summary>As tbPixel_TextChanged: "auto" in any case, or two integers around '*'.</summary>
+        static void PixelChanged(MainForm Main, string pixel)
+        {
+            if (pixel.ToLower() != "auto")
+            {
+                string[] pixels = pixel.Split('*');
+                int w, h;
+                if (pixels.Length < 2 || !int.TryParse(pixels[0], out w) || !int.TryParse(pixels[1], out h))
+                {
+                    MessageBox.Show("Input Error!");
+                    return;
+                }
+            }
+            Main.changePixel(pixel);
         }
     }
 }

@@ -139,7 +139,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         // ---- HitTest ----
 
-        public HitTestResult HitTest(int x, int y) { return HitAt(x, y, null); }
+        public HitTestResult HitTest(int x, int y) { return HitAt(x, y); }
 
         // ---- SaveImage ----
 
@@ -271,7 +271,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Axis Axis { get; set; }
         public Series Series { get; set; }
         public int PointIndex { get; set; }
-        public ChartElementType ChartElementType { get; set; }
+        internal ChartElementType ChartElementType { get; set; }
     }
 
     /// <summary>Prints the chart's painting through a PrintDocument.</summary>
@@ -296,7 +296,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
 
         /// <summary>Paints the chart into the rectangle, keeping its aspect ratio.</summary>
-        public void PrintPaint(Graphics graphics, Rectangle position)
+        internal void PrintPaint(Graphics graphics, Rectangle position)
         {
             float sx = position.Width / (float)Math.Max(1, chart.Width), sy = position.Height / (float)Math.Max(1, chart.Height);
             float k = Math.Min(sx, sy);

@@ -42,7 +42,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Axis AxisY { get { return axisY; } set { axisY = Adopt(value, AxisName.Y); } }
         public Axis AxisX2 { get { return axisX2; } set { axisX2 = Adopt(value, AxisName.X2); } }
         public Axis AxisY2 { get { return axisY2; } set { axisY2 = Adopt(value, AxisName.Y2); } }
-        public Axis[] Axes { get { return new Axis[] { axisX, axisY, axisX2, axisY2 }; } }
+        internal Axis[] Axes { get { return new Axis[] { axisX, axisY, axisX2, axisY2 }; } }
 
         Axis Adopt(Axis a, AxisName name)
         {

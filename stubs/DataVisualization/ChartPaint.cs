@@ -438,6 +438,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 foreach (double v in starts)
                 {
                     double s1 = ax.ToScale(v);
+                    if (sl.StripWidth > 0 && !sl.BackColor.IsEmpty)
+                    {
+                        RectangleF p = ax.area.PlotRectangle;
+                        float a = Clamp(ax.ScaleToPixel(s1)), b = Clamp(ax.ScaleToPixel(ax.ToScale(v + sl.StripWidth)));
+                        RectangleF band = ax.IsVertical ? RectangleF.FromLTRB(p.Left, Math.Min(a, b), p.Right, Math.Max(a, b))
+                                                        : RectangleF.FromLTRB(Math.Min(a, b), p.Top, Math.Max(a, b), p.Bottom);
+                        band.Intersect(p);
+                        using (Brush br = new SolidBrush(sl.BackColor)) g.FillRectangle(br, band);
+                    }
                     if (sl.BorderWidth > 0 && !sl.BorderColor.IsEmpty)
                         using (Pen pen = MakePen(sl.BorderColor, sl.BorderWidth, sl.BorderDashStyle)) LineAcross(g, pen, ax, s1);
                     if (!string.IsNullOrEmpty(sl.Text))
@@ -855,7 +864,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         // ---------------- hit testing ----------------
 
-        HitTestResult HitAt(int x, int y, ChartElementType? requested)
+        HitTestResult HitAt(int x, int y)
         {
             EnsureLayout();
             HitTestResult r = new HitTestResult();
@@ -866,43 +875,40 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 if (!a.AreaRectangle.Contains(pt)) continue;
                 r.ChartArea = a;
                 RectangleF plot = a.PlotRectangle;
-                if ((requested == null || requested == ChartElementType.DataPoint) && RectangleF.Inflate(plot, 4, 4).Contains(pt) && HitPoint(a, pt, r))
+                if (RectangleF.Inflate(plot, 4, 4).Contains(pt) && HitPoint(a, pt, r))
                     return r;
-                if (requested == null || requested == ChartElementType.Axis || requested == ChartElementType.AxisLabels)
-                    foreach (Axis ax in a.Axes)
+                foreach (Axis ax in a.Axes)
+                {
+                    if (!ax.Visible) continue;
+                    RectangleF ar = a.AreaRectangle;
+                    RectangleF zone;
+                    float line;
+                    switch (ax.axisName)
                     {
-                        if (!ax.Visible) continue;
-                        RectangleF ar = a.AreaRectangle;
-                        RectangleF zone;
-                        float line;
-                        switch (ax.axisName)
-                        {
-                            case AxisName.X: zone = RectangleF.FromLTRB(plot.Left, plot.Bottom - 3, plot.Right, ar.Bottom); line = plot.Bottom; break;
-                            case AxisName.X2: zone = RectangleF.FromLTRB(plot.Left, ar.Top, plot.Right, plot.Top + 3); line = plot.Top; break;
-                            case AxisName.Y: zone = RectangleF.FromLTRB(ar.Left, plot.Top, plot.Left + 3, plot.Bottom); line = plot.Left; break;
-                            default: zone = RectangleF.FromLTRB(plot.Right - 3, plot.Top, ar.Right, plot.Bottom); line = plot.Right; break;
-                        }
-                        if (!zone.Contains(pt)) continue;
-                        bool onLine = Math.Abs((ax.IsVertical ? x : y) - line) <= 3;
-                        ChartElementType type = onLine ? ChartElementType.Axis : ChartElementType.AxisLabels;
-                        if (requested != null && requested != type) continue;
-                        r.Axis = ax;
-                        r.ChartElementType = type;
-                        return r;
+                        case AxisName.X: zone = RectangleF.FromLTRB(plot.Left, plot.Bottom - 3, plot.Right, ar.Bottom); line = plot.Bottom; break;
+                        case AxisName.X2: zone = RectangleF.FromLTRB(plot.Left, ar.Top, plot.Right, plot.Top + 3); line = plot.Top; break;
+                        case AxisName.Y: zone = RectangleF.FromLTRB(ar.Left, plot.Top, plot.Left + 3, plot.Bottom); line = plot.Left; break;
+                        default: zone = RectangleF.FromLTRB(plot.Right - 3, plot.Top, ar.Right, plot.Bottom); line = plot.Right; break;
                     }
-                if ((requested == null || requested == ChartElementType.PlottingArea) && plot.Contains(pt))
+                    if (!zone.Contains(pt)) continue;
+                    bool onLine = Math.Abs((ax.IsVertical ? x : y) - line) <= 3;
+                    ChartElementType type = onLine ? ChartElementType.Axis : ChartElementType.AxisLabels;
+                    r.Axis = ax;
+                    r.ChartElementType = type;
+                    return r;
+                }
+                if (plot.Contains(pt))
                 {
                     r.ChartElementType = ChartElementType.PlottingArea;
                 }
                 return r;
             }
-            if (requested == null || requested == ChartElementType.Title)
-                foreach (KeyValuePair<Title, RectangleF> t in titleRects)
-                    if (t.Value.Contains(pt))
-                    {
-                        r.ChartElementType = ChartElementType.Title;
-                        return r;
-                    }
+            foreach (KeyValuePair<Title, RectangleF> t in titleRects)
+                if (t.Value.Contains(pt))
+                {
+                    r.ChartElementType = ChartElementType.Title;
+                    return r;
+                }
             return r;
         }
 

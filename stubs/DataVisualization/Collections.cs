@@ -49,7 +49,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return -1;
         }
 
-        public string NextUniqueName()
+        internal string NextUniqueName()
         {
             string prefix = typeof(T).Name;
             for (int i = 1; ; i++)

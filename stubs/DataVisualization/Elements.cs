@@ -92,6 +92,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public DateTimeIntervalType IntervalType { get; set; }
         public double IntervalOffset { get; set; }
         public DateTimeIntervalType IntervalOffsetType { get; set; }
+        /// <summary>The band's width in axis values; 0 draws a line.</summary>
+        public double StripWidth { get; set; }
         public Color BackColor { get; set; }
         public Color BackSecondaryColor { get; set; }
         public GradientStyle BackGradientStyle { get; set; }

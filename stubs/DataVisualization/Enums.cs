@@ -36,8 +36,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum TextOrientation { Auto, Horizontal, Rotated90, Rotated270, Stacked }
 
-    public enum TextStyle { Default, Shadow, Emboss, Embed, Frame }
-
     public enum BorderSkinStyle
     {
         None, Emboss, Raised, Sunken, FrameThin1, FrameThin2, FrameThin3, FrameThin4, FrameThin5, FrameThin6,
@@ -46,23 +44,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum Docking { Top, Right, Bottom, Left }
 
-    public enum LightStyle { None, Simplistic, Realistic }
-
-    [Flags]
-    public enum AreaAlignmentStyles { None = 0, Position = 1, PlotPosition = 2, AxesView = 4, Cursor = 8, All = 15 }
-
-    [Flags]
-    public enum AreaAlignmentOrientations { None = 0, Vertical = 1, Horizontal = 2, All = 3 }
-
-    public enum LegendStyle { Table, Row, Column }
-
-    public enum ChartElementType
-    {
-        Nothing, Title, PlottingArea, Axis, TickMarks, Gridlines, StripLines, AxisLabelImage, AxisLabels,
-        AxisTitle, ScrollBarThumbTracker, ScrollBarSmallDecrement, ScrollBarSmallIncrement,
-        ScrollBarLargeDecrement, ScrollBarLargeIncrement, ScrollBarZoomReset, DataPoint, DataPointLabel,
-        LegendArea, LegendTitle, LegendHeader, LegendItem, Annotation
-    }
-
-    public enum LabelMarkStyle { None, SideMark, LineSideMark, Box }
+    /// <summary>What HitTest found (the stand-in's own tooltips read it).</summary>
+    internal enum ChartElementType { Nothing, Title, PlottingArea, Axis, AxisLabels, DataPoint }
 }

@@ -41,7 +41,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int MarkerBorderWidth { get { return Get("MarkerBorderWidth", 1); } set { Set("MarkerBorderWidth", value); } }
         internal static readonly Font DefaultFont = new Font("Microsoft Sans Serif", 8F);
         public string ToolTip { get { return Get("ToolTip", ""); } set { Set("ToolTip", value ?? ""); } }
-        public string AxisLabel { get { return Get("AxisLabel", ""); } set { Set("AxisLabel", value ?? ""); } }
+        internal string AxisLabel { get { return Get("AxisLabel", ""); } set { Set("AxisLabel", value ?? ""); } }
         public bool IsValueShownAsLabel { get { return Get("IsValueShownAsLabel", false); } set { Set("IsValueShownAsLabel", value); } }
         /// <summary>An image file drawn at the point instead of the marker shape.</summary>
         public string MarkerImage { get { return Get("MarkerImage", ""); } set { Set("MarkerImage", value ?? ""); } }
@@ -101,7 +101,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public bool IsEmpty { get; set; }
         public override string Name { get { return "DataPoint"; } set { } }
 
-        public void SetValueY(params object[] yValue)
+        internal void SetValueY(params object[] yValue)
         {
             double[] y = new double[yValue.Length];
             for (int i = 0; i < y.Length; i++) y[i] = DataPointCollection.ToDouble(yValue[i], series, false);

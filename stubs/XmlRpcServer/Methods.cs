@@ -2,7 +2,8 @@
 // Remote.RemoteData): each method RemoteData calls, answered from the project's database in the
 // reply format its callers parse. Empty fields are sent as "None"; times are compact (yyyyMMdd...).
 // A time range [start, end] compares a column with each bound cut or padded to the bound's length,
-// so "201203" .. "20120308" takes whole days and whole months alike.
+// so "201203" .. "20120308" takes whole days and whole months alike; getData's end is the moment it
+// names (yyyyMMdd: that day's 00:00) and is left out, as its caller adds a day to cover the end day.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -116,8 +117,8 @@ namespace XmlRpcServer
             return string.Join(";", t.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(Text))));
         }
 
-        /// <summary>For each ';'-separated data code, its "time,value" items in the range; a "###"
-        /// item between two codes' blocks (RemoteData.GetSeriesData).</summary>
+        /// <summary>For each ';'-separated data code, its "time,value" items from start up to (not
+        /// including) end; a "###" item between two codes' blocks (RemoteData.GetSeriesData).</summary>
         private string[] GetData(string start, string end, string codes)
         {
             var items = new List<string>();
@@ -128,7 +129,7 @@ namespace XmlRpcServer
                 DataTable c = Query("SELECT i.timefield, i.valuefield, x.table_name FROM net_t_remote_index i JOIN t_table_index x ON x.index_name = i.index_name WHERE i.datacode = @c AND i.type = 'value'", "@c", list[k]);
                 if (c.Rows.Count == 0) continue;
                 string tf = c.Rows[0][0].ToString(), vf = c.Rows[0][1].ToString();
-                DataTable t = Query("SELECT " + tf + ", " + vf + " FROM " + c.Rows[0][2] + " WHERE " + Range(tf) + " AND " + vf + " IS NOT NULL ORDER BY " + tf, RangeArgs(start, end));
+                DataTable t = Query("SELECT " + tf + ", " + vf + " FROM " + c.Rows[0][2] + " WHERE RPAD(" + tf + ", @ls, '0') >= @s AND " + tf + " < RPAD(@e, LENGTH(" + tf + "), '0') AND " + vf + " IS NOT NULL ORDER BY " + tf, RangeArgs(start, end));
                 items.AddRange(t.Rows.Cast<DataRow>().Select(r => Text(r[0]) + "," + Text(r[1])));
             }
             return items.ToArray();

@@ -1392,7 +1392,13 @@ namespace VelteTix
             dc.ShowDialog();
             // After the data configuration is edited, the chart resets to the empty template and
             // the trees are rebuilt, because existing series may refer to tables or fields that
-            // changed.
+            // changed. The notes of the old configuration's fields go with them.
+            foreach (var xeTable in DataConfigXml.Elements("Table"))
+                foreach (var xeField in xeTable.Elements("Field"))
+                {
+                    velteTix.DeleteAreaNote("note_" + xeTable.Attribute("Name").Value + "__" + xeField.Attribute("Name").Value);
+                    velteTix.DeleteAreaNote("unit_" + xeTable.Attribute("Name").Value + "__" + xeField.Attribute("Name").Value);
+                }
             AppChartXml = XElement.Parse(defaultXml);
             InitChart();
 

@@ -52,5 +52,23 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 Assert.Equal("Day", drag.Range);
             }
         }
+
+        [Fact]
+        public void GroupHeaderOfASingleGroupSelectsTheRangesOwnCells()
+        {
+            DragChart drag = new DragChart();
+            using (Form f = Show(drag, 1000, 260))
+            {
+                drag.SetChart(960, new DateTime(2026, 1, 5), new DateTime(2026, 12, 20), "Month", XElement.Load(Data("drag-config.xml")));
+                Application.DoEvents();
+                Control panel = drag.Controls[0].Controls.OfType<PanelEx>().Single();
+                OpaqueLayer box = panel.Controls.OfType<OpaqueLayer>().Single(c => "true".Equals(c.Tag));
+                OpaqueLayer year = panel.Controls.OfType<OpaqueLayer>().Single(c => c.Width > box.Width);
+
+                Raise(year, "OnClick", EventArgs.Empty);
+                Assert.Equal(new DateTime(2026, 1, 1), drag.SelectFrom);
+                Assert.Equal(new DateTime(2027, 1, 1), drag.SelectTo);
+            }
+        }
     }
 }

@@ -45,6 +45,31 @@ namespace NetAnalysis.Tests.ChartUtilTests
         }
 
         [Fact]
+        public void PrintViewPreviewsTheChartInLandscapeOnTheDefaultPrinter()
+        {
+            // 006's Chart print menu; stubs/printer/start-printer.sh gives the default printer.
+            DrawChart chart = new DrawChart();
+            using (Form f = Show(chart))
+            {
+                Chart_Interface host = chart;
+                host.add_area("Kp Area");
+                host.add_serial_column("name:Kp;color:255,0,0;", "KpArea");
+                host.set_data_series("Kp", Hours(24), Enumerable.Range(0, 24).Select(i => (double)(i % 9)).ToArray());
+                System.Drawing.Printing.PrintDocument doc = ((Chart)Inner(chart)).Printing.PrintDocument;
+                bool? landscape = null;
+                doc.PrintPage += (s, e) => landscape = e.PageSettings.Landscape;
+                NetAnalysis.Tests.VelteTixTests.VelteTixTestHost.Dialog(d =>
+                {
+                    Assert.IsType<PrintPreviewDialog>(d);
+                    d.Refresh();
+                    Application.DoEvents();
+                    d.Close();
+                }, () => chart.PrintView());
+                Assert.True(landscape);
+            }
+        }
+
+        [Fact]
         public void TemplateOverlaysAreDrawnAfterThePlot()
         {
             DrawChart chart = new DrawChart();
@@ -73,7 +98,8 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 Assert.True(Count(b, Color.Magenta, tolerance: 0) >= 100);          // the inserted image
                 // the log axis hides its own labels; PostPaint draws them as powers of ten
                 Assert.Equal(0, chart.Areas["Flux"].AxisY.LabelStyle.ForeColor.A);
-                Assert.True(Count(b, Color.White, new Rectangle(60, b.Height / 2, 36, b.Height / 2 - 60), 30) > 20);
+                // (light grey, however the font's strokes blend, left of the axis line)
+                Assert.True(Count(b, Color.FromArgb(190, 190, 190), new Rectangle(60, b.Height / 2, 28, b.Height / 2 - 60), 65) > 40);
                 File.Delete(png);
             }
         }

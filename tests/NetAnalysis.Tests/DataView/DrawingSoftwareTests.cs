@@ -49,7 +49,7 @@ namespace NetAnalysis.Tests.DataView
             // Kp gets XmlTempletes' series in an area named after the product.
             using (DataViewHost h = new DataViewHost())
             {
-                h.Plot("2012-03-07", "2012-03-07", "Speed (km/s)", "Kp");
+                h.Plot("2012-03-07", "2012-03-08", "Speed (km/s)", "Kp");
                 DrawChartNames(h, out string[] series, out string[] areas);
                 Assert.Equal(new[] { "Speed (km/s)", "Kp" }, series);
                 Assert.Equal(new[] { "ACE_SWEPAM_1H_A1", "GFZ_KP_3H_A1" }, areas);
@@ -58,8 +58,9 @@ namespace NetAnalysis.Tests.DataView
                 Assert.Equal("ACE_SWEPAM_1H_A1", speed.ChartArea);
                 Assert.Equal(Color.FromArgb(200, 80, 0).ToArgb(), speed.Color.ToArgb());
                 DateTime day = new DateTime(2012, 3, 7);
+                // the two days asked for, hourly, and not the day after
                 Assert.Equal(48, speed.Points.Count);
-                Assert.All(speed.Points, p => Assert.InRange(DateTime.FromOADate(p.XValue), day, day.AddDays(2)));
+                Assert.All(speed.Points, p => Assert.InRange(DateTime.FromOADate(p.XValue), day, day.AddDays(2).AddMinutes(-1)));
                 // 16:00 is the missing hour: a gap, not -9999.9.
                 DataPoint missing = speed.Points.Single(p => DateTime.FromOADate(p.XValue) == day.AddHours(16));
                 Assert.True(missing.IsEmpty || double.IsNaN(missing.YValues[0]));

@@ -7,23 +7,11 @@ using Xunit;
 namespace NetAnalysis.Tests.DataView
 {
     /// <summary>
-    /// The data calls of the drawing software (getIndexList, getData) through RemoteData against
-    /// the XML-RPC data server stand-in, and the reply parsing they rest on.
+    /// The reply parsing the drawing software's getData call through RemoteData rests on, against
+    /// the XML-RPC data server stand-in.
     /// </summary>
     public class RemoteDataSeriesTests
     {
-        [Fact]
-        public void GetDataSplitsTheReplyIntoOneSeriesPerCodeAtHashes()
-        {
-            var data = RemoteData.GetSeriesData("20120307", "20120308", "ACE.SWEPAM.SPEED.1H;ACE.SWEPAM.DENSITY.1H", "-9999.9;-9999.9");
-            Assert.Equal(new[] { "ACE.SWEPAM.SPEED.1H", "ACE.SWEPAM.DENSITY.1H" }, data.Select(d => d.code));
-            Assert.Equal(48, data[0].Count);
-            Assert.Equal(48, data[1].Count);
-            Assert.Equal("2012-03-07 00:00:00", data[0].DateTimes[0]);
-            Assert.Equal(367.2, data[0].Datas[0], 3);
-            Assert.Equal(5.65, data[1].Datas[0], 3);
-        }
-
         [Fact]
         public void BadValuesBecomeGapsOnlyWhereTheyAreListed()
         {

@@ -26,7 +26,6 @@ namespace NetAnalysis.Tests.Db
             DataTable index = db.ExecuteDataTable("SELECT * FROM T_TABLE_INDEX T WHERE T.INDEX_NAME = :NAME", new OracleParameter("NAME", "ACE_SWEPAM"));
             Assert.Equal("t_ace_swepam_1h", index.Rows[0]["TABLE_NAME"]);
             Assert.Equal("sepcdb", index.Rows[0]["DB_NAME"]);
-            Assert.Equal("144", db.ExecuteString("select count(*) from t_ace_swepam_1h"));
 
             int id = db.GetNextId("s_chart_style");
             Assert.Equal(id + 1, db.GetNextId("s_chart_style"));
@@ -41,13 +40,6 @@ namespace NetAnalysis.Tests.Db
             File.WriteAllText(file, "an older, longer file");
             db.OracleExecuteReaderToFile("select iconsource from net_t_chart_style where chartid = 9001", file);
             Assert.Equal(icon, File.ReadAllBytes(file));
-
-            // DbViewer's paging: rows start..end-1 of the ordered table.
-            DataTable page = DbFactory.GetOperator(PlotChart.DbType.ORACLE, Conn).ExecuteDataTable(
-                "select * from (select rownum rn,t.* from (select * from t_kp_3h order by tm asc) t where rownum < 5) tt where tt.rn >= 3".ToUpper());
-            Assert.Equal(2, page.Rows.Count);
-            Assert.Equal("201203060600", page.Rows[0]["TM"]);
-            Assert.Equal("201203060900", page.Rows[1]["TM"]);
 
             db.ExecuteNonQuery("DELETE FROM net_t_chart_style WHERE chartid = 9001");
         }

@@ -55,10 +55,11 @@ namespace NetAnalysis.Tests.Pages
         public void MonthlySolarCycle_FiveFieldsPerMonth()
         {
             // MonthlySolarCycleData: "yyyyMM;F10.7;smoothed;sunspots;smoothed".
+            // The 13-month smoothed means are "None" (shown as "/") for the first and last six months.
             string[] months = RemoteData.GetMonthlySolarCycleDataEvent("ri");
-            Assert.NotEmpty(months);
-            Assert.All(months, m => Assert.Equal(5, m.Split(';').Length));
-            DateTime.ParseExact(months[0].Split(';')[0], "yyyyMM", CultureInfo.InvariantCulture);
+            Assert.Equal(48, months.Length);
+            Assert.Equal(new[] { "201001", "81.1", "None", "13.1", "None" }, months[0].Split(';'));
+            Assert.Equal(new[] { "201007", "79.9", "80.3", "16.1", "16.7" }, months[6].Split(';'));
         }
 
         [Fact]
@@ -76,14 +77,13 @@ namespace NetAnalysis.Tests.Pages
         {
             // CoronalHoleAnalysis.getPeriodDate ("start;number"), then InitChartData per rotation.
             string[] rotations = RemoteData.GetKlind("20120405", "5");
-            Assert.Equal(5, rotations.Length);
-            Assert.All(rotations, r => int.Parse(r.Split(';')[1]));
+            Assert.Equal(new[] { "20111213;2118", "20120109;2119", "20120206;2120", "20120304;2121", "20120331;2122" }, rotations);
 
             string[] ap = RemoteData.GetKlindDataAp("20120306", "20120311", "chart");
-            Assert.NotEmpty(ap);
-            Assert.All(ap, a => double.Parse(a.Split(';')[1]));
+            Assert.Equal(new[] { "20120306;6", "20120307;16", "20120308;40", "20120309;84", "20120310;13", "20120311;8" }, ap);
             string[] kp = RemoteData.GetKlindDataAp("20120306", "20120311", "Compare");
-            Assert.Contains(kp, k => k.StartsWith(ap[0].Split(';')[0]));
+            Assert.Equal(48, kp.Length);
+            Assert.Equal("2012030703;4.3", kp[9]);
         }
 
         [Fact]

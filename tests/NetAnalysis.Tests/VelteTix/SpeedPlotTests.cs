@@ -163,8 +163,10 @@ namespace NetAnalysis.Tests.VelteTixTests
                 using (form)
                 {
                     DrawChart chart = Get<DrawChart>(plot, "velteTix");
-                    Field(plot, "Kp指数", "Kp指数").Checked = true;
+                    Field(plot, "ACE太阳风", "太阳风速度").Checked = true;
                     Assert.Single(chart.Areas);
+                    System.Collections.IDictionary notes = Get<System.Collections.IDictionary>(chart, "areaNotes");
+                    Assert.Equal(2, notes.Count);
                     Dialog(d =>
                     {
                         TextBox xml = Find<TextBox>(d, "Tb_Xml");
@@ -174,6 +176,7 @@ namespace NetAnalysis.Tests.VelteTixTests
                         Find<Button>(d, "Bt_Close").PerformClick();
                     }, () => Get<ToolStripMenuItem>(plot, "Mi_DataConfig").PerformClick());
                     Assert.Empty(chart.Areas);
+                    Assert.Empty(notes);
                     Assert.Equal(new[] { "ACE太阳风", "GOES质子通量", "Kp指数(3h)" }, Get<TreeView>(plot, "Tv_Tree").Nodes.Cast<TreeNode>().Select(n => n.Text));
                     Assert.Contains("Kp指数(3h)", PlotChart.DbFactory.dbOperate.ExecuteString(select));
                 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using ChartUtil;
+using Xunit;
 using static NetAnalysis.Tests.ChartUtilTests.ChartTestHost;
 
 namespace NetAnalysis.Tests.VelteTixTests
@@ -42,7 +43,8 @@ namespace NetAnalysis.Tests.VelteTixTests
         }
 
         /// <summary>
-        /// As Dialog, for dialogs that open one after the other: acts[i] answers the i-th.
+        /// As Dialog, for dialogs that open one after the other: acts[i] answers the i-th. Fails
+        /// when open returns before every dialog has been shown.
         /// </summary>
         public static void Dialogs(Action open, params Action<Form>[] acts)
         {
@@ -68,6 +70,8 @@ namespace NetAnalysis.Tests.VelteTixTests
             t.Start();
             open();
             if (error != null) throw new InvalidOperationException("dialog: " + error.Message, error);
+            if (next < acts.Length) { t.Stop(); t.Dispose(); }
+            Assert.True(next == acts.Length, next + " of " + acts.Length + " dialogs were shown");
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
