@@ -1,7 +1,7 @@
 -- Products of the start window (005 UserDefinedPage): one NET_T_CHART_STYLE row per product and
--- its series in NET_T_CHART_DATA_CONFIG. Each product's window style is shipped as
--- 005_NetAnalysis/src/NetAnalysis/xml/<chartid>.xml (areas and series named as below).
--- STYLEXML holds the same XML (what MediaConfigWindow and ChartConfigPage edit).
+-- its series in NET_T_CHART_DATA_CONFIG. STYLEXML holds each product's window style (areas and
+-- series named as below; what MediaConfigWindow and ChartConfigPage edit); the start window writes
+-- it to xml\<chartid>.xml, which ChildWndTemplate reads, before it opens the product.
 -- SQLCONTENT names tables by their T_TABLE_INDEX key between degree signs.
 DELETE FROM net_t_chart_data_config WHERE chartid IN (201, 202, 203, 204);
 DELETE FROM net_t_chart_style WHERE chartid IN (201, 202, 203, 204);
@@ -263,3 +263,5 @@ INSERT INTO net_t_chart_data_config (seriesid, chartid, seriesname, dbname, sqlc
   VALUES (2031, 203, 'Kp', 'sepcdb', 'select tm, kp from °KP°', '-9999.9', 'Planetary Kp', 'tm', 'day-2', 'yyyyMMddHHmm', NULL, NULL, 'false', 'Area1', NULL);
 INSERT INTO net_t_chart_data_config (seriesid, chartid, seriesname, dbname, sqlcontent, badflag, termdesc, timename, timerange, timeformat, fileserver, timemode, haswhere, areaname, gapflag)
   VALUES (2041, 204, 'EIT304', 'sepcdb', 'select day_hhmm, path from °T_SOHO_EIT_304_IMAGE°', NULL, 'SOHO EIT 304 images', 'day_hhmm', 'day-2', 'yyyyMMddHHmm', 'sepcdata', NULL, 'false', 'Area1', NULL);
+-- Each product's icon (a 16x16 PNG), as the windows' save stores one and their Edit reads it.
+UPDATE net_t_chart_style SET iconsource = x'89504E470D0A1A0A0000000D4948445200000010000000100103000000253D6D2200000006504C54452B4A6FFFFFFFB9B4CD95000000124944415478DA63F8FF9FA1819158F4FF3F000CA80B0B0D162F470000000049454E44AE426082' WHERE chartid IN (201, 202, 203, 204);

@@ -1,9 +1,11 @@
 // Stands in for System.Data.OracleClient.OracleCommand: hands on to a MySqlConnector command.
 // Oracle's ":NAME" bind markers (outside string literals and quoted names) are sent as "@NAME",
-// and each OracleParameter goes along under the same name.
+// and each OracleParameter goes along under the same name. Oracle's "DELETE FROM table alias WHERE"
+// is sent in MariaDB's form "DELETE alias FROM table alias WHERE".
 using System.Data;
 using System.Data.Common;
 using System.Text;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 
 namespace System.Data.OracleClient
@@ -43,13 +45,19 @@ namespace System.Data.OracleClient
 
         private MySqlCommand Bind()
         {
-            inner.CommandText = CommandType == CommandType.Text ? ToMySqlMarkers(CommandText) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? ToMySqlMarkers(AliasedDelete(CommandText)) : CommandText;
             inner.Parameters.Clear();
             foreach (OracleParameter p in parameters)
             {
                 inner.Parameters.Add(new MySqlParameter("@" + p.ParameterName.TrimStart(':', '@'), p.Value ?? DBNull.Value));
             }
             return inner;
+        }
+
+        /// <summary>"DELETE FROM table alias WHERE ..." becomes "DELETE alias FROM table alias WHERE ...".</summary>
+        internal static string AliasedDelete(string sql)
+        {
+            return sql == null ? null : Regex.Replace(sql, @"^(\s*DELETE\s+)FROM\s+([\w.$#]+)\s+(?!WHERE\b)(\w+)(?=\s+WHERE\b)", "$1$3 FROM $2 $3", RegexOptions.IgnoreCase);
         }
 
         /// <summary>":NAME" outside '...' literals and "..." names becomes "@NAME".</summary>

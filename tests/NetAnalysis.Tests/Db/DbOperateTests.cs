@@ -63,7 +63,10 @@ namespace NetAnalysis.Tests.Db
             paras.RemoveAt(1);
             Assert.True(db.TranExecuteNonQuery(sqls, paras));
             Assert.Equal("Series1", db.ExecuteString("SELECT seriesname FROM net_t_chart_data_config WHERE chartid = 9002"));
-            db.ExecuteNonQuery("DELETE FROM net_t_chart_data_config WHERE chartid = 9002");
+
+            // ChartConfigPage's save starts with Oracle's DELETE through a table alias.
+            Assert.True(db.TranExecuteNonQuery(new List<string> { "DELETE FROM net_t_chart_data_config T WHERE T.CHARTID='9002'" }, new List<IDataParameter[]> { null }));
+            Assert.Equal("0", db.ExecuteString("SELECT COUNT(*) FROM net_t_chart_data_config WHERE chartid = 9002"));
         }
     }
 }

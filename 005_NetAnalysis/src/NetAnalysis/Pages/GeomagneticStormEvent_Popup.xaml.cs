@@ -67,13 +67,13 @@ namespace NetAnalysis.Pages
         private DataTable GetDataTableOrder(DataTable dt)
         {
             var query = from row in dt.AsEnumerable() orderby Convert.ToDouble(row["Ap"]) descending select row;
-            dt = query.CopyToDataTable();
+            dt = query.Any() ? query.CopyToDataTable() : dt;
             return dt;
         }
         private  DataTable GetDataTableOrderAsc(DataTable dt)
         {
             var query = from row in dt.AsEnumerable() orderby Convert.ToDouble(row["Ap"]) ascending select row;
-            dt = query.CopyToDataTable();
+            dt = query.Any() ? query.CopyToDataTable() : dt;
             return dt;
         }
 
@@ -356,25 +356,23 @@ namespace NetAnalysis.Pages
                     num++;
                 }
             }
-            // Binds the unsorted table, so the radio button that InitData checked does not apply
-            // to these rows until the user picks a sort again.
-            this.dg1.DataContext = dTableList;
-            this.dg1.Items.Refresh();
+            // Shows the rows in the order of the checked radio button (InitData checks ra4).
+            this.Sorting(new[] { ra1, ra2, ra3, ra4 }.First(r => r.IsChecked == true).Tag.ToString());
             this.btn_download.IsEnabled = true;
         }
         /// <summary>
         /// Resets the sort choice and starts the remote query without waiting for it. Checking ra4
-        /// fires ra_Checked at once, which sorts whatever dTableList holds before the new data
-        /// arrives. Setting it when ra4 is already checked raises no event.
+        /// fires ra_Checked at once, which sorts whatever dTableList holds (for the range already
+        /// set) before the new data arrives. Setting it when ra4 is already checked raises no event.
         /// </summary>
         private void InitData(string dtstart = null, string dtend = null)
         {
+            start = dtstart;
+            end = dtend;
             this.ra1.IsChecked = false;
             this.ra2.IsChecked = false;
             this.ra3.IsChecked = false;
             this.ra4.IsChecked = true;
-            start = dtstart;
-            end = dtend;
             LoadDelegate load = new LoadDelegate(BackgroundWork);
             // The delegate is passed as the state object so that BackWorkCompleting can call
             // EndInvoke on it.
@@ -462,8 +460,6 @@ namespace NetAnalysis.Pages
                         dt_clone.DefaultView.Sort = "Ap asc";
                         // Ap is stored as text, so the DefaultView sort above would compare "9"
                         // after "10". This LINQ pass orders rows by their numeric value instead.
-                        // CopyToDataTable throws InvalidOperationException when the table has no
-                        // rows.
                         dt_clone = GetDataTableOrderAsc(dt_clone);//强行排序
                     }
                     else
@@ -488,8 +484,7 @@ namespace NetAnalysis.Pages
                             dt_clone.Rows.Add(drow.ItemArray);
                         }
                         dt_clone.DefaultView.Sort = "Ap desc";
-                        // Same numeric reordering as the ascending case. Here too, an empty table
-                        // throws InvalidOperationException in CopyToDataTable.
+                        // Same numeric reordering as the ascending case.
                         dt_clone = GetDataTableOrder(dt_clone);//强行排序
                     }
                     else

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
@@ -108,12 +109,16 @@ namespace NetAnalysis.Pages.UserDefined
             }
             try
             {
+                // The window reads its style from xml\<id>.xml in its constructor: the style stored
+                // with the product, as ChartConfigPage and MediaConfigWindow save it.
+                Directory.CreateDirectory(Environment.CurrentDirectory + "\\xml");
+                File.WriteAllText(Environment.CurrentDirectory + "\\xml\\" + id + ".xml", PlotChart.DbFactory.dbOperate.ExecuteString(
+                    "SELECT T.STYLEXML FROM net_t_chart_style T WHERE T.CHARTID=:CHARTID", new System.Data.OracleClient.OracleParameter("CHARTID", id)));
                 // An empty rectangle gives the window its type's default place and size.
                 cwt = new ChildWndTemplate(fields[1], id, fields[2], new Rect(0, 0, 0, 0), dataConfig, ++wndCount, mi, this);
             }
             catch (Exception ex)
             {
-                // The window reads xml\<id>.xml in its constructor.
                 tbMessage.Text = ex.Message;
                 return;
             }
@@ -223,11 +228,11 @@ namespace NetAnalysis.Pages.UserDefined
         }
 
         /// <summary>
-        /// Edits the active product's chart, or starts a new one when no product is active.
+        /// Edits the active product when it is a chart, or starts a new chart.
         /// </summary>
         private void ChartConfigPage_Click(object sender, RoutedEventArgs e)
         {
-            ChartConfigPage ccp = (null != cwtActiveWnd) ? new ChartConfigPage(cwtActiveWnd._id.ToString()) : new ChartConfigPage();
+            ChartConfigPage ccp = (null != cwtActiveWnd && cwtActiveWnd.strType == "chart") ? new ChartConfigPage(cwtActiveWnd._id.ToString()) : new ChartConfigPage();
             ccp.Show();
         }
 
@@ -236,6 +241,9 @@ namespace NetAnalysis.Pages.UserDefined
             new MediaConfigWindow((sender as MenuItem).Tag.ToString()).Show();
         }
 
+        /// <summary>
+        /// Edits the active product: a chart in ChartConfigPage, the image types here.
+        /// </summary>
         private void MediaConfigEdit_Click(object sender, RoutedEventArgs e)
         {
             if (null == cwtActiveWnd)
@@ -243,7 +251,10 @@ namespace NetAnalysis.Pages.UserDefined
                 tbMessage.Text = "No active product.";
                 return;
             }
-            new MediaConfigWindow(cwtActiveWnd._id).Show();
+            if (cwtActiveWnd.strType == "chart")
+                new ChartConfigPage(cwtActiveWnd._id.ToString()).Show();
+            else
+                new MediaConfigWindow(cwtActiveWnd._id).Show();
         }
 
         private void ImagePlayerDemo_Click(object sender, RoutedEventArgs e)
