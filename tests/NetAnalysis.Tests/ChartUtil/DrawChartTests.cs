@@ -18,7 +18,7 @@ namespace NetAnalysis.Tests.ChartUtilTests
     public class DrawChartTests
     {
         [Fact]
-        public void ScriptHostCallsBuildTheChartAndSavePictureWritesIt()
+        public void ScriptHostCallsBuildTheChartSavePictureWritesItAndPrintViewPreviewsIt()
         {
             DrawChart chart = new DrawChart();
             using (Form f = Show(chart))
@@ -38,23 +38,7 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 Assert.True(Count(b, Color.Lime) > 100 && Count(b, Color.Yellow) > 100); // the two bar segments
                 Assert.Equal(1, chart.Areas.Count);
 
-                host.clear();
-                Assert.Equal(0, chart.Areas.Count);
-                Assert.Equal(0, chart.Series.Count);
-            }
-        }
-
-        [Fact]
-        public void PrintViewPreviewsTheChartInLandscapeOnTheDefaultPrinter()
-        {
-            // 006's Chart print menu; stubs/printer/start-printer.sh gives the default printer.
-            DrawChart chart = new DrawChart();
-            using (Form f = Show(chart))
-            {
-                Chart_Interface host = chart;
-                host.add_area("Kp Area");
-                host.add_serial_column("name:Kp;color:255,0,0;", "KpArea");
-                host.set_data_series("Kp", Hours(24), Enumerable.Range(0, 24).Select(i => (double)(i % 9)).ToArray());
+                // print preview (006's Chart print menu) on the default printer, stubs/printer
                 System.Drawing.Printing.PrintDocument doc = ((Chart)Inner(chart)).Printing.PrintDocument;
                 bool? landscape = null;
                 doc.PrintPage += (s, e) => landscape = e.PageSettings.Landscape;
@@ -64,8 +48,12 @@ namespace NetAnalysis.Tests.ChartUtilTests
                     d.Refresh();
                     Application.DoEvents();
                     d.Close();
-                }, () => chart.PrintView());
+                }, () => host.PrintView());
                 Assert.True(landscape);
+
+                host.clear();
+                Assert.Equal(0, chart.Areas.Count);
+                Assert.Equal(0, chart.Series.Count);
             }
         }
 
