@@ -438,12 +438,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 foreach (double v in starts)
                 {
                     double s1 = ax.ToScale(v);
+                    RectangleF p = ax.area.PlotRectangle;
+                    float px = Clamp(ax.ScaleToPixel(s1));
                     if (sl.StripWidth > 0 && !sl.BackColor.IsEmpty)
                     {
-                        RectangleF p = ax.area.PlotRectangle;
-                        float a = Clamp(ax.ScaleToPixel(s1)), b = Clamp(ax.ScaleToPixel(ax.ToScale(v + sl.StripWidth)));
-                        RectangleF band = ax.IsVertical ? RectangleF.FromLTRB(p.Left, Math.Min(a, b), p.Right, Math.Max(a, b))
-                                                        : RectangleF.FromLTRB(Math.Min(a, b), p.Top, Math.Max(a, b), p.Bottom);
+                        float b = Clamp(ax.ScaleToPixel(ax.ToScale(v + sl.StripWidth)));
+                        RectangleF band = ax.IsVertical ? RectangleF.FromLTRB(p.Left, Math.Min(px, b), p.Right, Math.Max(px, b))
+                                                        : RectangleF.FromLTRB(Math.Min(px, b), p.Top, Math.Max(px, b), p.Bottom);
                         band.Intersect(p);
                         using (Brush br = new SolidBrush(sl.BackColor)) g.FillRectangle(br, band);
                     }
@@ -451,8 +452,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         using (Pen pen = MakePen(sl.BorderColor, sl.BorderWidth, sl.BorderDashStyle)) LineAcross(g, pen, ax, s1);
                     if (!string.IsNullOrEmpty(sl.Text))
                     {
-                        RectangleF p = ax.area.PlotRectangle;
-                        float px = Clamp(ax.ScaleToPixel(s1));
                         SizeF sz = g.MeasureString(sl.Text, sl.Font);
                         RectangleF r = ax.IsVertical ? new RectangleF(p.Right - sz.Width - 2, px - sz.Height, sz.Width, sz.Height) : new RectangleF(px + 2, p.Top + 2, sz.Width, sz.Height);
                         DrawText(g, sl.Text, sl.Font, sl.ForeColor, r, TextOrientation.Horizontal);
