@@ -589,7 +589,11 @@ namespace ChartUtil
                         _Chart.BorderlineDashStyle = (ChartDashStyle)Enum.Parse(typeof(ChartDashStyle), value);////边框风格
                         break;
                     case "borderwidth":
-                        _Chart.BorderlineWidth = 2;////边框宽度
+                        try
+                        {
+                            _Chart.BorderlineWidth = Convert.ToInt32(value);////边框宽度
+                        }
+                        catch { }
                         break;
                     case "borderskin":
                         _Chart.BorderSkin.SkinStyle = (BorderSkinStyle)Enum.Parse(typeof(BorderSkinStyle), value);////边框皮肤
