@@ -315,8 +315,8 @@ namespace ChartUtil
             }
         }
         /// <summary>
-        /// Each bound is tried as a date first, stored as an OLE Automation date, then as a plain
-        /// number such as "12.5". A bound that is neither becomes NaN and leaves that axis limit
+        /// Each bound is tried as a plain number such as "12.5" first, then as a date, stored as an
+        /// OLE Automation date. A bound that is neither becomes NaN and leaves that axis limit
         /// unchanged. So an empty string for one side sets only the other.
         /// </summary>
         public void set_axis_labelRange(string axis, string minValue, string maxValue, string areaName)
@@ -325,12 +325,12 @@ namespace ChartUtil
             double Max = double.MaxValue;
             try
             {
-                Min = Convert.ToDateTime(minValue).ToOADate();
+                Min = Convert.ToDouble(minValue);
             }catch
             {
                 try
                 {
-                    Min = Convert.ToDouble(minValue);
+                    Min = Convert.ToDateTime(minValue).ToOADate();
                 }catch
                 {
                     Min = double.NaN;
@@ -338,13 +338,13 @@ namespace ChartUtil
             }
             try
             {
-                Max= Convert.ToDateTime(maxValue).ToOADate();
+                Max= Convert.ToDouble(maxValue);
             }
             catch
             {
                 try
                 {
-                    Max = Convert.ToDouble(maxValue);
+                    Max = Convert.ToDateTime(maxValue).ToOADate();
                 }
                 catch
                 {
