@@ -346,7 +346,7 @@ namespace ChartUtil
                             }
                         }
                     }
-                    ssBuffer.Add(ss.Points[ss.Points.Count - 1].Clone());
+                    if (ss.Points.Count > 0) ssBuffer.Add(ss.Points[ss.Points.Count - 1].Clone());
                     ss.Points.Clear();
 
                     #endregion
@@ -621,7 +621,7 @@ namespace ChartUtil
         #region add_MultiColorsBar
         public void add_MultiColorsBar(string areaName, string yName, int width, double[] minArray, double[] maxArray, string[] colorArray)
         {
-            if (object.Equals(_Chart.ChartAreas[areaName], null)) return;
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             if (minArray.Length != maxArray.Length || minArray.Length != colorArray.Length) return;
             var cb = new ColorsBarInfo();
             cb.areaName = areaName.Replace(" ", "");
