@@ -73,12 +73,12 @@ namespace ChartUtil
                     // Steps the half-span up in whole multiples of DaltaValue until it is strictly
                     // greater than the data's spread. For example, with DaltaValue 5 and spread 7
                     // this gives 10, and with spread exactly 10 it gives 15. A DaltaValue of zero
-                    // or less never ends this loop when hD is at least that value.
-                    while (hD >= tmp1)
+                    // or less skips the stepping and keeps the data's spread as the half-span.
+                    while (del.DaltaValue > 0 && hD >= tmp1)
                     {
                         tmp1 += del.DaltaValue;
                     }
-                    hD = tmp1;
+                    hD = del.DaltaValue > 0 ? tmp1 : hD;
                 }
             }
             if (setDelt)
@@ -109,9 +109,9 @@ namespace ChartUtil
                     if (del.DaltaValue != 0)
                     {
                         // yMin stays at double.MinValue rather than negative infinity when there
-                        // is no data, so this test passes in that case too. Only an actual
-                        // -Infinity in the data skips it.
-                        if (!double.IsNegativeInfinity(yMin))
+                        // is no data, so that case is skipped by the count test. An actual
+                        // -Infinity in the data also skips it.
+                        if (!double.IsNegativeInfinity(yMin) && count > 0)
                         {
                             // Upper bound = floor(largest / step) * step * 2 + step. For example,
                             // largest 23 with step 10 gives 2*2*10 + 10 = 50. The int cast drops

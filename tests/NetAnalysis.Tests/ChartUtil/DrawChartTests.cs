@@ -93,6 +93,25 @@ namespace NetAnalysis.Tests.ChartUtilTests
         }
 
         [Fact]
+        public void ZeroDaltaStepEndsAndDecimalRangeStaysNumeric()
+        {
+            DrawChart chart = new DrawChart();
+            using (Form f = Show(chart))
+            {
+                chart.add_area("A");
+                chart.add_serial_line("name:S;color:255,0,0;", "A");
+                Chart inner = (Chart)Inner(chart);
+                chart.set_axis_labelRange("y_left", "2.5", "12.5", "A");
+                Assert.Equal(12.5, inner.ChartAreas["A"].AxisY.Maximum);
+                Func<string, string, XElement> set = (p, v) => new XElement("Setter", new XAttribute("Property", p), new XAttribute("Value", v));
+                chart.SetSeriesAttributes(inner.Series["S"], new XElement("Series", new XElement("Series.Attribute"), new XElement("Series.Custom"), new XElement("Series.Marker"),
+                    new XElement("Series.Dalta", new XAttribute("Enabled", "True"), set("DaltaValue", "0"), set("AvgConst", "5"), set("AvgFormat", "F0"))));
+                System.Threading.Tasks.Task t = System.Threading.Tasks.Task.Run(() => chart.set_data_series_XML("S", Hours(3), new[] { 4.0, 5.0, 6.0 }));
+                Assert.True(((IAsyncResult)t).AsyncWaitHandle.WaitOne(5000));
+            }
+        }
+
+        [Fact]
         public void EditingLikeDataViewClientKeepsChartAndXmlInStep()
         {
             DrawChart chart = new DrawChart();
