@@ -499,6 +499,7 @@ namespace ChartUtil
                     // The frame starts at the label's location with the full text size, and the
                     // move handler moves it from there.
                     _rect = new Rectangle(this.PointToScreen(rl.Location), rl.TextRect.Size);
+                    ControlPaint.DrawReversibleFrame(_rect, Color.White, FrameStyle.Dashed);
                 }
             }
         }
@@ -647,10 +648,9 @@ namespace ChartUtil
                     {
                         rl.Location = rl.FutureLocation;
                     }
-                    // The same reversible frame is drawn twice, so the two calls cancel and leave
+                    // The last reversible frame is drawn once more, which erases it and leaves
                     // the screen as it was.
-                    ControlPaint.DrawReversibleFrame(new Rectangle(this.PointToScreen(rl.Location), rl.TextRect.Size), Color.White, FrameStyle.Dashed);
-                    ControlPaint.DrawReversibleFrame(new Rectangle(this.PointToScreen(rl.Location), rl.TextRect.Size), Color.White, FrameStyle.Dashed);
+                    ControlPaint.DrawReversibleFrame(_rect, Color.White, FrameStyle.Dashed);
                 }
                 else
                 {
