@@ -68,6 +68,8 @@ namespace ChartUtil
         {
 
             base.OnPaint(e);
+            if (ConfigXML == null)
+                return;
 
             if (!_isgroup)
             {
