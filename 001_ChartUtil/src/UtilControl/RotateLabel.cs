@@ -78,7 +78,7 @@ namespace ChartUtil.UtilControl
             {
                 if (null == this._font)
                 {
-                    this._font = base.Font;
+                    return base.Font;
                 }
                 return this._font;
             }
@@ -574,7 +574,10 @@ namespace ChartUtil.UtilControl
         public void Dispose()
         {
             _info_ = null;
-            Font.Dispose();
+            if (null != this._font)
+            {
+                this._font.Dispose();
+            }
             base.Dispose(true);
         }
     }
