@@ -168,6 +168,7 @@ namespace Common
                 _dateTimes = lstDate.ToArray();
                 _datas = lstData.ToArray();
                 _count = dt.Rows.Count;
+                b = true;
             }
             return b;
         }
