@@ -10,6 +10,7 @@ namespace DataViewClient
         public DrawingDataTree()
         {
             InitializeComponent();
+            Disposed += (s, a) => System.Windows.Forms.Application.RemoveMessageFilter(this);
         }
         #region -- 메서드 --
 
@@ -26,7 +27,7 @@ namespace DataViewClient
 
         private void DrawingDataTree_Load(object sender, EventArgs e)
         {
-            // Registered on Load, so wheel blocking begins only once this form loads.
+            // Registered on Load and removed on dispose, so wheel blocking lasts only while this form exists.
             System.Windows.Forms.Application.AddMessageFilter(this);
             treeView_datas.setDrawingDataTree(this);
         }
