@@ -49,6 +49,7 @@ namespace DataViewClient
 
         private string m_chart_startTime = "";
         private string m_chart_endTime = "";
+        private string m_chart_showEndTime = "";//图表显示用的结束时间
         private string m_codeList = "";//chart上的多序列用分号 “；” 分隔
 
         private string m_img_startTime = "";
@@ -97,6 +98,9 @@ namespace DataViewClient
             //获取队列和数据
             m_bwDatasList.DoWork += new DoWorkEventHandler(m_bwDatasList_DoWork);
             m_bwDatasList.RunWorkerCompleted += new RunWorkerCompletedEventHandler(m_bwDatasList_RunWorkerCompleted);
+
+            //获取图象数据
+            m_bwImageDatas.RunWorkerCompleted += new RunWorkerCompletedEventHandler(m_bwImageDatas_RunWorkerCompleted);
 
             //获取程序路径
             programPath = GetProgramPath();
@@ -350,6 +354,7 @@ namespace DataViewClient
         {
             try
             {
+                m_chart_showEndTime = m_chart_endTime;
                 // All three values must be non-empty. Otherwise no request is made, and
                 // m_seriesDatas keeps the empty placeholders built in query_btn_Click.
                 if (!String.IsNullOrEmpty(m_chart_startTime) && !String.IsNullOrEmpty(m_chart_endTime) && !String.IsNullOrEmpty(m_codeList))
@@ -394,7 +399,7 @@ namespace DataViewClient
 
                             me = me.AddDays(-1);
 
-                            m_chart_endTime = me.ToString("yyyyMMdd");
+                            m_chart_showEndTime = me.ToString("yyyyMMdd");
                         }
 
 
@@ -695,7 +700,7 @@ namespace DataViewClient
                         data.Rows.Add(data_r);
                     }
 
-                    DataWindow dw = new DataWindow(data, name + " (" + m_chart_startTime + " - " + m_chart_endTime + ")");
+                    DataWindow dw = new DataWindow(data, name + " (" + m_chart_startTime + " - " + m_chart_showEndTime + ")");
                     // The edited DataTable arrives as the sender. The data is replaced, and the
                     // first chart series with the same code is redrawn.
                     dw.SaveDataEvent += (obj, ea) =>
@@ -1672,7 +1677,7 @@ namespace DataViewClient
                 // The substrings read positions 0-3, 4-5 and 6-7 as year, month and day. The time
                 // fields must therefore be compact strings with at least eight characters.
                 string tempString0 = m_chart_startTime.Substring(0, 4) + "-" + m_chart_startTime.Substring(4, 2) + "-" + m_chart_startTime.Substring(6, 2);
-                string tempString1 = m_chart_endTime.Substring(0, 4) + "-" + m_chart_endTime.Substring(4, 2) + "-" + m_chart_endTime.Substring(6, 2);
+                string tempString1 = m_chart_showEndTime.Substring(0, 4) + "-" + m_chart_showEndTime.Substring(4, 2) + "-" + m_chart_showEndTime.Substring(6, 2);
 
                 DateTime tempDateTime0 = DateTime.Parse(tempString0);
                 DateTime tempDateTime1 = DateTime.Parse(tempString1);
@@ -2132,7 +2137,7 @@ namespace DataViewClient
         private void query_btn_Click(object sender, EventArgs e)
         {
             //获取新的数据源信息
-            if (this.fgchart.Series.Count > 0)
+            if (this.fgchart.Series.Count > 0 && !m_bwDatasList.IsBusy)
             {
                 // The lists are rebuilt from scratch in chart series order. m_codeList,
                 // m_badValueList and m_seriesDatas share that order, so index i in each refers to
@@ -2675,7 +2680,7 @@ namespace DataViewClient
 
                         m_img_QueryCondition = ((System.Data.DataRow)n.Tag)["QueryCondition"].ToString();
 
-                        if (!m_bwDatasList.IsBusy)
+                        if (!m_bwImageDatas.IsBusy)
                             m_bwImageDatas.RunWorkerAsync();
                     }
                     catch (Exception ex)

@@ -70,6 +70,22 @@ namespace NetAnalysis.Tests.DataView
         }
 
         [Fact]
+        public void DailySeriesKeepTheirRangeWhenQueriedAgain()
+        {
+            // Daily series show one day less than they ask for; asking again asks for the same days.
+            using (DataViewHost h = new DataViewHost())
+            {
+                h.Plot("2012-03-01", "2012-03-08", "Ap (SWPC)");
+                Series ap = h.Main.fgchart.Series["Ap (SWPC)"];
+                Assert.Equal(8, ap.Points.Count);
+                h.Main.selectData_btn_Click(null, null, h.Tree);
+                System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)typeof(MainForm).GetField("m_bwDatasList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(h.Main);
+                DataViewHost.Until(() => !worker.IsBusy, "the second query");
+                Assert.Equal(8, h.Main.fgchart.Series["Ap (SWPC)"].Points.Count);
+            }
+        }
+
+        [Fact]
         public void CleanRemovesTheSeriesAndTheChecks()
         {
             using (DataViewHost h = new DataViewHost())
