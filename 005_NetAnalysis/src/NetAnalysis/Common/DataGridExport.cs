@@ -142,6 +142,8 @@ namespace NetAnalysis.Common
                                     for (int k = 0; k < (30 - length); k++)
                                         sw.Write(@" ");
                                 }
+                                else
+                                    sw.Write(dataRowview.Row.ItemArray[j].ToString().Trim());
                             }
                             else
                             {
@@ -158,6 +160,8 @@ namespace NetAnalysis.Common
                                     for (int k = 0; k < (30 - length); k++)
                                         sw.Write(@" ");
                                 }
+                                else
+                                    sw.Write("     " + dataRowview.Row.ItemArray[j].ToString().Trim());
                             }
                         }
                         sw.WriteLine();
