@@ -82,6 +82,10 @@ namespace NetAnalysis.Common
                             }
                         }
                     }
+                    catch (IOException)
+                    {
+                        break;
+                    }
                     catch
                     {
                     }
