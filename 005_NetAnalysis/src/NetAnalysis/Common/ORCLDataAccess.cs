@@ -70,6 +70,10 @@ namespace NetAnalysis.Common
                 // methods open it.
                 if (conn == null)
                 {
+                    if (connectionString == null)
+                    {
+                        connectionString = ConfigurationSettings.AppSettings["myConnection"];
+                    }
                     conn = new OracleConnection(connectionString);
                 }
                 return (IDbConnection)conn;
@@ -372,8 +376,8 @@ namespace NetAnalysis.Common
             Open();
             DataSet result = new DataSet();
             OracleDataAdapter oraAdapter = new OracleDataAdapter(commandText, conn);
-            // Fill adds the result under the default table name "Table".
-            oraAdapter.Fill(result);
+            // Fill adds the result under the given table name.
+            oraAdapter.Fill(result, aTableName);
 
             return result;
         }
