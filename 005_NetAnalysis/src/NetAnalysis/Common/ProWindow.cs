@@ -112,6 +112,9 @@ namespace NetAnalysis.Common
 				{
 						//完成后关闭
 						this.Close ();
+						if (e.Error != null) {
+								throw new System.Reflection.TargetInvocationException (e.Error);
+						}
 				}
 
 				/// <summary>
