@@ -29,7 +29,7 @@ namespace NetAnalysis.DefinedControl
         private string _date = default(DateTime).ToShortDateString();
         private string _path = "";
         /// <summary>
-        /// Direction of the last step. It picks the search direction for GetNext after a reload.
+        /// Direction of the last step, used by Pre_Click/Next_Click. A reload resets it to Previous.
         /// </summary>
         private curSelectedItem curItem = curSelectedItem.Previous;
 
@@ -175,6 +175,7 @@ namespace NetAnalysis.DefinedControl
                 _dt = RemoveNotExist(_dt, _dc.FileServer);                      //去掉不存在的文件的记录将 CALL RemoveNotExist函数
 
                 _curNum = -1;
+                curItem = curSelectedItem.Previous;
                 GetNext(curItem);
                 // The returned list lines up row for row with _dt, so an index from it can be
                 // passed to SetDatas(int).
@@ -197,8 +198,8 @@ namespace NetAnalysis.DefinedControl
             // Out-of-range indices are ignored without any message.
             if (num > -1 && _dt != null && num < _dt.Rows.Count)
             {
-                // Moving to a higher index means moving to older entries. The remembered direction
-                // is set so a later reload keeps going the same way.
+                // Moving to a higher index means moving to older entries. The direction is kept
+                // for the Pre/Next buttons.
                 if (num > _curNum)
                 {
                     curItem = curSelectedItem.Previous;
