@@ -191,7 +191,7 @@ namespace NetAnalysis.DefinedControl
         private void WaitCompletedI(List<string> destPaths, string idd, bool AlwaysRefresh)
         {
             string curFirst = GetFirstExistPath(destPaths, 0, destPaths.Count - 1, true);
-            if (destPaths != null)
+            if (destPaths != null && destPaths.Count > 0)
             {
                 BitmapImage thumbnailbm = FileOperate.LoadImages(curFirst, 300);
                 if (thumbnailbm != null)
@@ -288,11 +288,7 @@ namespace NetAnalysis.DefinedControl
             {
                 if (_local)
                 {
-                    _localList.Clear();
-                    for (int i = 0; i < list.Count; i++)
-                    {
-                        _localList.Add(list[i]);
-                    }
+                    _localList = list.ToList();
                 }
                 else
                 {
@@ -372,10 +368,8 @@ namespace NetAnalysis.DefinedControl
         }
         private void LoadImage2bmpList(List<string>  list)
         {
-            if(null!=_bmpList)
-            {
-                _bmpList.Clear();
-            }
+            // The list is changed on the UI thread, where the playback timer reads it.
+            this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => _bmpList.Clear()));
             // One slot per input path, with null for missing or unreadable files. Slot i therefore
             // always matches path i, and the player skips null slots. An abort leaves the list
             // shorter than the path list.
@@ -403,7 +397,7 @@ namespace NetAnalysis.DefinedControl
                 {
                     buff = null;
                 }
-                _bmpList.Add(buff);
+                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => _bmpList.Add(buff)));
             }
         }
         /// <summary>
@@ -1446,11 +1440,11 @@ namespace NetAnalysis.DefinedControl
                         }
                         if (_local)
                         {
-                            if (toIndex <= _playingList.Count)
+                            if (toIndex <= _localList.Count)
                             {
-                                if (File.Exists(_playingList[toIndex - 1]))
+                                if (File.Exists(_localList[toIndex - 1]))
                                 {
-                                    ImgShow.Source = FileOperate.LoadImages(_playingList[toIndex - 1], imgWidth);
+                                    ImgShow.Source = FileOperate.LoadImages(_localList[toIndex - 1], imgWidth);
                                 }
                                 else
                                 {
@@ -1604,6 +1598,10 @@ namespace NetAnalysis.DefinedControl
             if (_startOn)
             {
                 ReachFirstIndexNum();
+                if (startIndexNum > _rangeStart && startIndexNum < _rangeEnd)
+                {
+                    _curIndex = startIndexNum;
+                }
                 Start();
             }
             else
@@ -2371,6 +2369,7 @@ namespace NetAnalysis.DefinedControl
             TreeViewItem ts = GetTreeViewItem(ImagesTree2, selected.ToString());
             if(null!=ts)
             {
+                ts.IsSelected = true;
                 // Every TreeViewItem ancestor of the found item is expanded so it is visible.
                 Type tp = typeof(TreeViewItem); DependencyObject dp = ts.Parent;
                 while(tp.Equals(dp.GetType()))
