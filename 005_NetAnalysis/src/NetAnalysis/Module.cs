@@ -25,7 +25,7 @@ namespace NetAnalysis
 			{
                 // Non-numeric or out-of-range text throws here, and the catch returns before any
                 // query runs.
-                ModuleId = Convert.ToInt32(moduleId);
+                ModuleId = Int32.Parse(moduleId);
 			}
 			catch
 			{
