@@ -94,6 +94,7 @@ namespace NetAnalysis.Pages
             // menu.
             if (null != img.Tag && img.Tag.GetType().Equals(typeof(System.Windows.Media.Color)))
             {
+                img.MouseRightButtonDown -= new MouseButtonEventHandler(img_MouseRightButtonDown);
                 img.MouseRightButtonDown += new MouseButtonEventHandler(img_MouseRightButtonDown);
                 ContextMenu cmImg = new ContextMenu();
                 MenuItem miSave = new MenuItem();
@@ -134,6 +135,7 @@ namespace NetAnalysis.Pages
         }
         private void SetUpDelegate(object obj)
         {
+            (obj as Chart).DoubleMouseClick -= new EventHandler(BasePage_DoubleMouseClick);
             (obj as Chart).DoubleMouseClick += new EventHandler(BasePage_DoubleMouseClick);
         }
         private void CutDownDelegate(object obj)
@@ -154,7 +156,7 @@ namespace NetAnalysis.Pages
             }
             if (!ShowFull())
             {
-                if (typeof(Chart).Equals(_obj.GetType()))
+                if (typeof(Chart).Equals(sender.GetType()))
                 {
                     SetUpDelegate(sender);
                 }
@@ -425,7 +427,7 @@ namespace NetAnalysis.Pages
                 // A tab with null Content throws here.
                 if (ti.Content.GetType().Equals(typeof(Frame)))
                 {
-                    if ((ti.Content as Frame).Content.GetType().Equals(typeof(Page)))
+                    if ((ti.Content as Frame).Content is Page)
                     {
                         Page pg = (ti.Content as Frame).Content as Page;
                         if (pg.Content.GetType().Equals(typeof(Grid)))
