@@ -361,9 +361,11 @@ namespace NetAnalysis.Pages
 
         private CheckBox CreateCheckBox(string uid, string name, string property, string value)
         {
-            // value must be "True" or "False" (any case); null or other text throws, so a series
-            // without HasWhere cannot open its data panel.
-            return new CheckBox() { VerticalAlignment = VerticalAlignment.Center, Uid = uid, Name = name, FontFamily = new System.Windows.Media.FontFamily("黑体"), FontSize = 12, Content = "where", IsChecked = bool.Parse(value), Tag = property, VerticalContentAlignment = VerticalAlignment.Center };
+            // value "True" or "False" (any case) sets the box; null or other text leaves it
+            // unchecked.
+            bool isChecked;
+            bool.TryParse(value, out isChecked);
+            return new CheckBox() { VerticalAlignment = VerticalAlignment.Center, Uid = uid, Name = name, FontFamily = new System.Windows.Media.FontFamily("黑体"), FontSize = 12, Content = "where", IsChecked = isChecked, Tag = property, VerticalContentAlignment = VerticalAlignment.Center };
         }
 
         private TextBox CreateBlockRead(string text, double width, double height)
@@ -819,7 +821,7 @@ namespace NetAnalysis.Pages
                                     CheckBox txt = sp.Children[j] as CheckBox;
 
                                     // IsChecked.ToString() yields "True" or "False", the same text
-                                    // CreateCheckBox later parses back with bool.Parse.
+                                    // CreateCheckBox later parses back with bool.TryParse.
                                     mySet(dbDatas, typeof(NetAnalysis.Common.DataConfig), txt.Tag.ToString(), txt.IsChecked.ToString());
                                 }
                                 else
