@@ -97,6 +97,10 @@ namespace NetAnalysis.Pages
         {
             // Stepping forward queries from the day after the last shown rotation ends.
             // getPeriodDate then adds 28 more days before fetching.
+            if (carrEndDate[3] == null)
+            {
+                return;
+            }
             dtCurrent = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[3]))).AddDays(1);
             DateTime dsfsdf = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[3])));
             dsfsdf = dsfsdf.AddDays(1);
@@ -116,6 +120,10 @@ namespace NetAnalysis.Pages
         {
             // Stepping back queries from the day before the third rotation ends. With the internal
             // +28 days, the window moves back by about one rotation.
+            if (carrEndDate[2] == null)
+            {
+                return;
+            }
             dtCurrent = Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[2]));
 
             DateTime dsfsdf = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[2])));
@@ -133,8 +141,11 @@ namespace NetAnalysis.Pages
             //往后推28天
             dateTime = DateTime.ParseExact(dateTime, "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture).AddDays(28).ToString("yyyyMMdd");
 
-            // Any parse or remote failure is swallowed. The three arrays then keep whatever values
-            // they held before, partly overwritten up to the failing entry.
+            // On any parse or remote failure an error is shown and the three arrays keep the
+            // values they held before.
+            string[] startDate = new string[4];
+            string[] endDate = new string[4];
+            string[] no = new string[4];
             try
             {
                 // Each returned entry is "start;number" with start as yyyyMMdd. Four rotations
@@ -149,24 +160,32 @@ namespace NetAnalysis.Pages
                     // later entry is read only to close the previous rotation.
                     if (i < 4)
                     {
-                        carrStartDate[i] = carrTemp[0];
-                        carrNo[i] = carrTemp[1];
+                        startDate[i] = carrTemp[0];
+                        no[i] = carrTemp[1];
                     }
 
                     // A rotation ends the day before the next one starts. For example, a next
                     // start of 20240129 gives an end of 20240128 for the previous slot.
-                    if (i > 0)
+                    if (i > 0 && num < 4)
                     {
                         string av = carrTemp[0];
                         DateTime dsf = new DateTime(Int32.Parse(av.Substring(0, 4)), Int32.Parse(av.Substring(4, 2)), Int32.Parse(av.Substring(6, 2)), 0, 0, 0);
                         dsf = dsf.AddDays(-1);
-                        carrEndDate[num] = dsf.ToString("yyyyMMdd");
+                        endDate[num] = dsf.ToString("yyyyMMdd");
                         num++;
                     }
                 }
+                if (num < 4)
+                {
+                    throw new FormatException("Not enough rotation periods returned.");
+                }
+                carrStartDate = startDate;
+                carrEndDate = endDate;
+                carrNo = no;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Failed to load rotation periods: " + ex.Message);
             }
         }
         #endregion
@@ -198,6 +217,10 @@ namespace NetAnalysis.Pages
         /// </summary>
         private void InitChartData()
         {
+            if (carrEndDate[3] == null)
+            {
+                return;
+            }
             List<Double> listdblArar = new List<Double>();
             listdblArar.Clear();
             double minValue = 0d, maxValue = 0d;
