@@ -90,8 +90,8 @@ namespace NetAnalysis.Pages
             {
                 if (!CheckInput()) 
                     return;
-                // The row is matched on starttime_pro and maxtime_pro, so editing tb1 or tb2
-                // targets another row and often matches none.
+                // The row is matched on starttime_pro and maxtime_pro, taken from the original
+                // Start and Max Time, so editing tb1 or tb2 does not move the target row.
                 string sql = "update " + App.GetTable("T_SWPC_SPE_EVENT_LIST") +
                     " set maxtime_xray=:maxtime_xray" +
                     " , xray=:xray" +
@@ -111,8 +111,8 @@ namespace NetAnalysis.Pages
                     new System.Data.OracleClient.OracleParameter("location", tb7.Text),
                     new System.Data.OracleClient.OracleParameter("proton", tb3.Text),
                     new System.Data.OracleClient.OracleParameter("associated_cme", tb4.Text),
-                    new System.Data.OracleClient.OracleParameter("starttime_pro", tb1.Text.Substring(0, 4) + tb1.Text.Substring(5, 2) + tb1.Text.Substring(8, 2) + tb1.Text.Substring(11, 2) + tb1.Text.Substring(14, 2)),
-                    new System.Data.OracleClient.OracleParameter("maxtime_pro", tb2.Text.Substring(0, 4) + tb2.Text.Substring(5, 2) + tb2.Text.Substring(8, 2) + tb2.Text.Substring(11, 2) + tb2.Text.Substring(14, 2))
+                    new System.Data.OracleClient.OracleParameter("starttime_pro", Start.Substring(0, 4) + Start.Substring(5, 2) + Start.Substring(8, 2) + Start.Substring(11, 2) + Start.Substring(14, 2)),
+                    new System.Data.OracleClient.OracleParameter("maxtime_pro", Max.Substring(0, 4) + Max.Substring(5, 2) + Max.Substring(8, 2) + Max.Substring(11, 2) + Max.Substring(14, 2))
                 };
                 // Success needs exactly one row. Zero matches or several matches both show the
                 // failure message and keep the window open.
