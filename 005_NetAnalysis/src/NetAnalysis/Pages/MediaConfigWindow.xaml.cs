@@ -642,7 +642,7 @@ namespace NetAnalysis.Pages
                             //根据条件查询返回数据集
                             dt = Common.ChartData.GetConfigDataInit(dataConfig);
                             string server = System.Configuration.ConfigurationManager.AppSettings.Get(App._FileServer);
-                            int l = dt.Rows.Count;
+                            int l = (null != dt) ? dt.Rows.Count : 0;
                             string[] datas = new string[l];
                             for (int i = 0; i < l; i++)
                             {
@@ -661,7 +661,7 @@ namespace NetAnalysis.Pages
         private void Bt_Apply_Click(object sender, RoutedEventArgs e)
         {
             // Apply rebuilds the XML from the edited fields, redraws the existing preview control,
-            // and keeps the XML in _tempXdoc for Save.
+            // and keeps the XML in _tempXdoc.
             XDocument newXdoc = OrganizeXml();
             var rootEle = newXdoc.Element(_rootName);
 
@@ -689,8 +689,7 @@ namespace NetAnalysis.Pages
                     break;
             }
             QueryDatas();
-            // The flag tells Save to reuse the XML built here instead of rebuilding it. Save
-            // resets the flag.
+            // The flag marks that the XML was built here. Save resets the flag.
             this._xmlOrganized = true;
 
         }
@@ -749,12 +748,9 @@ namespace NetAnalysis.Pages
                 }
             }
 
-            // Without a prior Apply, the XML is built now from the current field values.
-            if (!_xmlOrganized)
-            {
-                this._tempXdoc = new XmlDocument();
-                this._tempXdoc.LoadXml(OrganizeXml().ToString());
-            }
+            // The XML is built now from the current field values.
+            this._tempXdoc = new XmlDocument();
+            this._tempXdoc.LoadXml(OrganizeXml().ToString());
             _xmlOrganized = false;
             switch (_mode)
             {
