@@ -167,12 +167,12 @@ namespace NetAnalysis.Pages
         //更新时间函数
         private void QueryPreNext(int step)
         { 
-            // The step is applied to the date shown in the picker, but dtStart and dtEnd are
-            // shifted from their own current values. The picker's value must be present here.
-            this.dtCurrent = Dp_End.SelectedDate.Value;
+            // The step is applied to the date shown in the picker, or to dtEnd when the picker is
+            // empty, and dtStart and dtEnd are taken from the stepped date.
+            this.dtCurrent = Dp_End.SelectedDate ?? this.dtEnd;
             this.dtCurrent = this.dtCurrent.AddDays(step);
-            this.dtStart = this.dtStart.AddDays(step);
-            this.dtEnd = this.dtEnd.AddDays(step);
+            this.dtStart = this.dtCurrent.AddDays(-2);
+            this.dtEnd = this.dtCurrent;
             
              // The picker is set after the shift so that it shows the new day before Query runs.
              Dp_End.SelectedDate = this.dtCurrent;  
