@@ -209,7 +209,7 @@ namespace NetAnalysis.Pages
             }
 
             // Marshals the result back to the UI thread, where WaitCompleted runs.
-            this.Dispatcher.BeginInvoke(new StopLoadDelegate(WaitCompleted), System.Windows.Threading.DispatcherPriority.Normal, array);
+            this.Dispatcher.BeginInvoke(new StopLoadDelegate(WaitCompleted), System.Windows.Threading.DispatcherPriority.Normal, new object[] { array });
         }
 
         /// <summary>
