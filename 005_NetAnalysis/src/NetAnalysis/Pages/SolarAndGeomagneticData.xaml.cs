@@ -214,6 +214,7 @@ namespace NetAnalysis.Pages
             string[] Datas = Remote.RemoteData.GetSolarAndGeomagneticDataEvent(dtstart, dtend, "f107");
             double f107_sanhu = 0, Sunspot1_sanhu = 0, Sunspot2_sanhu = 0, ap1_sanhu = 0, ap2_sanhu = 0;
             double min = 0, max = 0, cNum = 0, mNum = 0, xNum = 0;
+            int n_f107 = 0, n_Sunspot1 = 0, n_Sunspot2 = 0, n_ap1 = 0, n_ap2 = 0;
 
             string IconKpGreen = "/NetAnalysis;component/Images/yellow1.png";
             string IconKpYellow = "/NetAnalysis;component/Images/orange1.png";
@@ -280,18 +281,18 @@ namespace NetAnalysis.Pages
                     }
                 }
                 catch { }
-                // Sums skip fields that fail to parse, but the averages further down still divide
-                // by every row. For F107 values 70, blank and 80, the shown average is 150 / 3 =
-                // 50.
-                try { f107_sanhu += double.Parse(temp[1].ToString()); }
+                // Sums skip fields that fail to parse, and the averages further down divide only
+                // by the values that parsed. For F107 values 70, blank and 80, the shown average
+                // is 150 / 2 = 75.
+                try { f107_sanhu += double.Parse(temp[1].ToString()); n_f107++; }
                 catch { }
-                try { Sunspot1_sanhu += double.Parse(temp[2].ToString()); }
+                try { Sunspot1_sanhu += double.Parse(temp[2].ToString()); n_Sunspot1++; }
                 catch { }
-                try { Sunspot2_sanhu += double.Parse(temp[25].ToString()); }
+                try { Sunspot2_sanhu += double.Parse(temp[25].ToString()); n_Sunspot2++; }
                 catch { }
-                try { ap1_sanhu += double.Parse(temp[22].ToString()); }
+                try { ap1_sanhu += double.Parse(temp[22].ToString()); n_ap1++; }
                 catch { }
-                try { ap2_sanhu += double.Parse(temp[42].ToString()); }
+                try { ap2_sanhu += double.Parse(temp[42].ToString()); n_ap2++; }
                 catch { }
                 try { cNum += double.Parse(temp[3].ToString()); }
                 catch { }
@@ -353,13 +354,13 @@ namespace NetAnalysis.Pages
 
                 dTableList.Rows.Add(dr);
             }
-            // Averages are rounded to one decimal. With zero records the division is 0/0, which
+            // Averages are rounded to one decimal. With no parsed value the division is 0/0, which
             // gives NaN.
-            f107.Text = Math.Round((f107_sanhu / Datas.Length), 1).ToString();
-            sunspot1.Text = Math.Round((Sunspot1_sanhu / Datas.Length), 1).ToString();
-            sunspot2.Text = Math.Round((Sunspot2_sanhu / Datas.Length), 1).ToString();
-            ap1.Text = Math.Round((ap1_sanhu / Datas.Length), 1).ToString();
-            ap2.Text = Math.Round((ap2_sanhu / Datas.Length), 1).ToString();
+            f107.Text = Math.Round((f107_sanhu / n_f107), 1).ToString();
+            sunspot1.Text = Math.Round((Sunspot1_sanhu / n_Sunspot1), 1).ToString();
+            sunspot2.Text = Math.Round((Sunspot2_sanhu / n_Sunspot2), 1).ToString();
+            ap1.Text = Math.Round((ap1_sanhu / n_ap1), 1).ToString();
+            ap2.Text = Math.Round((ap2_sanhu / n_ap2), 1).ToString();
             // Flare counts are shown as range totals, not averages.
             c.Text = cNum.ToString();
             m.Text = mNum.ToString();
