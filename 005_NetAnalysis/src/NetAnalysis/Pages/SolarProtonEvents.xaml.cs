@@ -1096,6 +1096,15 @@ namespace NetAnalysis.Pages
                         // one with no '/', makes Substring throw.
                         tb.Text = StringOperate.ToDateTime(dTableSunSmo.Rows[i][1].ToString().Substring(dTableSunSmo.Rows[i][1].ToString().LastIndexOf("/") + 1, 13).Replace("_", "")).Value.ToString("yyyy/MM/dd HH:mm");
                         tb.Tag = dTableSunSmo.Rows[i][1].ToString();
+                        CheckBox cb = new CheckBox();
+                        cb.Tag = dTableSunSmo.Rows[i][1].ToString();
+                        cb.Click += cb_seqiu_Click;
+                        grid_seqiu.Children.Add(cb);
+                        cb.HorizontalAlignment = HorizontalAlignment.Left;
+                        cb.VerticalAlignment = VerticalAlignment.Center;
+                        Grid.SetColumn(cb, i);
+                        Grid.SetRow(cb, 1);
+                        lt_seqiu.Add(cb);
                         grid_seqiu.Children.Add(tb);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1172,6 +1181,15 @@ namespace NetAnalysis.Pages
                         TextBlock tb = new TextBlock();
                         tb.Text = StringOperate.ToDateTime(dTableSunPhoto.Rows[i][1].ToString().Substring(dTableSunPhoto.Rows[i][1].ToString().LastIndexOf("/") + 1, 13).Replace("_", "")).Value.ToString("yyyy/MM/dd HH:mm");
                         tb.Tag = dTableSunPhoto.Rows[i][1].ToString();
+                        CheckBox cb = new CheckBox();
+                        cb.Tag = dTableSunPhoto.Rows[i][1].ToString();
+                        cb.Click += cb_guangqiu_Click;
+                        grid_guangqiu.Children.Add(cb);
+                        cb.HorizontalAlignment = HorizontalAlignment.Left;
+                        cb.VerticalAlignment = VerticalAlignment.Center;
+                        Grid.SetColumn(cb, i);
+                        Grid.SetRow(cb, 1);
+                        lt_guangqiu.Add(cb);
                         grid_guangqiu.Children.Add(tb);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1236,6 +1254,15 @@ namespace NetAnalysis.Pages
                         TextBlock tb = new TextBlock();
                         tb.Text = StringOperate.ToDateTime(dTableSunMag.Rows[i][1].ToString().Substring(dTableSunMag.Rows[i][1].ToString().LastIndexOf("/") + 1, 13).Replace("_", "")).Value.ToString("yyyy/MM/dd HH:mm");
                         tb.Tag = dTableSunMag.Rows[i][1].ToString();
+                        CheckBox cb = new CheckBox();
+                        cb.Tag = dTableSunMag.Rows[i][1].ToString();
+                        cb.Click += cb_rimian_Click;
+                        grid_rimian.Children.Add(cb);
+                        cb.HorizontalAlignment = HorizontalAlignment.Left;
+                        cb.VerticalAlignment = VerticalAlignment.Center;
+                        Grid.SetColumn(cb, i);
+                        Grid.SetRow(cb, 1);
+                        lt_rimian.Add(cb);
                         grid_rimian.Children.Add(tb);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
