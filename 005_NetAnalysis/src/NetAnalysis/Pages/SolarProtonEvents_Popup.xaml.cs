@@ -616,7 +616,8 @@ namespace NetAnalysis.Pages
         private void Bt_CheckSe_Click(object sender, RoutedEventArgs e)
         {
             
-                // Throws if either date picker is cleared, because SelectedDate is then null.
+                // Does nothing if either date picker is cleared, because SelectedDate is then null.
+                if (!Dp_Start.SelectedDate.HasValue || !Dp_End.SelectedDate.HasValue) return;
                 InitData1(Dp_Start.SelectedDate.Value.ToString("yyyyMMdd"), Dp_End.SelectedDate.Value.ToString("yyyyMMdd"));
             
         }
