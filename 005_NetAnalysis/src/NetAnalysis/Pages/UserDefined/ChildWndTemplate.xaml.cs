@@ -1020,8 +1020,8 @@ namespace NetAnalysis.Pages.UserDefined
 
             //指定指标纵坐标值
             DataTable dt = new DataTable();
-            // These presets reach the axis only when array is null. When data arrives, the loop
-            // below overwrites min and max. Both are fields, so ids not listed here keep whatever
+            // These presets reach the axis only when array is null or has no valued point. When
+            // data arrives, the loop below overwrites min and max. Both are fields, so ids not listed here keep whatever
             // the previous call left.
             if (int.Parse(_id.ToString()) == 59 || int.Parse(_id.ToString()) == 116)
             {
@@ -1057,19 +1057,26 @@ namespace NetAnalysis.Pages.UserDefined
 
                 try
                 {
+                    bool seeded = false;
                     for (int i = 0; i < array.Length; ++i)
                     {
                         DataRow row = dt.NewRow();
-                        // A "None" value becomes "", which double.Parse rejects. The catch then
-                        // ends the loop, so neither that row nor any later row is added to dt.
+                        // A "None" value becomes "". That row is added to dt with an empty value
+                        // and does not take part in the bounds.
                         row["time"] = ReplaceNone(array[i].Split(',')[0]);
                         row["value"] = ReplaceNone(array[i].Split(',')[1]);
 
                         string value = ReplaceNone(array[i].Split(',')[1]);
-                        if (i == 0)
+                        if (value == "")
                         {
-                            // The first point seeds both bounds. The (int) cast truncates toward
-                            // zero, so 12.9 → 12 and −3.7 → −3.
+                            dt.Rows.Add(row);
+                            continue;
+                        }
+                        if (!seeded)
+                        {
+                            seeded = true;
+                            // The first valued point seeds both bounds. The (int) cast truncates
+                            // toward zero, so 12.9 → 12 and −3.7 → −3.
                             this.max = (int)double.Parse(ReplaceNone((array[i].Split(',')[1])));
                             this.min = (int)double.Parse(ReplaceNone((array[i].Split(',')[1])));
                         }
