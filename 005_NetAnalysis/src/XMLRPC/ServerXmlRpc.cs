@@ -163,11 +163,6 @@ namespace XMLRPC
         }
         public String[] getTableNameList()
         {
-            // This calls the same remote method "getTableNameList" a second time, mapped to a
-            // String return, and the result is discarded. It doubles the round trip. It also
-            // throws if the server's reply cannot be mapped to a string, so removing or keeping it
-            // changes behaviour.
-            string tableNameText = rpc.getTableNameList2();
             return rpc.getTableNameList(); ;
         }
         public String getTableColumnNames(String tableName)
