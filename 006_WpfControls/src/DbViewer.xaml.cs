@@ -35,11 +35,11 @@ namespace WpfControls
         private delegate void WaitDelegate(string dbName, string tableName, DataGrid dg, string Field = "");
         private delegate void StopDelegate(DataTable dt, DataTable dtComments, DataGrid dg);
         /// <summary>
-        /// Loads the first page, rows 1 to 29, because the upper bound below is exclusive.
+        /// Loads the first page, rows 1 to 30; the upper bound below is exclusive.
         /// </summary>
         private void ReadIndexTableInfo(string dbName, string tableName, DataGrid dg, string Field = "")
         {
-            ReadIndexTableInfo(dbName, tableName, dg, 0, 30, Field);
+            ReadIndexTableInfo(dbName, tableName, dg, 1, 31, Field);
         }
         /// <summary>
         /// Builds and runs two queries: a row query, either one page or the distinct values of
@@ -300,9 +300,9 @@ namespace WpfControls
             if (Num >= 1 && Num <= _curTotal)
             {
                 pageNum.Content = Num + "/" + _curTotal;
-                // Page Num covers rows (Num-1)*30 up to Num*30, exclusive. For example, page 2
-                // queries rn 30 to 59.
-                ReadIndexTableInfo(_dbName, _tableName, _curDG, (Num - 1) * 30, (Num) * 30);
+                // Page Num covers rows (Num-1)*30+1 up to Num*30+1, exclusive. For example, page 2
+                // queries rn 31 to 60.
+                ReadIndexTableInfo(_dbName, _tableName, _curDG, (Num - 1) * 30 + 1, (Num) * 30 + 1);
             }
             BtnStatus();
         }
