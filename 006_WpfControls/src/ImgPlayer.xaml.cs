@@ -647,6 +647,7 @@ namespace WpfControls
             if (null != _bmpList)
             {
                 _timeList = timeList == null ? null : timeList.ToList();
+                _playListBak = new List<string>();
                 for (int i = 0; i < imgList.Count; i++)
                 {
                     // One placeholder path per image, because range checks and dt_Tick use
@@ -665,7 +666,8 @@ namespace WpfControls
             else
             {
                 _timeList = null;
-                _playListBak = null;
+                _playListBak = new List<string>();
+                _bmpList = new List<byte[]>();
                 picFrom.Text = "";
                 picTo.Text = "";
             }
@@ -1053,6 +1055,7 @@ namespace WpfControls
             {
                 Reset();
             }
+            _localList.Clear();
             // The first existing image is shown at once on the UI thread, before the background
             // load fills the lists.
             SetFirstImage(strArray);
@@ -1206,7 +1209,7 @@ namespace WpfControls
                     // Every source adds exactly one entry, an empty string on failure, so
                     // _localList positions match the input. A missing source still adds its target
                     // path, which File.Exists rejects at playback.
-                    _localList.Add(dis);
+                    this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => _localList.Add(dis)));
                 }
             }
         }
@@ -1218,7 +1221,7 @@ namespace WpfControls
         {
             if (null != _bmpList)
             {
-                _bmpList.Clear();
+                this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => _bmpList.Clear()));
             }
             for (int i = 0; i < list.Count; i++)
             {
@@ -1245,7 +1248,7 @@ namespace WpfControls
                 {
                     bytes = null;
                 }
-                _bmpList.Add(bytes);
+                this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => _bmpList.Add(bytes)));
             }
         }
         /// <summary>
@@ -1257,7 +1260,7 @@ namespace WpfControls
         private void UpdateImage2bmpList(List<string> newlist, List<string> oldlist)
         {
             List<byte[]> oldBmpList = _bmpList;
-            _bmpList = new List<byte[]>();
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => _bmpList = new List<byte[]>()));
             for (int i = 0; i < newlist.Count; i++)
             {
                 if (_isAbort)
@@ -1267,7 +1270,7 @@ namespace WpfControls
                 int num = GetNum(newlist.ElementAt(i), oldlist);
                 if (-1 != num)
                 {
-                    AddExisted(num, ref _bmpList, ref oldBmpList);
+                    this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => AddExisted(num, ref _bmpList, ref oldBmpList)));
                 }
                 else
                 {
@@ -1290,7 +1293,7 @@ namespace WpfControls
                     {
                         bytes = null;
                     }
-                    _bmpList.Add(bytes);
+                    this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => _bmpList.Add(bytes)));
                 }
             }
             // Old entries are cleared only after the new list holds its own references to the
@@ -1387,6 +1390,7 @@ namespace WpfControls
                                 if (File.Exists(_localList[temp - 1]))
                                 {
                                     ImgShow.Source = LoadImages(_localList[temp - 1], imgWidth);
+                                    _curIndex = temp;
                                     RaiseSendTimeEvent();
                                 }
                                 else
@@ -1419,6 +1423,7 @@ namespace WpfControls
                                         if (_checkNum < _rangeEnd && null != curPath)
                                         {
                                             ImgShow.Source = LoadImages(curPath, imgWidth);
+                                            _curIndex = temp;
                                             RaiseSendTimeEvent();
                                         }
                                         else
@@ -1444,6 +1449,7 @@ namespace WpfControls
                                 if (null != _bmpList[temp - 1])
                                 {
                                     ImgShow.Source = Byte2Img(_bmpList[temp - 1], imgWidth);
+                                    _curIndex = temp;
                                     RaiseSendTimeEvent();
                                 }
                                 else
@@ -1467,6 +1473,7 @@ namespace WpfControls
                                         if (_checkNum < _rangeEnd && null != bmp)
                                         {
                                             ImgShow.Source = bmp;
+                                            _curIndex = temp;
                                             RaiseSendTimeEvent();
                                         }
                                         else
@@ -1511,6 +1518,7 @@ namespace WpfControls
                                 if (File.Exists(_localList[temp - 1]))
                                 {
                                     ImgShow.Source = LoadImages(_localList[temp - 1], imgWidth);
+                                    _curIndex = temp;
                                     RaiseSendTimeEvent();
                                 }
                                 else
@@ -1529,6 +1537,7 @@ namespace WpfControls
                                         if (_checkNum >= _rangeStart - 1 && null != curPath)
                                         {
                                             ImgShow.Source = LoadImages(curPath, imgWidth);
+                                            _curIndex = temp;
                                             RaiseSendTimeEvent();
                                         }
                                         else
@@ -1551,6 +1560,7 @@ namespace WpfControls
                                 if (null != _bmpList[temp - 1])
                                 {
                                     ImgShow.Source = Byte2Img(_bmpList[temp - 1], imgWidth);
+                                    _curIndex = temp;
                                     RaiseSendTimeEvent();
                                 }
                                 else
@@ -1564,6 +1574,7 @@ namespace WpfControls
                                         if (_checkNum >= _rangeStart - 1 && null != bmp)
                                         {
                                             ImgShow.Source = bmp;
+                                            _curIndex = temp;
                                             RaiseSendTimeEvent();
                                         }
                                         else
@@ -1990,13 +2001,21 @@ namespace WpfControls
         private void rb512_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 512;
-            LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            if (!_isLoadingDatas)
+            {
+                _isLoadingDatas = true;
+                LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            }
         }
 
         private void rb1024_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 1024;
-            LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            if (!_isLoadingDatas)
+            {
+                _isLoadingDatas = true;
+                LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            }
         }
 
         /// <summary>
@@ -2233,7 +2252,11 @@ namespace WpfControls
         public void SetImagePixel(int nPixel)
         {
             imgWidth = nPixel;
-            LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            if (!_isLoadingDatas)
+            {
+                _isLoadingDatas = true;
+                LoadDatas(_playListBak.ToArray(), false, _isRefresh);
+            }
         }
     }
 }
