@@ -425,6 +425,10 @@ namespace WpfControls
         /// 是否已加载完数据
         /// </summary>
         private bool _isLoadingDatas = false;
+        /// <summary>
+        /// 数据是否由SetImages以字节数组设置
+        /// </summary>
+        private bool _isByteData = false;
                     
         #endregion
         public ImgPlayercme()
@@ -530,6 +534,7 @@ namespace WpfControls
         public bool SetDatas(string[] strArray, bool isRefresh = false, string[] timeList = null)
         {
             Do();
+            _isByteData = false;
             lock (m_Calculate)
             {
                 // This instance's previous estimate is taken back before a new one is added, so
@@ -627,15 +632,17 @@ namespace WpfControls
             ClearAllInfo();
             _local = false;
             Do();
-            // The caller's list is used as is, not copied.
-            _bmpList = imgList;
+            _isByteData = true;
+            // The caller's list is copied, so clearing the buffers later leaves it intact.
+            _bmpList = imgList != null ? new List<byte[]>(imgList) : new List<byte[]>();
 
-            if (null != _bmpList)
+            if (null != imgList)
             {
                 bool isRefresh = false;
 
                 _timeList = timeList != null ? timeList.ToList() : null;
 
+                _playListBak = new List<string>();
                 for (int i = 0; i < imgList.Count; i++)
                 {
                     // One empty path per image keeps _playListBak.Count equal to the frame count,
@@ -820,6 +827,18 @@ namespace WpfControls
             _isAbort = false;
             stackPanel.IsEnabled = true;
             RemoveAnimation();
+            if (_isByteData)
+            {
+                if (null != _playListBak && _playListBak.Count > 0)
+                {
+                    GetPlayNums();
+                    if (nowPlay)
+                    {
+                        StartStop_Click(null, null);
+                    }
+                }
+                return;
+            }
             if (null != _timeList)
             {
                 if (null != _playListBak)
@@ -1018,7 +1037,8 @@ namespace WpfControls
         private void LoadDatas(string[] strArray, bool isUnChangePPI, bool isRefresh)
         {
             // True comes from SetDatas: everything is cleared unless this is a refresh. False
-            // comes from a resolution change: only playback state is reset.
+            // comes from a resolution change: only playback state is reset. The cache path list
+            // is rebuilt by every load.
             _isUnChangePPI = isUnChangePPI;
             if (isUnChangePPI)
             {
@@ -1035,9 +1055,13 @@ namespace WpfControls
             {
                 Reset();
             }
-            // This is assigned before the background load starts, because BackGround_LoadingDatas
-            // reads _playingList for the incremental path.
-            _playingList = strArray != null ? strArray.ToList() : null;
+            _localList.Clear();
+            // On an in-memory refresh the previous list is kept, because BackGround_LoadingDatas
+            // compares against it for the incremental path and then replaces it.
+            if (!(isUnChangePPI && isRefresh) || _local)
+            {
+                _playingList = strArray != null ? strArray.ToList() : null;
+            }
             //第一张图片
             SetFirstImage(strArray);
 
@@ -1409,7 +1433,7 @@ namespace WpfControls
                                     this._checkNum = _curIndex++;
                                     // The search end is clamped to the last list index when the
                                     // range end lies past it.
-                                    if (_rangeEnd - 1 > _localList.Count)
+                                    if (_rangeEnd > _localList.Count)
                                     {
                                         wfile_exist = GetFirstExistPath(_localList, _checkNum, _localList.Count - 1, true);
                                     }
@@ -1471,7 +1495,7 @@ namespace WpfControls
                                 if (_isIgnoreNull)
                                 {
                                     this._checkNum = _curIndex++;
-                                    if (_rangeEnd - 1 > _bmpList.Count)
+                                    if (_rangeEnd > _bmpList.Count)
                                     {
                                         bmp = GetFirstExistImg(_bmpList, _checkNum, _bmpList.Count - 1, true);
                                     }
@@ -1531,11 +1555,11 @@ namespace WpfControls
                     }
                     if (_local)
                     {
-                        if (_curIndex < _playingList.Count)
+                        if (_curIndex < _localList.Count)
                         {
-                            if (File.Exists(_playingList[_curIndex]))
+                            if (File.Exists(_localList[_curIndex]))
                             {
-                                ImgShow.Source = LoadImages(_playingList[_curIndex], imgWidth);
+                                ImgShow.Source = LoadImages(_localList[_curIndex], imgWidth);
                                 //滑表显示
                                 if (null != SendTimeEvent)
                                 {
@@ -2076,24 +2100,44 @@ namespace WpfControls
         private void rb512_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 512;
+            if (_isLoadingDatas)
+            {
+                return;
+            }
+            _isLoadingDatas = true;
             LoadDatas(_playListBak.ToArray(), false, _isRefresh);
         }
 
         private void rb1024_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 1024;
+            if (_isLoadingDatas)
+            {
+                return;
+            }
+            _isLoadingDatas = true;
             LoadDatas(_playListBak.ToArray(), false, _isRefresh);
         }
 
         private void rb2048_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 2048;
+            if (_isLoadingDatas)
+            {
+                return;
+            }
+            _isLoadingDatas = true;
             LoadDatas(_playListBak.ToArray(), false, _isRefresh);
         }
 
         private void rb4096_Checked(object sender, RoutedEventArgs e)
         {
             imgWidth = 4096;
+            if (_isLoadingDatas)
+            {
+                return;
+            }
+            _isLoadingDatas = true;
             LoadDatas(_playListBak.ToArray(), false, _isRefresh);
         }
         #endregion
