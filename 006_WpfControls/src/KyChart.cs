@@ -31,9 +31,9 @@ namespace WpfControls
         }
         ~KyChart()
         {
-            // The finalizer runs the same disposal path as Dispose, which is guarded by
-            // _isDisposed.
-            if(!_isDisposed)Dispose();
+            // The finalizer posts Dispose to the control's dispatcher thread, where the WinForms
+            // chart was created; Dispose skips a chart that is already null.
+            if(!_isDisposed)Dispatcher.BeginInvoke(new Action(Dispose));
         }
         public void Dispose()
         {
