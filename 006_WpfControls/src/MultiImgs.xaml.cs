@@ -7,6 +7,7 @@ namespace WpfControls
     using System.Linq;
     using System.Runtime.InteropServices;
     using System.Text;
+    using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
@@ -285,6 +286,7 @@ namespace WpfControls
                 this.imgPannel.Children.Clear();
                 ClearAll();
                 Do();
+                m_isLoading = true;
                 WaitDelegate myBack = new WaitDelegate(this.BackgroundWork);
                 myBack.BeginInvoke(this.WaitResult, myBack);
                 AddAnimation();
@@ -335,6 +337,7 @@ namespace WpfControls
                 this.imgPannel.Children.Clear();
                 ClearAll();
                 Do();
+                m_isLoading = true;
                 WaitDelegate myBack = new WaitDelegate(this.BackgroundWork);
                 myBack.BeginInvoke(this.WaitResult, myBack);
                 AddAnimation();
@@ -364,6 +367,7 @@ namespace WpfControls
                     this.imgPannel.Children.Clear();
                     ClearAll();
                     Do();
+                    m_isLoading = true;
                     WaitDelegate myBack = new WaitDelegate(this.BackgroundWork);
                     myBack.BeginInvoke(this.WaitResult, myBack);
                     AddAnimation();
@@ -404,9 +408,9 @@ namespace WpfControls
         public bool SetImgs(List<BitmapImage> imgsList, List<string> time)
         {
             // Synchronous path for already-decoded bitmaps: no background load and no animation,
-            // and the caller's list becomes the cached list.
+            // and a copy of the caller's list becomes the cached list.
             _time = time;
-            bmpList = imgsList;
+            bmpList = null != imgsList ? new List<BitmapImage>(imgsList) : null;
             this.imgPannel.Children.Clear();
             Do();
             if (null != bmpList)
@@ -425,6 +429,14 @@ namespace WpfControls
                             img.Source = bmpList[i];
                             lb = new Label();
                             setlabel();
+                            lb.Margin = LabelThikness;
+                            lb.HorizontalAlignment = LabelHorizonAlignment;
+                            lb.Foreground = LabelFgBrush;
+                            lb.VerticalAlignment = LabelVerticalAlignment;
+                            lb.FontSize = LabelFontSize;
+                            lb.Background = LabelBgBrush;
+                            lb.Height = _LabelHeight;
+                            lb.Width = _LabelWidth;
                             DateTime date = this.TimeTransform(_time.ElementAt(i));
                             // TimeTransform returns default(DateTime) for lengths it does not
                             // handle, so those images get an empty label.
@@ -556,15 +568,17 @@ namespace WpfControls
             // Paired mode: times are kept only for images that loaded, so later times stay aligned
             // with their bitmaps. For example, 3 paths with the second missing give 2 bitmaps and
             // 2 times.
-            if (_path != null && _time != null && _path.Count == _time.Count)
+            List<string> path = _path;
+            List<string> times = _time;
+            if (path != null && times != null && path.Count == times.Count)
             {
                 List<string> time = new List<string>();
                 BitmapImage bmp = null;
-                for (int i = 0; i < _path.Count; i++)
+                for (int i = 0; i < path.Count; i++)
                 {
                     if (false == m_isStoping)
                     {
-                        string img = _path.ElementAt(i);
+                        string img = path.ElementAt(i);
                         if (File.Exists(img))
                         {
                             try
@@ -573,7 +587,7 @@ namespace WpfControls
                                 if (null != bmp)
                                 {
                                     bmpList.Add(bmp);
-                                    string time_str = _time.ElementAt(i);
+                                    string time_str = times.ElementAt(i);
                                     time.Add(time_str);
                                 }
                             }
@@ -589,17 +603,17 @@ namespace WpfControls
                     }
                 }
                 bmp = null;
-                // Replaces the shared time list with the filtered one, so its count matches
-                // bmpList for the labelled layout in WaitCompleted.
-                _time = time;
+                // Replaces the shared time list with the filtered one, unless a newer list was
+                // stored meanwhile, so its count matches bmpList for the labelled layout in WaitCompleted.
+                Interlocked.CompareExchange(ref _time, time, times);
             }
-            else if (null != _path)
+            else if (null != path)
             {
                 // Unpaired mode ignores m_isStoping and can add a null when LoadImages fails, so
                 // bmpList can hold nulls.
-                for (int i = 0; i < _path.Count; i++)
+                for (int i = 0; i < path.Count; i++)
                 {
-                        string img = _path.ElementAt(i);
+                        string img = path.ElementAt(i);
                         if (File.Exists(img))
                         {
                             try
