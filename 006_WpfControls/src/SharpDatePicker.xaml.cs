@@ -44,6 +44,10 @@ namespace WpfControls
                 {
                     return dt;
                 }
+                else if (str2DateTime(dateTB.Text.Trim()) != null)
+                {
+                    return str2DateTime(dateTB.Text.Trim());
+                }
                 else
                 {
                     MessageBox.Show("Error!");
@@ -209,10 +213,12 @@ namespace WpfControls
             // 6=+month, 8=+day, 10=+hour, 12=+minute, 14=+second.
             var dtstr=str.Replace(" ", "").Replace("-", "").Replace(":", "");
             var cnt=dtstr.Length;
-            // Odd lengths and lengths outside 4 to 14 give null. Non-digit characters make
-            // int.Parse throw.
+            // Odd lengths and lengths outside 4 to 14 give null. Non-digit characters or
+            // out-of-range parts also give null.
             if ((cnt % 2 == 0) && (cnt >= 4) &&(cnt<=14))
             {
+                try
+                {
                 switch(cnt)
                 {
                     case 4:
@@ -236,6 +242,15 @@ namespace WpfControls
                         break;
                     default:
                         return null;
+                }
+                }
+                catch (FormatException)
+                {
+                    return null;
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    return null;
                 }
             }
             else
