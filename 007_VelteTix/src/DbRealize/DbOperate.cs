@@ -163,9 +163,9 @@ namespace DbRealize
         public IDataReader ExecuteReader(string sqlText, System.Data.IDataParameter[] paraList)
         {
             IDataReader dataReader = null;
+            DBConnection con = new DBConnection();
             try
             {
-                using (DBConnection con = new DBConnection())
                 {
                     // 是否是存储过程 创建cmd对象
                     DBCommand cmd;
@@ -183,21 +183,17 @@ namespace DbRealize
                     // 打开数据连接 
                     con.ConnectionString = strConn;
                     con.Open();
-                    dataReader = cmd.ExecuteReader();
-                    con.Close();
-                    con.Dispose();
-                    cmd.Dispose();
+                    dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 }
             }
             catch (Exception ex)
             {
+                con.Dispose();
                 throw new Exception("执行sql字符串返回数据读取器失败！信息：" + ex.Message);
                 
             }
             finally
             {
-                if (dataReader != null)
-                    dataReader.Dispose();
             }
             return dataReader;
         }
@@ -655,14 +651,15 @@ namespace DbRealize
             StringBuilder str = new StringBuilder();
             str.Append(" UPDATE ");
             str.Append(" " + tableName + " ");
+            str.Append(" SET ");
             IDataParameter[] paras = new IDataParameter[values.Count];
             for (int i = 0; i < fieldsName.Count; i++)
             {
                 paras[i] = CreateValueParameter(i, values[i]);
                 if (i != fieldsName.Count - 1)
-                    str.Append(" SET " + fieldsName[i] + " = " + ValueMarker(i) + ",");
+                    str.Append(" " + fieldsName[i] + " = " + ValueMarker(i) + ",");
                 else
-                    str.Append(" SET " + fieldsName[i] + " = " + ValueMarker(i) + " ");
+                    str.Append(" " + fieldsName[i] + " = " + ValueMarker(i) + " ");
             }
             // Conditions are raw SQL joined with AND. An empty list adds no WHERE clause, so every
             // row is updated.
