@@ -279,8 +279,8 @@ namespace VelteTix
             //执行表查询
             string sql = "select " + timeField + "," + pathField +
                          " from " + GetTable(tableName) + " where " +
-                         timeField + " >= " + startTime.ToString(timeFormat) +
-                         " and " + timeField + " < " + endTime.AddDays(1).ToString(timeFormat) +
+                         timeField + " >= '" + startTime.ToString(timeFormat) + "'" +
+                         " and " + timeField + " < '" + endTime.AddDays(1).ToString(timeFormat) + "'" +
                          " order by " + timeField + " desc";
             DataTable dt = DbFactory.GetOperator(PlotChart.DbType.Oracle, ConfigurationManager.AppSettings[connKey]).ExecuteDataTable(sql, null) ;
 
@@ -491,8 +491,13 @@ namespace VelteTix
                 _CurImgTime = datas.ElementAt(datasIter).Key;
                 _CurImgPath = datas.ElementAt(datasIter).Value;
                 timeLB.Text = _CurImgTime.ToString(timeFormat);
-                // Each page turn creates a new Bitmap and does not dispose the previous one.
+                // Each page turn creates a new Bitmap and disposes the previous one.
+                Image oldImage = pb.Image;
                 pb.Image = new Bitmap(_CurImgPath);
+                if (null != oldImage)
+                {
+                    oldImage.Dispose();
+                }
             }
         }
 
