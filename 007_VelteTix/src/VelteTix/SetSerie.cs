@@ -128,9 +128,10 @@ namespace VelteTix
                         XmlConfig = XElement.Parse(content);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message);
+                    Bt_Save.Enabled = false;
                 }
             }
             BindTree();
@@ -182,6 +183,7 @@ namespace VelteTix
                             ContextMenu ctmTree = new ContextMenu();
                             MenuItem miDel = new MenuItem("删除");
                             miDel.Click += new EventHandler(miDel_Click);
+                            miDel.Tag = _x;
                             ctmTree.MenuItems.Add(miDel);
                             _treeNode.ContextMenu = ctmTree;
                         }
@@ -406,9 +408,9 @@ namespace VelteTix
         /// </summary>
         private void miDel_Click(object sender, EventArgs e)
         {
-            // This removes the element of the currently selected node from XmlConfig, then the
+            // This removes the element of the clicked node from XmlConfig, then the
             // tree is rebuilt from the changed XML.
-            XElement xe = Tv_Tree.SelectedNode.Tag as XElement;
+            XElement xe = ((MenuItem)sender).Tag as XElement;
 
             xe.Remove();
             BindTree();
@@ -474,6 +476,7 @@ namespace VelteTix
                         {
                             ComboBox comSet = _c as ComboBox;
                             Common.ListItem item = comSet.SelectedItem as Common.ListItem;
+                            if (item == null) continue;
                             // A Setter stores the chosen ID in Value. A group element stores it in
                             // Enabled.
                             if (xeSet.Name.ToString() == "Setter")

@@ -25,6 +25,21 @@ namespace NetAnalysis.Tests.VelteTixTests
                 .Single(c => c.Tag is XElement && ((XElement)c.Tag).Attribute("Property")?.Value == property);
         }
 
+        [Fact]
+        public void DeleteRemovesTheClickedRangeNotTheSelectedNode()
+        {
+            using (SetSerie form = new SetSerie())
+            {
+                form.Show();
+                TreeView tree = Get<TreeView>(form, "Tv_Tree");
+                tree.Nodes[1].Nodes[0].ContextMenu.MenuItems[0].PerformClick();
+                tree.SelectedNode = tree.Nodes[0];
+                tree.Nodes[1].Nodes[0].Nodes[0].ContextMenu.MenuItems[0].PerformClick();
+                Assert.Equal(new[] { "序列", "彩色序列" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Empty(tree.Nodes[1].Nodes[0].Nodes);
+            }
+        }
+
         static XElement Setter(string id, string property)
         {
             XElement content = XElement.Parse(DbFactory.dbOperate.ExecuteString("select T.CONTENT from ZJY_CHART T WHERE T.ID=:ID", new System.Data.OracleClient.OracleParameter("ID", id)));
