@@ -1262,7 +1262,7 @@ namespace VelteTix
                 // Each text box keeps its Setter element in Tag, so the new value is written
                 // straight back into that element.
                 tb2.Tag = initialvalue_min;
-                tb2.Text = initialvalue_min.Attribute("Value").Value;
+                tb2.Text = initialvalue_min == null ? "" : initialvalue_min.Attribute("Value").Value;
                 f.Controls.Add(tb2);
 
                 label2 = new System.Windows.Forms.Label();
@@ -1277,7 +1277,7 @@ namespace VelteTix
                 tb2.Left = 90;
                 tb2.Top = 156;
                 tb2.Tag = initialvalue_max;
-                tb2.Text = initialvalue_max.Attribute("Value").Value;
+                tb2.Text = initialvalue_max == null ? "" : initialvalue_max.Attribute("Value").Value;
                 f.Controls.Add(tb2);
 
                 //获取 确定按钮
