@@ -519,8 +519,8 @@ namespace NetAnalysis.Pages
         }
         private void Bt_CheckSe_Click(object sender, RoutedEventArgs e)
         {
-            // SelectedDate.Value throws InvalidOperationException if either picker has been
-            // cleared.
+            // Does nothing if either picker has been cleared, because SelectedDate is then null.
+            if (!Dp_Start.SelectedDate.HasValue || !Dp_End.SelectedDate.HasValue) return;
             this.InitData(this.Dp_Start.SelectedDate.Value.ToString("yyyyMMdd"), Dp_End.SelectedDate.Value.ToString("yyyyMMdd"));
         }
 

@@ -157,6 +157,8 @@ namespace NetAnalysis.Pages
 
         private void queryBtn_Click(object sender, RoutedEventArgs e)
         {
+            // Does nothing if either date picker is cleared, because SelectedDate is then null.
+            if (!startDate.SelectedDate.HasValue || !endDate.SelectedDate.HasValue) return;
             InitGridData();
         }
 
