@@ -110,9 +110,10 @@ namespace NetAnalysis.Common
             //X轴间隔
             strInter = HCM(ref dtStart, ref dtEnd, 11, 5);
 
-            // HasWhere decides whether the configured SQL already has a WHERE. bool.Parse throws
-            // on any text other than true or false.
-            if (dc.HasWhere != null && bool.Parse(dc.HasWhere))
+            // HasWhere decides whether the configured SQL already has a WHERE. Null, empty or
+            // other text counts as false.
+            bool hasWhere;
+            if (bool.TryParse(dc.HasWhere, out hasWhere) && hasWhere)
             {
                 // The time filter is half-open [start, end), and the values are compared as quoted
                 // strings in TimeFormat, so the format must sort the same way as time does.
@@ -166,7 +167,8 @@ namespace NetAnalysis.Common
             }
             // Whatever happens next, a WHERE is appended once here. If neither bound parses, the
             // SQL would end in a bare WHERE, which is why isQuery gates the return.
-            if (dc.HasWhere == null || !bool.Parse(dc.HasWhere))
+            bool hasWhere;
+            if (!(bool.TryParse(dc.HasWhere, out hasWhere) && hasWhere))
             {
                 sb.Append(" WHERE ");
             }
