@@ -806,7 +806,7 @@ namespace ChartUtil
         {
             // The existence check uses areaName as given, but the stored name has its spaces
             // removed, so both forms must refer to the same area.
-            if (Object.Equals(_Chart.ChartAreas[areaName], null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             FontInfo objInfo = new FontInfo();
             objInfo.areaName = areaName.Replace(" ", "");
             try
@@ -896,7 +896,7 @@ namespace ChartUtil
         /// </summary>
         public void insert_character_absolute(int x, int y, string font, string areaName)
         {
-            if (Object.Equals(_Chart.ChartAreas[areaName], null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             FontInfo objInfo = new FontInfo();
             objInfo.areaName = areaName.Replace(" ","");
             objInfo.X = x.ToString();
@@ -988,7 +988,7 @@ namespace ChartUtil
         /// </summary>
         public void insert_image_absolute(int x, int y, string path,string areaName)
         {
-            if (Object.Equals(_Chart.ChartAreas[areaName], null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             ImageInfo objInfo = new ImageInfo(Convert.ToDouble(x),Convert.ToDouble(y),path,areaName,true);
             InsertImageInfo.Add(objInfo);
         }
@@ -1000,7 +1000,7 @@ namespace ChartUtil
         /// </summary>
         public void insert_vline_relative(string x, string line,string areaName)
         {
-            if (Object.Equals(_Chart.ChartAreas[areaName],null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             VlineInfo objInfo = new VlineInfo();
             objInfo.areaName = areaName.Replace(" ", "");
             try
@@ -1104,7 +1104,7 @@ namespace ChartUtil
         /// </summary>
         public void insert_hline_relative(string y, string line,string areaName)
         {
-            if (Object.Equals(_Chart.ChartAreas[areaName], null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             HlineInfo objInfo = new HlineInfo();
             objInfo.areaName = areaName.Replace(" ", "");
             objInfo.Y = Convert.ToDouble(y);

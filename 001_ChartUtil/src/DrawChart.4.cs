@@ -154,7 +154,7 @@ namespace ChartUtil
         {
             // The area is looked up with the raw name, but the series gets the name with spaces
             // removed, so the two can differ if areaName contains spaces.
-            if (object.Equals(_Chart.ChartAreas[areaName], null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
                 return;
 
             Series se = new Series();
@@ -252,7 +252,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_column(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas[areaName], null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
                 return;
 
             Series se = new Series();
@@ -377,7 +377,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_area(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas[areaName], null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
                 return;
 
             Series se = new Series();
@@ -476,7 +476,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_point(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas[areaName], null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
                 return;
 
             Series se = new Series();
@@ -586,7 +586,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_rangeColumn(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas[areaName], null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
                 return;
             Series se = new Series();
             se.ChartArea = areaName.Replace(" ", "");
@@ -1177,13 +1177,13 @@ namespace ChartUtil
                     double m = d.DaltaValue;
                     // Dalta is rounded up to the next whole multiple of d.DaltaValue, strictly
                     // above the raw spread. With DaltaValue 5 and a spread of 7, m goes 5 to 10; a
-                    // spread of exactly 10 gives 15. A DaltaValue of zero or less never ends this
-                    // loop.
-                    while (Dalta >= m)
+                    // spread of exactly 10 gives 15. A DaltaValue of zero or less skips the
+                    // stepping and keeps the raw spread.
+                    while (d.DaltaValue > 0 && Dalta >= m)
                     {
                         m += d.DaltaValue;
                     }
-                    Dalta = m;
+                    Dalta = d.DaltaValue > 0 ? m : Dalta;
                 }
             }
 
