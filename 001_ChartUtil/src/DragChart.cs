@@ -1829,14 +1829,15 @@ namespace ChartUtil
         {
             //下面的double也可能是时间类型，需要判断，是时间类型就转换一次
             double minV = 0; double maxV = 0;
-            // Both limits must parse as dates to be treated as time; otherwise both must be
-            // numbers. If either fails, the axis is left as it is.
+            // Two numbers such as "12.5" are taken as numbers; otherwise both limits must parse
+            // as dates to be treated as time. If either fails, the axis is left as it is.
             bool isdatetime = false;
             try
             {
                 Convert.ToDateTime(minValue);
                 Convert.ToDateTime(maxValue);
-                isdatetime = true;
+                double number;
+                isdatetime = !(double.TryParse(minValue, out number) && double.TryParse(maxValue, out number));
             }
             catch { }
             if (isdatetime)
