@@ -10,7 +10,7 @@ namespace ChartUtil
 {
     public partial class DrawChart : UserControl, Chart_Interface, IObjectSafety
     {
-        private sealed partial class l
+        private sealed partial class AreaAxisKey
         {
             public string areaName;
             public string axisName;
@@ -37,8 +37,8 @@ namespace ChartUtil
                 try { DrawImages(g, ca); } catch (Exception) { }
                 foreach (string axisName in new string[] { "X", "Y", "X2", "Y2" })
                 {
-                    l key = new l { areaName = ca.Name, axisName = axisName };
-                    LogInfo info = LogInfos.Find(key.fq);
+                    AreaAxisKey key = new AreaAxisKey { areaName = ca.Name, axisName = axisName };
+                    LogInfo info = LogInfos.Find(key.Matches);
                     try { if (info != null) DrawLogLabels(g, GetAxis(ca, axisName), info, plot); } catch (Exception) { }
                 }
             }

@@ -10,14 +10,14 @@ namespace ChartUtil
     /// </summary>
     public partial class DrawChart : UserControl, Chart_Interface, IObjectSafety
     {
-        private sealed partial class l
+        private sealed partial class AreaAxisKey
         {
             /// <summary>
             /// Matches only when both the area name and the axis name are equal. Equals is called
             /// on the entry's own AreaName and AxisName, so a null AreaName or AxisName in the
             /// entry throws.
             /// </summary>
-            public bool fq(LogInfo v)
+            public bool Matches(LogInfo v)
             {
                 return v.AreaName.Equals(areaName) && v.AxisName.Equals(axisName);
             }
@@ -27,17 +27,17 @@ namespace ChartUtil
         /// Holds an area index and the owning DrawChart, so a LetterInfo can be matched against one
         /// chart area.
         /// </summary>
-        private sealed class m
+        private sealed class AreaLetterMatcher
         {
-            public int i;
-            public DrawChart fr;
+            public int areaIndex;
+            public DrawChart chart;
             /// <summary>
-            /// ChartAreas[i] is looked up on every call, so fr must be set and i must be a valid
-            /// index in fr's chart.
+            /// ChartAreas[areaIndex] is looked up on every call, so chart must be set and areaIndex
+            /// must be a valid index in its chart.
             /// </summary>
-            public bool fs(LetterInfo v)
+            public bool Matches(LetterInfo v)
             {
-                return v.areaName.Equals(fr._Chart.ChartAreas[i].Name);
+                return v.areaName.Equals(chart._Chart.ChartAreas[areaIndex].Name);
             }
         }
     }
