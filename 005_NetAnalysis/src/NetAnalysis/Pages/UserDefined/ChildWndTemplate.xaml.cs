@@ -544,22 +544,22 @@ namespace NetAnalysis.Pages.UserDefined
                                         dbDatas.ChartId = _id.ToString();
                                         SetDataConfig(ref dbDatas, dt.Rows[num]);
                                         dataTable2 = new DataTable();
-                                        string str6 = "";
-                                        string str7 = "";
+                                        string startText = "";
+                                        string endText = "";
 
                                         //是最后一天 实时采集结束，统计分析需要观看最终数据
                                         if (_id.ToString().Equals("116"))
                                         {
-                                            str6 = end.ToString(dbDatas.TimeFormat);   //开始时间
-                                            str7 = end.ToString(dbDatas.TimeFormat);
+                                            startText = end.ToString(dbDatas.TimeFormat);   //开始时间
+                                            endText = end.ToString(dbDatas.TimeFormat);
 
                                             // Drops the time of day: 2010-08-15 14:30 → 2010-08-15
                                             // 00:00.
                                             DateTime startTime = Convert.ToDateTime(end.ToString("yyyy-MM-dd"));
                                             DateTime end1 = Convert.ToDateTime(end.ToString("yyyy-MM-dd")).AddDays(26);
 
-                                            globalStartDate = str6.Substring(0, 4) + "-" + str6.Substring(4, 2) + "-" + str6.Substring(6, 2);//开始时间
-                                            globarEndDate = str7.Substring(0, 4) + "-" + str7.Substring(4, 2) + "-" + str7.Substring(6, 2);//结束时间
+                                            globalStartDate = startText.Substring(0, 4) + "-" + startText.Substring(4, 2) + "-" + startText.Substring(6, 2);//开始时间
+                                            globarEndDate = endText.Substring(0, 4) + "-" + endText.Substring(4, 2) + "-" + endText.Substring(6, 2);//结束时间
 
                                             hc = 1; ;
                                             hc = ChartData.HCM(ref startTime, ref end1, 11, 5);
@@ -580,13 +580,13 @@ namespace NetAnalysis.Pages.UserDefined
                                         }
                                         else if (_id.ToString().Equals("117")) //要看一个月一天的数据
                                         {
-                                            str6 = end.ToString(dbDatas.TimeFormat);   //开始时间
-                                            str7 = end.ToString(dbDatas.TimeFormat);
+                                            startText = end.ToString(dbDatas.TimeFormat);   //开始时间
+                                            endText = end.ToString(dbDatas.TimeFormat);
 
                                             DateTime startTime = Convert.ToDateTime(end.ToString("yyyy-MM-dd"));
                                             DateTime end1 = Convert.ToDateTime(end.ToString("yyyy-MM-dd")).AddDays(30);
-                                            globalStartDate = str6.Substring(0, 4) + "-" + str6.Substring(4, 2) + "-" + str6.Substring(6, 2);//开始时间
-                                            globarEndDate = str7.Substring(0, 4) + "-" + str7.Substring(4, 2) + "-" + str7.Substring(6, 2);//结束时间
+                                            globalStartDate = startText.Substring(0, 4) + "-" + startText.Substring(4, 2) + "-" + startText.Substring(6, 2);//开始时间
+                                            globarEndDate = endText.Substring(0, 4) + "-" + endText.Substring(4, 2) + "-" + endText.Substring(6, 2);//结束时间
 
                                             hc = 1;
                                             hc = ChartData.HCM(ref startTime, ref end1, 11, 5);
@@ -604,17 +604,17 @@ namespace NetAnalysis.Pages.UserDefined
                                         }
                                         else
                                         {
-                                            str6 = start.ToString(dbDatas.TimeFormat);   //开始时间
+                                            startText = start.ToString(dbDatas.TimeFormat);   //开始时间
 
-                                            str7 = end.ToString(dbDatas.TimeFormat);
+                                            endText = end.ToString(dbDatas.TimeFormat);
 
                                             DateTime startTime = Convert.ToDateTime(start.ToString("yyyy-MM-dd"));
                                             DateTime end1 = Convert.ToDateTime(end.ToString("yyyy-MM-dd"));//当前查询日期
 
 
 
-                                            globalStartDate = str6.Substring(0, 4) + "-" + str6.Substring(4, 2) + "-" + str6.Substring(6, 2);//开始时间
-                                            globarEndDate = str7.Substring(0, 4) + "-" + str7.Substring(4, 2) + "-" + str7.Substring(6, 2);//结束时间
+                                            globalStartDate = startText.Substring(0, 4) + "-" + startText.Substring(4, 2) + "-" + startText.Substring(6, 2);//开始时间
+                                            globarEndDate = endText.Substring(0, 4) + "-" + endText.Substring(4, 2) + "-" + endText.Substring(6, 2);//结束时间
 
                                             hc = 1; ;
                                             hc = ChartData.HCM(ref startTime, ref end1, 11, 5);
@@ -633,7 +633,7 @@ namespace NetAnalysis.Pages.UserDefined
 
                                         ChartData.SetData(this.ch, dbDatas, dataTable2, "", "");
                                         worker2 = new LoadCDelegate(BackgroundWorkC);
-                                        worker2.BeginInvoke(ch, str6, str7, num, dbDatas, this.uploadtxt, this.contentMI, menu, new AsyncCallback(BackWorkCompletingC), worker2);
+                                        worker2.BeginInvoke(ch, startText, endText, num, dbDatas, this.uploadtxt, this.contentMI, menu, new AsyncCallback(BackWorkCompletingC), worker2);
                                     }
                                     #endregion
                                 }
@@ -942,61 +942,61 @@ namespace NetAnalysis.Pages.UserDefined
                 if (this._id.ToString().Equals("122") && i == 1 ) 
                 {
                     array = RemoteData.GetSeriesData(this._id.ToString(), start, end, i);
-                    string[] array2 = new string[array.Length];
-                    double result1 = 0.0;
+                    string[] runningMax = new string[array.Length];
+                    double groupMax = 0.0;
                     int num = 0;
                     for (int j = 0; j < 5; j++)
                     {
-                        string[] array3 = array[j].Split(new char[] { ',' });
-                        if (double.Parse(array3[1]) > result1)
+                        string[] fields = array[j].Split(new char[] { ',' });
+                        if (double.Parse(fields[1]) > groupMax)
                         {
-                            array2[j] = array3[0] + "," + array3[1];
-                            result1 = double.Parse(array3[1]);
+                            runningMax[j] = fields[0] + "," + fields[1];
+                            groupMax = double.Parse(fields[1]);
                         }
                         else
                         {
-                            array2[j] = array3[0] + "," + result1.ToString();
+                            runningMax[j] = fields[0] + "," + groupMax.ToString();
                         }
                     }
-                    result1 = 0.0;
+                    groupMax = 0.0;
                     for (int j = 5; j < array.Length; j++)
                     {
-                        string[] array3 = array[j].Split(new char[] { ',' });
-                        if (double.Parse(array3[1]) > result1)
+                        string[] fields = array[j].Split(new char[] { ',' });
+                        if (double.Parse(fields[1]) > groupMax)
                         {
-                            array2[j] = array3[0] + "," + array3[1];
-                            result1 = double.Parse(array3[1]);
+                            runningMax[j] = fields[0] + "," + fields[1];
+                            groupMax = double.Parse(fields[1]);
                         }
                         else
                         {
-                            array2[j] = array3[0] + "," + result1.ToString();
+                            runningMax[j] = fields[0] + "," + groupMax.ToString();
                         }
                         if ((j + 1) % 6 == 0)
                         {
                             num = 0;
-                            result1 = 0.0;
+                            groupMax = 0.0;
                         }
                         else
                         {
                             num++;
                         }
                     }
-                    array = array2;
+                    array = runningMax;
                 }
                 else if (this._id.ToString().Equals("122") && i == 0)
                 {
                     array = RemoteData.GetSeriesData(this._id.ToString(), start, end, i);
-                    int num1 = array.Length;
-                    string[] array4 = new string[num1 + 1];
+                    int count = array.Length;
+                    string[] extended = new string[count + 1];
                     for (int j = 0; j < array.Length; j++) 
                     {
-                        array4[j] = array[j];
+                        extended[j] = array[j];
                     }
-                    string[] array5 = array[num1 - 1].Split(new char[] { ',' });
-                    string array6 = array5[0].Substring(0, 4) + "-" + array5[0].Substring(4, 2) + "-" + array5[0].Substring(6, 2) + " " + array5[0].Substring(8, 2) + ":00:00";
-                    DateTime array7 = Convert.ToDateTime(array6).AddHours(3);
-                    array4[num1] = array7.ToString("yyyyMMddHH") + "," + array5[1]; 
-                    array = array4;
+                    string[] lastFields = array[count - 1].Split(new char[] { ',' });
+                    string lastTimeText = lastFields[0].Substring(0, 4) + "-" + lastFields[0].Substring(4, 2) + "-" + lastFields[0].Substring(6, 2) + " " + lastFields[0].Substring(8, 2) + ":00:00";
+                    DateTime addedTime = Convert.ToDateTime(lastTimeText).AddHours(3);
+                    extended[count] = addedTime.ToString("yyyyMMddHH") + "," + lastFields[1]; 
+                    array = extended;
                 }
                 else
                 {
