@@ -27,7 +27,7 @@ namespace NetAnalysis.Pages
         /// <summary>
         /// Cleared on each sort but never filled in this class.
         /// </summary>
-        private ObservableCollection<Member1> a = new ObservableCollection<Member1>();
+        private ObservableCollection<Member1> members = new ObservableCollection<Member1>();
 
         string path1 = "/NetAnalysis;component/Images/yellow1.png";
         string path2 = "/NetAnalysis;component/Images/orange1.png";
@@ -410,7 +410,7 @@ namespace NetAnalysis.Pages
             // descending.
             if (flag.Substring(0, 1) == "x")
             {
-                a.Clear();
+                members.Clear();
                 string[] flag1 = new string[6]; ;
                 if (flag.Substring(1) == "down")
                 {
@@ -472,7 +472,7 @@ namespace NetAnalysis.Pages
             }
             else if (flag.Substring(0, 1) == "p")
             {
-                a.Clear();
+                members.Clear();
                 if (flag.Substring(1) == "up")
                 {
                     if (start == null || end == null)
@@ -524,7 +524,7 @@ namespace NetAnalysis.Pages
             }
             else
             {
-                a.Clear();
+                members.Clear();
                 string[] flag1 = new string[6];
                 if (flag.Substring(1) == "down")
                 {
