@@ -102,9 +102,9 @@ namespace NetAnalysis.Pages
                 return;
             }
             dtCurrent = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[3]))).AddDays(1);
-            DateTime dsfsdf = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[3])));
-            dsfsdf = dsfsdf.AddDays(1);
-            getPeriodDate(dsfsdf.ToString("yyyyMMdd"));
+            DateTime nextStart = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[3])));
+            nextStart = nextStart.AddDays(1);
+            getPeriodDate(nextStart.ToString("yyyyMMdd"));
             // After the reload, dtCurrent holds the end of the new last rotation, which is what
             // dtRecord takes on a successful draw.
             dtCurrent = Convert.ToDateTime(Util.StringOperate.ToDateTime(carrEndDate[3]));
@@ -126,9 +126,9 @@ namespace NetAnalysis.Pages
             }
             dtCurrent = Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[2]));
 
-            DateTime dsfsdf = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[2])));
-            dsfsdf = dsfsdf.AddDays(-1);
-            getPeriodDate(dsfsdf.ToString("yyyyMMdd"));
+            DateTime prevStart = (Convert.ToDateTime(StringOperate.ToDateTime(carrEndDate[2])));
+            prevStart = prevStart.AddDays(-1);
+            getPeriodDate(prevStart.ToString("yyyyMMdd"));
 
             InitChartData();
         }
