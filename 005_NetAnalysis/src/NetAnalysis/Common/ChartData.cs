@@ -445,10 +445,10 @@ namespace NetAnalysis.Common
                 }
             }
             List<string> times = new List<string>();
-            List<Double> list1 = new List<double>();
-            List<Double> list2 = new List<double>();
-            List<int> list3 = new List<int>();
-            List<string> list4 = new List<string>();
+            List<Double> y1Values = new List<double>();
+            List<Double> y2Values = new List<double>();
+            List<int> pointSizes = new List<int>();
+            List<string> pointColors = new List<string>();
 
             //验证配置文件中的时间间隔参数是否有效
             bool verify = false;
@@ -531,16 +531,16 @@ namespace NetAnalysis.Common
                                 {
                                     if (i == 1)
                                     {
-                                        list1.Add(Double.NaN);
+                                        y1Values.Add(Double.NaN);
                                     }
                                     else if (i == 2)
                                     {
-                                        list2.Add(Double.NaN);
-                                        list3.Add(0);
+                                        y2Values.Add(Double.NaN);
+                                        pointSizes.Add(0);
                                     }
                                     else
                                     {
-                                        list4.Add("");
+                                        pointColors.Add("");
                                     }
                                 }
                                 else
@@ -552,17 +552,17 @@ namespace NetAnalysis.Common
                                         // IsContainBadValue.
                                         if (dr[1].ToString().Trim() == "" || dc.BadFlag.Split(',').ToList().Contains(dr[1].ToString().Trim()))
                                         {
-                                            list1.Add(Double.NaN);
+                                            y1Values.Add(Double.NaN);
                                         }
                                         else
                                         {
                                             try
                                             {
-                                                list1.Add(Double.Parse(dr[1].ToString().Trim()));
+                                                y1Values.Add(Double.Parse(dr[1].ToString().Trim()));
                                             }
                                             catch
                                             {
-                                                list1.Add(Double.NaN);
+                                                y1Values.Add(Double.NaN);
                                             }
                                         }
                                     }
@@ -570,26 +570,26 @@ namespace NetAnalysis.Common
                                     {
                                         if (dr[2].ToString().Trim() == "" || dc.BadFlag.Split(',').ToList().Contains(dr[2].ToString().Trim()))
                                         {
-                                            list2.Add(Double.NaN);
-                                            list3.Add(0);
+                                            y2Values.Add(Double.NaN);
+                                            pointSizes.Add(0);
                                         }
                                         else
                                         {
                                             try
                                             {
-                                                list2.Add(Double.Parse(dr[2].ToString().Trim()));
+                                                y2Values.Add(Double.Parse(dr[2].ToString().Trim()));
                                             }
                                             catch
                                             {
-                                                list2.Add(Double.NaN);
+                                                y2Values.Add(Double.NaN);
                                             }
                                             try
                                             {
-                                                list3.Add((int)Double.Parse(dr[2].ToString().Trim()));
+                                                pointSizes.Add((int)Double.Parse(dr[2].ToString().Trim()));
                                             }
                                             catch
                                             {
-                                                list3.Add(0);
+                                                pointSizes.Add(0);
                                             }
                                         }
                                     }
@@ -597,11 +597,11 @@ namespace NetAnalysis.Common
                                     {
                                         try
                                         {
-                                            list4.Add(dr[3].ToString().Trim());
+                                            pointColors.Add(dr[3].ToString().Trim());
                                         }
                                         catch
                                         {
-                                            list4.Add("");
+                                            pointColors.Add("");
                                         }
                                     }
                                     dt.Rows.Remove(dr);
@@ -637,10 +637,10 @@ namespace NetAnalysis.Common
             if (!verify)   //不验证时间间隔参数的有效性
             {
                 times = new List<string>();
-                list1 = new List<double>();
-                list2 = new List<double>();
-                list3 = new List<int>();
-                list4 = new List<string>();
+                y1Values = new List<double>();
+                y2Values = new List<double>();
+                pointSizes = new List<int>();
+                pointColors = new List<string>();
 
                 List<string> badFlag = dc.BadFlag.Split(',').ToList();
 
@@ -656,13 +656,13 @@ namespace NetAnalysis.Common
 
                     if (dt.Rows[i][1].ToString().Trim() == "" || IsContainBadValue(badFlag, dt.Rows[i][1].ToString().Trim()))
                     {
-                        list1.Add(Double.NaN);
+                        y1Values.Add(Double.NaN);
                     }
                     else
                     {
                         try
                         {
-                            list1.Add(Double.Parse(dt.Rows[i][1].ToString().Trim()));
+                            y1Values.Add(Double.Parse(dt.Rows[i][1].ToString().Trim()));
                         }
                         catch
                         {
@@ -674,14 +674,14 @@ namespace NetAnalysis.Common
                     {
                         if (dt.Rows[i][2].ToString().Trim() == "" || IsContainBadValue(badFlag, dt.Rows[i][2].ToString().Trim()))
                         {
-                            list2.Add(Double.NaN);
-                            list3.Add(0);
+                            y2Values.Add(Double.NaN);
+                            pointSizes.Add(0);
                         }
                         else
                         {
                             try
                             {
-                                list2.Add(Double.Parse(dt.Rows[i][2].ToString().Trim()));
+                                y2Values.Add(Double.Parse(dt.Rows[i][2].ToString().Trim()));
                             }
                             catch
                             {
@@ -689,7 +689,7 @@ namespace NetAnalysis.Common
                             }
                             try
                             {
-                                list3.Add((int)Double.Parse(dt.Rows[i][2].ToString().Trim()));
+                                pointSizes.Add((int)Double.Parse(dt.Rows[i][2].ToString().Trim()));
                             }
                             catch
                             {
@@ -702,13 +702,13 @@ namespace NetAnalysis.Common
                     {
                         if (dt.Rows[i][3].ToString().Trim() == "" || IsContainBadValue(badFlag, dt.Rows[i][3].ToString().Trim()))
                         {
-                            list4.Add("");
+                            pointColors.Add("");
                         }
                         else
                         {
                             try
                             {
-                                list4.Add(dt.Rows[i][3].ToString().Trim());
+                                pointColors.Add(dt.Rows[i][3].ToString().Trim());
                             }
                             catch
                             {
@@ -720,12 +720,12 @@ namespace NetAnalysis.Common
                 }
             }
             // Up to three columns draw a two-value series. Four or more draw points with int
-            // values and labels from list3 and list4.
+            // sizes and colours from pointSizes and pointColors.
             if (dt.Columns.Count <= 3)
             {
                 try
                 {
-                    ct.SetData(dc.SeriesName.Trim(), times, list1, list2, (List<Color>)null, (List<string>)null);
+                    ct.SetData(dc.SeriesName.Trim(), times, y1Values, y2Values, (List<Color>)null, (List<string>)null);
                     return true;
                 }
                 catch
@@ -737,7 +737,7 @@ namespace NetAnalysis.Common
             {
                 try
                 {
-                    ct.SetPoinsData(dc.SeriesName.Trim(), times, list1, list3, list4, null);
+                    ct.SetPoinsData(dc.SeriesName.Trim(), times, y1Values, pointSizes, pointColors, null);
                     return true;
                 }
                 catch
