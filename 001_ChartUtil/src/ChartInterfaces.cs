@@ -77,14 +77,14 @@ namespace ChartUtil
     }
 
     /// <summary>
-    /// 控件的脚本安全声明（IObjectSafety），方法名按 DrawChart 的实现。
+    /// 控件的脚本安全声明（IObjectSafety）。
     /// </summary>
     [ComVisible(true)]
     [Guid("CB5BDC81-93C1-11CF-8F20-00805F2CD064")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IObjectSafety
     {
-        void GetInterfacceSafyOptions(int riid, out int pdwSupportedOptions, out int pdwEnabledOptions);
+        void GetInterfaceSafetyOptions(int riid, out int pdwSupportedOptions, out int pdwEnabledOptions);
         void SetInterfaceSafetyOptions(int riid, int dwOptionsSetMask, int dwEnabledOptions);
     }
 

@@ -303,7 +303,7 @@ namespace ChartUtil
                 }
             }
         }
-        public void GetInterfacceSafyOptions(int riid, out int pdwSupportedOptions, out int pdwEnabledOptions)
+        public void GetInterfaceSafetyOptions(int riid, out int pdwSupportedOptions, out int pdwEnabledOptions)
         {
             pdwSupportedOptions = 1;
             pdwEnabledOptions = 2;
