@@ -251,15 +251,15 @@ namespace NetAnalysis
         public static extern int DllRegisterServer();
         [System.Runtime.InteropServices.DllImport("C:\\WINDOWS\\system32\\Atmosphere_SliceR_Revised.ocx")]
         public static extern int DllUnregisterServer();
-        public static void ResvrgDll()
+        public static void RegsvrDll()
         {
             // The control is registered only if its CLSID is absent under HKCR. A negative HRESULT
             // kills the process.
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("CLSID\\{8561420f-157b-4d8f-9136-0d79fc42f22a}\\");
             if (regKey == null)
             {
-                int num4 = DllRegisterServer();
-                if (num4 < 0)
+                int hr = DllRegisterServer();
+                if (hr < 0)
                 {//注册OCX成功要返回S_OK 负数为error
                     MessageBox.Show("Error!");
                     Process.GetProcessById(Process.GetCurrentProcess().Id).Kill();                    
@@ -280,14 +280,14 @@ namespace NetAnalysis
         public static extern int DllRegisterServer();
         [System.Runtime.InteropServices.DllImport("C:\\WINDOWS\\system32\\Atmosphere_SliceXYZ.ocx")]
         public static extern int DllUnregisterServer();
-        public static void ResvrgDll()
+        public static void RegsvrDll()
         {
             // The presence check uses a key named after the file, not a CLSID.
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("Atmosphere_SliceXYZ.ocx");
             if (regKey == null)
             {
-                int num4 = DllRegisterServer();
-                if (num4 < 0)
+                int hr = DllRegisterServer();
+                if (hr < 0)
                 {//注册OCX成功要返回S_OK 负数为error
                     MessageBox.Show("Error!");
                     Process.GetProcessById(Process.GetCurrentProcess().Id).Kill();                    
@@ -311,10 +311,10 @@ namespace NetAnalysis
         /// <summary>
         /// Registers on every call with no presence check.
         /// </summary>
-        public static void ResvrgDll()
+        public static void RegsvrDll()
         {
-            int num4 = DllRegisterServer();
-            if (num4 < 0)
+            int hr = DllRegisterServer();
+            if (hr < 0)
             {//注册OCX成功要返回S_OK 负数为error
                 MessageBox.Show("Error!");
                 Process.GetProcessById(Process.GetCurrentProcess().Id).Kill();               
@@ -331,14 +331,14 @@ namespace NetAnalysis
         [System.Runtime.InteropServices.DllImport("C:\\WINDOWS\\system32\\dsoframer.ocx")]
         public static extern int DllUnregisterServer();
 
-        public static void ResvrgDll()
+        public static void RegsvrDll()
         {
             // The control is registered only if this CLSID is not yet present.
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("CLSID\\{00460182-9E5E-11d5-B7C8-B8269041DD57}\\");
             if (regKey == null)
             {
-                int num4 = DllRegisterServer();
-                if (num4 < 0)
+                int hr = DllRegisterServer();
+                if (hr < 0)
                 {//注册OCX成功要返回S_OK 负数为error
                     MessageBox.Show("Error!");
                     Process.GetProcessById(Process.GetCurrentProcess().Id).Kill();
