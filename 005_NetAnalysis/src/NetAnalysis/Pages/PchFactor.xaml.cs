@@ -395,7 +395,7 @@ namespace NetAnalysis.Pages
                 xaxis1.Add(DateTime.Parse(objDay.ToString()).ToString("yyyy-MM-dd HH:mm:ss"));
                 // The daily index treats both -100000 and anything above 10000 as missing. These
                 // values never affect max1.
-                if (double.Parse(htDay[keyDay].ToString()) == -100000 || double.Parse(htDay[keyDay].ToString()) > 10000)
+                if (double.Parse(htDay[keyDay].ToString()) == Common.RepairNull.NullValue || double.Parse(htDay[keyDay].ToString()) > 10000)
                 {
                     datadata1.Add(double.NaN);
                     continue;
@@ -423,7 +423,7 @@ namespace NetAnalysis.Pages
                     continue;
                 }
                 xaxis2.Add(DateTime.Parse(objHHMM.ToString()).ToString("yyyy-MM-dd HH:mm:ss"));
-                if (double.Parse(htHHMM[keyHHMM].ToString()) == -100000)
+                if (double.Parse(htHHMM[keyHHMM].ToString()) == Common.RepairNull.NullValue)
                 {
                     datadata2.Add(double.NaN);
                     continue;
@@ -461,7 +461,7 @@ namespace NetAnalysis.Pages
                 // -100000 is the value the gap filler returns for a missing slot. Such slots are
                 // drawn as NaN and get a null tooltip, which keeps tooltips3 aligned
                 // index-for-index with datadata4.
-                if (double.Parse(htHH[keyHH].ToString()) == -100000)
+                if (double.Parse(htHH[keyHH].ToString()) == Common.RepairNull.NullValue)
                 {
                     datadata4.Add(double.NaN);
                     tooltips3.Add(null);
