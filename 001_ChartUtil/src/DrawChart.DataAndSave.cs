@@ -104,7 +104,7 @@ namespace ChartUtil
                 {
                     try
                     {
-                        var ddd = Convert.ToDateTime(xValue[i]);
+                        Convert.ToDateTime(xValue[i]);
                     }
                     catch { isD = false; break; }
                 }

@@ -415,8 +415,8 @@ namespace ChartUtil.UtilControl
                 this._tmpRect = new Rectangle(0, 0, (int)this._sf.Width, (int)this._sf.Height);
 
                 Rectangle r = new Rectangle(
-                    -(int)((float)(this._sf.Width / 2)),
-                    -(int)((float)(this._sf.Height / 2)),
+                    -(int)(this._sf.Width / 2),
+                    -(int)(this._sf.Height / 2),
                     (int)this._sf.Width,
                     (int)this._sf.Height
                     );

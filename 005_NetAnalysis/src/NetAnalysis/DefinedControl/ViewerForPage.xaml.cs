@@ -1806,7 +1806,7 @@ namespace NetAnalysis.DefinedControl
             Debug.Assert(transform != null, "Can't find transform group from image compare panel resource");
             Point orgPoint = e.GetPosition(d);
             // One standard wheel notch (Delta 120) gives a zoom step of 0.12.
-            double delta = (double)e.Delta * 0.001;
+            double delta = e.Delta * 0.001;
             ZoomImage(transform, orgPoint, delta, e);
         }
 
@@ -1817,7 +1817,7 @@ namespace NetAnalysis.DefinedControl
             if (rcMov.Contains(pt))
             {
                 mov.Focus();
-                double delta = (double)e.Delta * 0.001;
+                double delta = e.Delta * 0.001;
                 // The window grows or shrinks by 5% of its size per wheel notch. For example, a
                 // 200-pixel window changes by 10 pixels for one notch, and its size never exceeds
                 // MaxWidth/MaxHeight (300).

@@ -411,7 +411,6 @@ namespace NetAnalysis.Pages
             if (flag.Substring(0, 1) == "x")
             {
                 members.Clear();
-                string[] flag1 = new string[6]; ;
                 if (flag.Substring(1) == "down")
                 {
 
@@ -525,7 +524,6 @@ namespace NetAnalysis.Pages
             else
             {
                 members.Clear();
-                string[] flag1 = new string[6];
                 if (flag.Substring(1) == "down")
                 {
 
