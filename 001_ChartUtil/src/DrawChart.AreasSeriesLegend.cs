@@ -1179,11 +1179,14 @@ namespace ChartUtil
                     // above the raw spread. With DaltaValue 5 and a spread of 7, m goes 5 to 10; a
                     // spread of exactly 10 gives 15. A DaltaValue of zero or less skips the
                     // stepping and keeps the raw spread.
-                    while (d.DaltaValue > 0 && Dalta >= m)
+                    if (d.DaltaValue > 0)
                     {
-                        m += d.DaltaValue;
+                        while (Dalta >= m)
+                        {
+                            m += d.DaltaValue;
+                        }
+                        Dalta = m;
                     }
-                    Dalta = d.DaltaValue > 0 ? m : Dalta;
                 }
             }
 

@@ -64,8 +64,11 @@ namespace ChartUtil
                     movingAvg = Convert.ToDouble((sum / cnt).ToString(dalta.AvgFormat));
                     movingRange = (minValue - movingAvg) > (movingAvg - maxValue) ? (minValue - movingAvg) : (movingAvg - maxValue);
                     var additionRange = dalta.DaltaValue;
-                    while (dalta.DaltaValue > 0 && movingRange >= additionRange) additionRange += dalta.DaltaValue;
-                    movingRange = dalta.DaltaValue > 0 ? additionRange : movingRange;
+                    if (dalta.DaltaValue > 0)
+                    {
+                        while (movingRange >= additionRange) additionRange += dalta.DaltaValue;
+                        movingRange = additionRange;
+                    }
                 }
             }
             #endregion

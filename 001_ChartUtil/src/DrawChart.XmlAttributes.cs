@@ -74,11 +74,14 @@ namespace ChartUtil
                     // greater than the data's spread. For example, with DaltaValue 5 and spread 7
                     // this gives 10, and with spread exactly 10 it gives 15. A DaltaValue of zero
                     // or less skips the stepping and keeps the data's spread as the half-span.
-                    while (del.DaltaValue > 0 && hD >= tmp1)
+                    if (del.DaltaValue > 0)
                     {
-                        tmp1 += del.DaltaValue;
+                        while (hD >= tmp1)
+                        {
+                            tmp1 += del.DaltaValue;
+                        }
+                        hD = tmp1;
                     }
-                    hD = del.DaltaValue > 0 ? tmp1 : hD;
                 }
             }
             if (setDelt)
