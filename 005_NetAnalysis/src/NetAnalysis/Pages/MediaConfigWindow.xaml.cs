@@ -58,10 +58,6 @@ namespace NetAnalysis.Pages
         /// icon 路径
         /// </summary>
         string _iconPath;
-        /// <summary>
-        /// 是否重组了最新xml
-        /// </summary>
-        bool _xmlOrganized = false;
 
         /// <summary>
         /// 媒体类型构造
@@ -689,8 +685,6 @@ namespace NetAnalysis.Pages
                     break;
             }
             QueryDatas();
-            // The flag marks that the XML was built here. Save resets the flag.
-            this._xmlOrganized = true;
 
         }
 
@@ -751,7 +745,6 @@ namespace NetAnalysis.Pages
             // The XML is built now from the current field values.
             this._tempXdoc = new XmlDocument();
             this._tempXdoc.LoadXml(OrganizeXml().ToString());
-            _xmlOrganized = false;
             switch (_mode)
             {
                 case 0:
