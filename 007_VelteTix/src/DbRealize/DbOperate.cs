@@ -166,34 +166,29 @@ namespace DbRealize
             DBConnection con = new DBConnection();
             try
             {
+                // 是否是存储过程 创建cmd对象
+                DBCommand cmd;
+                if (!isProc(sqlText))
                 {
-                    // 是否是存储过程 创建cmd对象
-                    DBCommand cmd;
-                    if (!isProc(sqlText))
-                    {
-                        cmd = CreateCommand(sqlText, CommandType.Text, paraList);
-                    }
-                    else
-                    {
-                        cmd = CreateCommand(sqlText, CommandType.StoredProcedure, paraList);
-                    }
-
-                    cmd.Connection = con;
-                   
-                    // 打开数据连接 
-                    con.ConnectionString = strConn;
-                    con.Open();
-                    dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    cmd = CreateCommand(sqlText, CommandType.Text, paraList);
                 }
+                else
+                {
+                    cmd = CreateCommand(sqlText, CommandType.StoredProcedure, paraList);
+                }
+
+                cmd.Connection = con;
+               
+                // 打开数据连接 
+                con.ConnectionString = strConn;
+                con.Open();
+                dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception ex)
             {
                 con.Dispose();
                 throw new Exception("执行sql字符串返回数据读取器失败！信息：" + ex.Message);
                 
-            }
-            finally
-            {
             }
             return dataReader;
         }
