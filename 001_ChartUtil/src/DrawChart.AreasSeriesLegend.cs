@@ -152,9 +152,9 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_line(string serialAttr, string areaName)
         {
-            // The area is looked up with the raw name, but the series gets the name with spaces
-            // removed, so the two can differ if areaName contains spaces.
-            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
+            // Area names are stored with their spaces removed (add_area), so both the lookup and the
+            // series use that form.
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName.Replace(" ", "")), null))
                 return;
 
             Series se = new Series();
@@ -252,7 +252,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_column(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName.Replace(" ", "")), null))
                 return;
 
             Series se = new Series();
@@ -377,7 +377,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_area(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName.Replace(" ", "")), null))
                 return;
 
             Series se = new Series();
@@ -476,7 +476,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_point(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName.Replace(" ", "")), null))
                 return;
 
             Series se = new Series();
@@ -586,7 +586,7 @@ namespace ChartUtil
         /// <param name="areaName">坐标系名称</param>
         public void add_serial_rangeColumn(string serialAttr, string areaName)
         {
-            if (object.Equals(_Chart.ChartAreas.FindByName(areaName), null))
+            if (object.Equals(_Chart.ChartAreas.FindByName(areaName.Replace(" ", "")), null))
                 return;
             Series se = new Series();
             se.ChartArea = areaName.Replace(" ", "");
@@ -714,10 +714,9 @@ namespace ChartUtil
             {
                 return;
             }
-            // alpha is scaled by 100, not 255, so 1.0 gives ARGB alpha 100 rather than fully
-            // opaque. Values above 2.55 or below zero make FromArgb throw, and each such point is
-            // left unchanged.
-            int alpha1 = Convert.ToInt32(alpha * 100);
+            // alpha is scaled to 0-255, so 1.0 is fully opaque. Values above 1.0 or below zero make
+            // FromArgb throw, and each such point is left unchanged.
+            int alpha1 = Convert.ToInt32(alpha * 255);
 
             // Only the points that exist now are recoloured; points bound afterwards keep their
             // own colour.
@@ -1065,6 +1064,7 @@ namespace ChartUtil
             {
                 return;
             }
+            s.Points.Clear();
             if (bDateTime) //是时间
             {
                 s.XValueType = ChartValueType.DateTime;
@@ -1094,8 +1094,7 @@ namespace ChartUtil
                     try
                     {
                         // A value that cannot be converted only loses that point, so a range
-                        // series can end up shorter than xValue. This branch does not clear
-                        // earlier points, so repeated calls append.
+                        // series can end up shorter than xValue.
                         DataPoint dp = new DataPoint(Convert.ToDouble(xValue[i].Replace(" ", "")), minYValue[i].ToString() + "," + maxYValue[i].ToString());
                         s.Points.Add(dp);
                     }

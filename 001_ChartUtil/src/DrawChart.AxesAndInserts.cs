@@ -790,9 +790,6 @@ namespace ChartUtil
             }
             if(minorLine.Trim()!="")
             {
-                // Setting minor grid lines also switches the axis interval type to years as a side
-                // effect.
-                aaxis.IntervalType = DateTimeIntervalType.Years;
                 aaxis.MinorGrid.Enabled=true;
                 set_axis(aaxis.MinorGrid,minorLine);
             }
@@ -957,7 +954,7 @@ namespace ChartUtil
 
         public void insert_image_relative(string x, int y, string path, string areaName)
         {
-            if (Object.Equals( _Chart.ChartAreas[areaName],null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             try
             {
                 foreach (Series sery in _Chart.Series)
@@ -1063,7 +1060,7 @@ namespace ChartUtil
         /// </summary>
         public void insert_vline_absolute(string x, string line,string areaName)
         {
-            if (Object.Equals( _Chart.ChartAreas[areaName],null)) return;
+            if (Object.Equals(_Chart.ChartAreas.FindByName(areaName), null)) return;
             VlineInfo objInfo = new VlineInfo();
             objInfo.areaName = areaName.Replace(" ", "");
             objInfo.X = Convert.ToDouble(x);

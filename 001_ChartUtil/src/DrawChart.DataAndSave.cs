@@ -708,7 +708,7 @@ namespace ChartUtil
         public void Save()
         {
             SaveFileDialog smapleSFD = new SaveFileDialog();
-            smapleSFD.Filter = "Bitmap (*.bmp)|*.bmp|JPEG (*.jpg)|*.jpg|EMF (*.emf)|*.emf|PNG (*.png)|*.png|SVG (*.svg)|*.svg|GIF (*.gif)|*.gif|TIFF (*.tif)|*.tif";
+            smapleSFD.Filter = "Bitmap (*.bmp)|*.bmp|JPEG (*.jpg)|*.jpg|EMF (*.emf)|*.emf|PNG (*.png)|*.png|GIF (*.gif)|*.gif|TIFF (*.tif)|*.tif";
             smapleSFD.FilterIndex = 1;
             smapleSFD.RestoreDirectory = true;
             if (smapleSFD.ShowDialog() == DialogResult.OK) { SavePicture(smapleSFD.FileName); }

@@ -58,6 +58,33 @@ namespace NetAnalysis.Tests.ChartUtilTests
         }
 
         [Fact]
+        public void ScriptHostSeriesCallsFindSpacedAreasAndReplaceTheirValues()
+        {
+            DrawChart chart = new DrawChart();
+            using (Form f = Show(chart))
+            {
+                Chart_Interface host = chart;
+                host.add_area("Flux Area");
+                host.add_serial_line("name:L;color:255,0,0;", "Flux Area");   // stored as "FluxArea"
+                Assert.Equal("FluxArea", chart.Series["L"].ChartArea);
+                host.insert_vline_absolute("1", "style:dash;", "NoSuchArea");   // an unknown area is ignored
+                host.set_data_series("L", new[] { "1", "2" }, new double[] { 5, 6 });
+                host.set_series_alpha("L", 1.0);
+                Assert.All(chart.Series["L"].Points, p => Assert.Equal(255, p.Color.A));
+
+                host.add_serial_rangeColumn("name:R;", "FluxArea");
+                host.set_data_series_rangeColumn("R", new[] { "1", "2" }, new double[] { 1, 2 }, new double[] { 3, 4 });
+                host.set_data_series_rangeColumn("R", new[] { "1", "2" }, new double[] { 1, 2 }, new double[] { 3, 4 });
+                Assert.Equal(2, chart.Series["R"].Points.Count);
+
+                Axis y = chart.Areas["FluxArea"].AxisY;
+                host.set_grid_style("y_left", "", "style:Dot;", "FluxArea");
+                Assert.True(y.MinorGrid.Enabled);
+                Assert.Equal(DateTimeIntervalType.Auto, y.IntervalType);
+            }
+        }
+
+        [Fact]
         public void TemplateOverlaysAreDrawnAfterThePlot()
         {
             DrawChart chart = new DrawChart();
