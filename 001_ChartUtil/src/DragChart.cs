@@ -352,9 +352,9 @@ namespace ChartUtil
         /// </summary>
         private void CreateContentPanel()
         {
-            // The panel is created once and reused on rebuilds. Reuse clears all its children, and
-            // the chart, selection box and labels are re-added by the steps that follow in
-            // CreateContent.
+            // The panel is created once and reused on rebuilds. Reuse disposes all its children but
+            // the chart, and the chart, a new selection box and new labels are added by the steps
+            // that follow in CreateContent.
             if (contentPanel == null)
             {
                 contentPanel = new PanelEx();
@@ -402,6 +402,8 @@ namespace ChartUtil
                 }
                 contentPanel.HorizontalScroll.SmallChange = oneWidth;
                 contentPanel.HorizontalScroll.LargeChange = oneWidth;
+                // The old labels and selection box are disposed; only the chart is reused.
+                foreach (Control c in contentPanel.Controls.Cast<Control>().Where(c => c != _Chart).ToList()) c.Dispose();
                 contentPanel.Controls.Clear();
             }
 

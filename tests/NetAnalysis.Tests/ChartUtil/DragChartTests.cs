@@ -68,6 +68,13 @@ namespace NetAnalysis.Tests.ChartUtilTests
                 Raise(year, "OnClick", EventArgs.Empty);
                 Assert.Equal(new DateTime(2026, 1, 1), drag.SelectFrom);
                 Assert.Equal(new DateTime(2027, 1, 1), drag.SelectTo);
+
+                // a new range rebuilds the strip: the old labels and box are disposed, the chart is kept
+                Control chart = panel.Controls.OfType<System.Windows.Forms.DataVisualization.Charting.Chart>().Single();
+                drag.SetChart(960, new DateTime(2025, 1, 5), new DateTime(2025, 12, 20), "Month", XElement.Load(Data("drag-config.xml")));
+                Assert.True(box.IsDisposed && year.IsDisposed);
+                Assert.False(chart.IsDisposed);
+                Assert.Contains(chart, panel.Controls.Cast<Control>());
             }
         }
     }
