@@ -163,9 +163,8 @@ namespace WpfControls
         /// <param name="height"></param>
         public Chart(double width, double height)
         {
-            // This constructor creates no host and wires no click or double-click handler.
-            // MouseClick and DoubleMouseClick are therefore never raised for a chart built this
-            // way.
+            // This constructor wires no click or double-click handler. MouseClick and
+            // DoubleMouseClick are therefore never raised for a chart built this way.
             myChart = new DrawChart();
             // The chart size is cast to whole pixels. For example, 300.7 becomes 300.
             myChart.Width = (int)width;
@@ -178,7 +177,9 @@ namespace WpfControls
             // The menu is set with no argument here, so only "save picture" is offered.
             Init();
 
-            this.Content = myChart;
+            Wf = new WindowsFormsHost();
+            Wf.Child = myChart;
+            this.Content = Wf;
         }
 
         #endregion
@@ -1374,8 +1375,8 @@ namespace WpfControls
                     DateTime now = dtStart;
                     // GapFlag has four parts separated by underscores: step count, unit, suffix
                     // and key format. For example, "2_hour_00_yyyyMMddHH" walks from dtStart in
-                    // two-hour steps. Missing parts or a non-integer count leave ok false, and the
-                    // plain load runs instead.
+                    // two-hour steps. Missing parts, a count below 1 or an unknown unit leave ok
+                    // false, and the plain load runs instead.
                     string[] section = GapFlag.Split('_');
                     int factor = 1;
                     string format = "";
@@ -1391,6 +1392,10 @@ namespace WpfControls
                         columnDateName = section[3];
                     }
                     catch
+                    {
+                        ok = false;
+                    }
+                    if (factor < 1 || Array.IndexOf(new[] { "year", "month", "day", "hour", "minute" }, format) < 0)
                     {
                         ok = false;
                     }
@@ -1480,7 +1485,7 @@ namespace WpfControls
                                     }
                                     else if (i == 2)
                                     {
-                                        if (dr[2].ToString().Trim() == "" || BadFlag.Split(',').ToList().Contains(dr[2].ToString().Trim()))
+                                        if (dt.Columns.Count < 3 || dr[2].ToString().Trim() == "" || BadFlag.Split(',').ToList().Contains(dr[2].ToString().Trim()))
                                         {
                                             yValue2.Add(double.NaN);
                                             size.Add(0);
@@ -1523,10 +1528,10 @@ namespace WpfControls
                                         }
                                     }
 
-                                    // The matched row is deleted from the caller's table, so the
-                                    // table passed in ends up smaller. The following Find calls
-                                    // for this same timestamp no longer see that row.
-                                    dt.Rows.Remove(dr);
+                                    // After its last pass the matched row is deleted from the
+                                    // caller's table, so the table passed in ends up smaller. Later
+                                    // steps with the same key no longer see that row.
+                                    if (i == 3) dt.Rows.Remove(dr);
                                 }
                             }
 

@@ -6,7 +6,8 @@ namespace NetAnalysis.Tests.Pages
 {
     /// <summary>
     /// ChartData.GetStartAndEnd: the preset time range a product window (ChildWndTemplate) first
-    /// loads, from its data config's TIMERANGE, counted from the clock minus 8 hours.
+    /// loads, from its data config's TIMERANGE, counted from the clock minus 8 hours; HCM1's axis
+    /// steps for such a range.
     /// </summary>
     public class ChartDataPresetTests
     {
@@ -32,6 +33,16 @@ namespace NetAnalysis.Tests.Pages
             DateTime[] hours = Range("hour-3");
             Assert.Equal(0, hours[0].Minute);
             Assert.Equal(TimeSpan.FromHours(4), hours[1] - hours[0]);
+        }
+
+        [Fact]
+        public void AxisStepsOfASpanUnderOneDay()
+        {
+            DateTime s = new DateTime(2012, 3, 7), e = s.AddHours(6);
+            double major = 0, minor = 0;
+            ChartData.HCM1(ref s, e, ref major, ref minor);
+            Assert.Equal(1, major);
+            Assert.Equal(-1, minor);
         }
     }
 }

@@ -491,6 +491,10 @@ namespace NetAnalysis.Common
                     {
                         verify2 = false;
                     }
+                    if (number < 1 || Array.IndexOf(new[] { "year", "month", "day", "hour", "minute" }, date) < 0)
+                    {
+                        verify2 = false;
+                    }
                     if (verify2)
                     {
                         switch (date)
@@ -523,9 +527,9 @@ namespace NetAnalysis.Common
                             for (int i = 1; i < 4; i++)
                             {
                                 // Each of the three passes looks the row up again. The row is
-                                // removed after each hit, so only the first pass finds it and the
-                                // second and third record gaps. The rows left at the end are the
-                                // ones that matched no step.
+                                // removed after the third pass, so a later step with the same key
+                                // records a gap. The rows left at the end are the ones that
+                                // matched no step.
                                 DataRow dr = dt.Rows.Find(st.ToString(gendate));
                                 if (dr == null)
                                 {
@@ -568,7 +572,7 @@ namespace NetAnalysis.Common
                                     }
                                     else if (i == 2)
                                     {
-                                        if (dr[2].ToString().Trim() == "" || dc.BadFlag.Split(',').ToList().Contains(dr[2].ToString().Trim()))
+                                        if (dt.Columns.Count < 3 || dr[2].ToString().Trim() == "" || dc.BadFlag.Split(',').ToList().Contains(dr[2].ToString().Trim()))
                                         {
                                             y2Values.Add(Double.NaN);
                                             pointSizes.Add(0);
@@ -604,7 +608,7 @@ namespace NetAnalysis.Common
                                             pointColors.Add("");
                                         }
                                     }
-                                    dt.Rows.Remove(dr);
+                                    if (i == 3) dt.Rows.Remove(dr);
                                 }
                             }
                             switch (date)
@@ -775,8 +779,8 @@ namespace NetAnalysis.Common
         /// <summary>
         /// Same day-divisor search as HCM, and it also yields a minor step. If the major step is
         /// above 4, the minor step is major divided by its largest divisor between max and min, or
-        /// -1 if there is none. A major step of 1 gives -1 and any other gives 1. With no
-        /// max-below-min guard, a zero span divides by zero.
+        /// -1 if there is none. A major step of 1 gives -1 and any other gives 1. As in HCM,
+        /// a span under one day gives a major step of 1; unlike HCM, max is not checked against min.
         /// </summary>
         public static void HCM1(ref DateTime s, DateTime e, ref double major, ref double minor, double max = 7, double min = 2)
         {
@@ -810,7 +814,7 @@ namespace NetAnalysis.Common
             } while (!ex);
 
             TimeSpan ss = e - s;
-            major = (int)ss.TotalDays / days;
+            major = days == 0 ? 1 : (int)ss.TotalDays / days;
             ex = false;
             if (major > 4)
             {
