@@ -23,7 +23,7 @@ namespace NetAnalysis.Common
             SaveFileDialog fileDialog = new SaveFileDialog()
             {
                 DefaultExt = "txt",
-                Filter = "文本文档 (*.txt)|*.txt| CSV Files (*.csv)|*.csv|Excel XML (*.xml)|*.xml|All files (*.*)|*.*",
+                Filter = "文本文档 (*.txt)|*.txt| CSV Files (*.csv)|*.csv|All files (*.*)|*.*",
                 FilterIndex = 1
             };
 
@@ -64,7 +64,7 @@ namespace NetAnalysis.Common
             SaveFileDialog fileDialog = new SaveFileDialog()
             {
                 DefaultExt = "txt",
-                Filter = "文本文档 (*.txt)|*.txt| CSV Files (*.csv)|*.csv|Excel XML (*.xml)|*.xml|All files (*.*)|*.*",
+                Filter = "文本文档 (*.txt)|*.txt| CSV Files (*.csv)|*.csv|All files (*.*)|*.*",
                 FilterIndex = 1
             };
 
@@ -73,8 +73,8 @@ namespace NetAnalysis.Common
             {
                 StreamWriter sw = new StreamWriter(fileDialog.OpenFile());
                 List<string> contentList = new List<string>();
-                // Only the first filter, text, gets padded columns. Every other choice, including
-                // XML, gets comma-separated output.
+                // Only the first filter, text, gets padded columns. Every other choice gets
+                // comma-separated output.
                 if (fileDialog.FilterIndex == 1)
                 {
                     // Headers are written only when column headers are visible.

@@ -247,9 +247,8 @@ namespace NetAnalysis.Pages
             // shows it again.
             mainAnalysis.Visibility = Visibility.Hidden;
 
-            // The title background is loaded from the current working directory, so it depends on
-            // where the process was started.
-            gChartImage.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(System.Environment.CurrentDirectory + "/Images/title_bg.png", UriKind.RelativeOrAbsolute)) { });
+            // The title background is loaded from the Images folder beside the program.
+            gChartImage.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "Images/title_bg.png", UriKind.RelativeOrAbsolute)) { });
             int width = mainForm.fgchart.Width;
             int height = mainForm.fgchart.Height;
             this.tbPixel.Text = width + "*" + height;

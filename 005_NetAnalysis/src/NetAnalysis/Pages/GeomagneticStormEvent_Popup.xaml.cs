@@ -66,13 +66,13 @@ namespace NetAnalysis.Pages
 
         private DataTable GetDataTableOrder(DataTable dt)
         {
-            var query = from row in dt.AsEnumerable() orderby Convert.ToDouble(row["Ap"]) descending select row;
+            var query = from row in dt.AsEnumerable() orderby (row["Ap"].ToString() == "" ? -1 : Convert.ToDouble(row["Ap"])) descending select row;
             dt = query.Any() ? query.CopyToDataTable() : dt;
             return dt;
         }
         private  DataTable GetDataTableOrderAsc(DataTable dt)
         {
-            var query = from row in dt.AsEnumerable() orderby Convert.ToDouble(row["Ap"]) ascending select row;
+            var query = from row in dt.AsEnumerable() orderby (row["Ap"].ToString() == "" ? -1 : Convert.ToDouble(row["Ap"])) ascending select row;
             dt = query.Any() ? query.CopyToDataTable() : dt;
             return dt;
         }
@@ -459,7 +459,8 @@ namespace NetAnalysis.Pages
                         }
                         dt_clone.DefaultView.Sort = "Ap asc";
                         // Ap is stored as text, so the DefaultView sort above would compare "9"
-                        // after "10". This LINQ pass orders rows by their numeric value instead.
+                        // after "10". This LINQ pass orders rows by their numeric value instead; a
+                        // missing Ap, shown as empty text, sorts as the server's -1.
                         dt_clone = GetDataTableOrderAsc(dt_clone);//强行排序
                     }
                     else
